@@ -1,0 +1,936 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using MySql.Data.MySqlClient;
+
+using GW_Util;
+
+namespace GW_Model
+{
+    public partial class GW_MySqlDatabase : GW_Database
+    {
+        private MySqlConnection m_refConn;
+
+        public override bool getPrestackSeismicInfo(int nSurveyID, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            if (lstSeismicInfo == null)
+            {
+                return false;
+            }
+
+            if (m_bConnected == false)
+            {
+                return false;
+            }
+            lstSeismicInfo.Clear();
+
+            try
+            {
+                MySqlCommand cmd = m_refConn.CreateCommand();
+                string strSql = "select * from binid_preseismicdataset" + nSurveyID.ToString();
+                cmd.CommandText = strSql;
+                MySqlDataReader aReader = cmd.ExecuteReader();
+                gw_prestack_seismic_info stPrestackInfo = new gw_prestack_seismic_info();
+                while (aReader.Read())
+                {
+                    stPrestackInfo.m_nID = aReader.GetInt32("id");
+                    stPrestackInfo.m_strName = aReader.GetString("name");
+                    stPrestackInfo.m_strPath = aReader.GetString("path");
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_start")))
+                    {
+                        continue;
+                    }
+                    stPrestackInfo.m_nMinInLine = aReader.GetInt32("inline_start");
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_start")))
+                    {
+                        continue;
+                    }
+                    stPrestackInfo.m_nMinXLine = aReader.GetInt32("xline_start");
+
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_step")))
+                    {
+                        stPrestackInfo.m_nInLineInc = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nInLineInc = aReader.GetInt32("inline_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_step")))
+                    {
+                        stPrestackInfo.m_nXLineInc = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nXLineInc = aReader.GetInt32("xline_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_stop")))
+                    {
+                        stPrestackInfo.m_nMaxInLine = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nMaxInLine = aReader.GetInt32("inline_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_stop")))
+                    {
+                        stPrestackInfo.m_nMaxXLine = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nMaxXLine = aReader.GetInt32("xline_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_start")))
+                    {
+                        stPrestackInfo.m_fStartZ = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fStartZ = aReader.GetFloat("z_start");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_step")))
+                    {
+                        stPrestackInfo.m_fZInc = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fZInc = aReader.GetFloat("z_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_stop")))
+                    {
+                        stPrestackInfo.m_fEndZ = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fEndZ = aReader.GetFloat("z_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_amp")))
+                    {
+                        stPrestackInfo.m_fMinAmp = -1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinAmp = aReader.GetFloat("min_amp");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_amp")))
+                    {
+                        stPrestackInfo.m_fMaxAmp = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxAmp = aReader.GetFloat("max_amp");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("invalid_val")))
+                    {
+                        stPrestackInfo.m_fInvalidValue = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fInvalidValue = aReader.GetFloat("invalid_val");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_unit")))
+                    {
+                        stPrestackInfo.m_nZUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nZUnitCode = aReader.GetInt32("z_unit");
+                    }
+                    if (aReader.IsDBNull(aReader.GetOrdinal("amp_unit")))
+                    {
+                        stPrestackInfo.m_nAmpUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nAmpUnitCode = aReader.GetInt32("amp_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_azimuth")))
+                    {
+                        stPrestackInfo.m_fMinAzimuth = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinAzimuth = aReader.GetInt32("min_azimuth");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_azimuth")))
+                    {
+                        stPrestackInfo.m_fMaxAzimuth = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxAzimuth = aReader.GetInt32("max_azimuth");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_offset")))
+                    {
+                        stPrestackInfo.m_fMinOffset = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinOffset = aReader.GetInt32("min_offset");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_offset")))
+                    {
+                        stPrestackInfo.m_fMaxOffset = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxOffset = aReader.GetInt32("max_offset");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_angle")))
+                    {
+                        stPrestackInfo.m_fMinAngle = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinAngle = aReader.GetInt32("min_angle");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_angle")))
+                    {
+                        stPrestackInfo.m_fMaxAngle = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxAngle = aReader.GetInt32("max_angle");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("type")))
+                    {
+                        stPrestackInfo.m_nType = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nType = aReader.GetInt32("type");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("azimuth_unit")))
+                    {
+                        stPrestackInfo.m_nAzimuthUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nAzimuthUnitCode = aReader.GetInt32("azimuth_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("offset_unit")))
+                    {
+                        stPrestackInfo.m_nOffsetUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nOffsetUnitCode = aReader.GetInt32("offset_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("angle_unit")))
+                    {
+                        stPrestackInfo.m_nAngleUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nAngleUnitCode = aReader.GetInt32("angle_unit");
+                    }
+
+                    switch (stPrestackInfo.m_nZUnitCode)
+                    {
+                        case 6:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ * 1000000;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ * 1000000;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc * 1000000;
+                            }
+                            break;
+                        case 5:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ * 1000;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ * 1000;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc * 1000;
+                            }
+                            break;
+                        case 52:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ / 1000;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ / 1000;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc / 1000;
+                            }
+                            break;
+                        case 53:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ / 100;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ / 100;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc / 100;
+                            }
+                            break;
+
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("trace_num_per_frame")))
+                    {
+                        stPrestackInfo.m_nTraceNumPerFrame = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nTraceNumPerFrame = aReader.GetInt32("trace_num_per_frame");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("status")))
+                    {
+                        stPrestackInfo.m_nStatus = -1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nStatus = aReader.GetInt32("status");
+                    }
+                    lstSeismicInfo.Add(stPrestackInfo);
+                }
+                aReader.Close();
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine("Open prestack data failed!   :" + ex.Message);
+            }
+            return lstSeismicInfo.Count > 0;
+        }
+
+        public override bool getPrestackSeismicInfo(int nSurveyID, int nDataType, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            if (lstSeismicInfo == null)
+            {
+                return false;
+            }
+
+            if (m_bConnected == false)
+            {
+                return false;
+            }
+            lstSeismicInfo.Clear();
+
+            try
+            {
+                MySqlCommand cmd = m_refConn.CreateCommand();
+
+                string strSql = string.Format("select * from binid_preseismicdataset{0} where type={1}", nSurveyID, nDataType);
+                cmd.CommandText = strSql;
+                MySqlDataReader aReader = cmd.ExecuteReader();
+                gw_prestack_seismic_info stPrestackInfo = new gw_prestack_seismic_info();
+                while (aReader.Read())
+                {
+                    stPrestackInfo.m_nID = aReader.GetInt32("id");
+                    stPrestackInfo.m_strName = aReader.GetString("name");
+                    stPrestackInfo.m_strPath = aReader.GetString("path");
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_start")))
+                    {
+                        continue;
+                    }
+                    stPrestackInfo.m_nMinInLine = aReader.GetInt32("inline_start");
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_start")))
+                    {
+                        continue;
+                    }
+                    stPrestackInfo.m_nMinXLine = aReader.GetInt32("xline_start");
+
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_step")))
+                    {
+                        stPrestackInfo.m_nInLineInc = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nInLineInc = aReader.GetInt32("inline_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_step")))
+                    {
+                        stPrestackInfo.m_nXLineInc = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nXLineInc = aReader.GetInt32("xline_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_stop")))
+                    {
+                        stPrestackInfo.m_nMaxInLine = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nMaxInLine = aReader.GetInt32("inline_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_stop")))
+                    {
+                        stPrestackInfo.m_nMaxXLine = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nMaxXLine = aReader.GetInt32("xline_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_start")))
+                    {
+                        stPrestackInfo.m_fStartZ = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fStartZ = aReader.GetFloat("z_start");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_step")))
+                    {
+                        stPrestackInfo.m_fZInc = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fZInc = aReader.GetFloat("z_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_stop")))
+                    {
+                        stPrestackInfo.m_fEndZ = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fEndZ = aReader.GetFloat("z_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_amp")))
+                    {
+                        stPrestackInfo.m_fMinAmp = -1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinAmp = aReader.GetFloat("min_amp");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_amp")))
+                    {
+                        stPrestackInfo.m_fMaxAmp = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxAmp = aReader.GetFloat("max_amp");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("invalid_val")))
+                    {
+                        stPrestackInfo.m_fInvalidValue = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fInvalidValue = aReader.GetFloat("invalid_val");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_unit")))
+                    {
+                        stPrestackInfo.m_nZUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nZUnitCode = aReader.GetInt32("z_unit");
+                    }
+                    if (aReader.IsDBNull(aReader.GetOrdinal("amp_unit")))
+                    {
+                        stPrestackInfo.m_nAmpUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nAmpUnitCode = aReader.GetInt32("amp_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_azimuth")))
+                    {
+                        stPrestackInfo.m_fMinAzimuth = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinAzimuth = aReader.GetInt32("min_azimuth");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_azimuth")))
+                    {
+                        stPrestackInfo.m_fMaxAzimuth = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxAzimuth = aReader.GetInt32("max_azimuth");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_offset")))
+                    {
+                        stPrestackInfo.m_fMinOffset = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinOffset = aReader.GetInt32("min_offset");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_offset")))
+                    {
+                        stPrestackInfo.m_fMaxOffset = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxOffset = aReader.GetInt32("max_offset");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_angle")))
+                    {
+                        stPrestackInfo.m_fMinAngle = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMinAngle = aReader.GetInt32("min_angle");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_angle")))
+                    {
+                        stPrestackInfo.m_fMaxAngle = 0;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_fMaxAngle = aReader.GetInt32("max_angle");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("type")))
+                    {
+                        stPrestackInfo.m_nType = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nType = aReader.GetInt32("type");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("azimuth_unit")))
+                    {
+                        stPrestackInfo.m_nAzimuthUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nAzimuthUnitCode = aReader.GetInt32("azimuth_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("offset_unit")))
+                    {
+                        stPrestackInfo.m_nOffsetUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nOffsetUnitCode = aReader.GetInt32("offset_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("angle_unit")))
+                    {
+                        stPrestackInfo.m_nAngleUnitCode = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nAngleUnitCode = aReader.GetInt32("angle_unit");
+                    }
+
+                    switch (stPrestackInfo.m_nZUnitCode)
+                    {
+                        case 6:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ * 1000000;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ * 1000000;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc * 1000000;
+                            }
+                            break;
+                        case 5:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ * 1000;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ * 1000;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc * 1000;
+                            }
+                            break;
+                        case 52:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ / 1000;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ / 1000;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc / 1000;
+                            }
+                            break;
+                        case 53:
+                            {
+                                stPrestackInfo.m_fStartZ = stPrestackInfo.m_fStartZ / 100;
+                                stPrestackInfo.m_fEndZ = stPrestackInfo.m_fEndZ / 100;
+                                stPrestackInfo.m_fZInc = stPrestackInfo.m_fZInc / 100;
+                            }
+                            break;
+
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("trace_num_per_frame")))
+                    {
+                        stPrestackInfo.m_nTraceNumPerFrame = 1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nTraceNumPerFrame = aReader.GetInt32("trace_num_per_frame");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("status")))
+                    {
+                        stPrestackInfo.m_nStatus = -1;
+                    }
+                    else
+                    {
+                        stPrestackInfo.m_nStatus = aReader.GetInt32("status");
+                    }
+                    lstSeismicInfo.Add(stPrestackInfo);
+                }
+                aReader.Close();
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine("Open prestack data failed!   :" + ex.Message);
+            }
+            return lstSeismicInfo.Count > 0;
+        }
+
+        public override bool getPrestackSeismicInfo(int nSurveyID, int nSeismicID, ref gw_prestack_seismic_info objInfo)
+        {
+            if (m_bConnected == false)
+            {
+                return false;
+            }
+
+            try
+            {
+                MySqlCommand cmd = m_refConn.CreateCommand();
+
+                string strSql = string.Format("select * from binid_preseismicdataset{0} where id={1}",
+                    nSurveyID, nSeismicID);
+                cmd.CommandText = strSql;
+                MySqlDataReader aReader = cmd.ExecuteReader();
+                while (aReader.Read())
+                {
+                    objInfo.m_nID = aReader.GetInt32("id");
+                    objInfo.m_strName = aReader.GetString("name");
+                    objInfo.m_strPath = aReader.GetString("path");
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_start")))
+                    {
+                        continue;
+                    }
+                    objInfo.m_nMinInLine = aReader.GetInt32("inline_start");
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_start")))
+                    {
+                        continue;
+                    }
+                    objInfo.m_nMinXLine = aReader.GetInt32("xline_start");
+
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_step")))
+                    {
+                        objInfo.m_nInLineInc = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nInLineInc = aReader.GetInt32("inline_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_step")))
+                    {
+                        objInfo.m_nXLineInc = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nXLineInc = aReader.GetInt32("xline_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("inline_stop")))
+                    {
+                        objInfo.m_nMaxInLine = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nMaxInLine = aReader.GetInt32("inline_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("xline_stop")))
+                    {
+                        objInfo.m_nMaxXLine = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nMaxXLine = aReader.GetInt32("xline_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_start")))
+                    {
+                        objInfo.m_fStartZ = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fStartZ = aReader.GetFloat("z_start");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_step")))
+                    {
+                        objInfo.m_fZInc = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_fZInc = aReader.GetFloat("z_step");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_stop")))
+                    {
+                        objInfo.m_fEndZ = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fEndZ = aReader.GetFloat("z_stop");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_amp")))
+                    {
+                        objInfo.m_fMinAmp = -1;
+                    }
+                    else
+                    {
+                        objInfo.m_fMinAmp = aReader.GetFloat("min_amp");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_amp")))
+                    {
+                        objInfo.m_fMaxAmp = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_fMaxAmp = aReader.GetFloat("max_amp");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("invalid_val")))
+                    {
+                        objInfo.m_fInvalidValue = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fInvalidValue = aReader.GetFloat("invalid_val");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("z_unit")))
+                    {
+                        objInfo.m_nZUnitCode = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nZUnitCode = aReader.GetInt32("z_unit");
+                    }
+                    if (aReader.IsDBNull(aReader.GetOrdinal("amp_unit")))
+                    {
+                        objInfo.m_nAmpUnitCode = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nAmpUnitCode = aReader.GetInt32("amp_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_azimuth")))
+                    {
+                        objInfo.m_fMinAzimuth = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fMinAzimuth = aReader.GetInt32("min_azimuth");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_azimuth")))
+                    {
+                        objInfo.m_fMaxAzimuth = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fMaxAzimuth = aReader.GetInt32("max_azimuth");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_offset")))
+                    {
+                        objInfo.m_fMinOffset = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fMinOffset = aReader.GetInt32("min_offset");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_offset")))
+                    {
+                        objInfo.m_fMaxOffset = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fMaxOffset = aReader.GetInt32("max_offset");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("min_angle")))
+                    {
+                        objInfo.m_fMinAngle = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fMinAngle = aReader.GetInt32("min_angle");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("max_angle")))
+                    {
+                        objInfo.m_fMaxAngle = 0;
+                    }
+                    else
+                    {
+                        objInfo.m_fMaxAngle = aReader.GetInt32("max_angle");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("type")))
+                    {
+                        objInfo.m_nType = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nType = aReader.GetInt32("type");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("azimuth_unit")))
+                    {
+                        objInfo.m_nAzimuthUnitCode = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nAzimuthUnitCode = aReader.GetInt32("azimuth_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("offset_unit")))
+                    {
+                        objInfo.m_nOffsetUnitCode = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nOffsetUnitCode = aReader.GetInt32("offset_unit");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("angle_unit")))
+                    {
+                        objInfo.m_nAngleUnitCode = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nAngleUnitCode = aReader.GetInt32("angle_unit");
+                    }
+
+                    switch (objInfo.m_nZUnitCode)
+                    {
+                        case 6:
+                            {
+                                objInfo.m_fStartZ = objInfo.m_fStartZ * 1000000;
+                                objInfo.m_fEndZ = objInfo.m_fEndZ * 1000000;
+                                objInfo.m_fZInc = objInfo.m_fZInc * 1000000;
+                            }
+                            break;
+                        case 5:
+                            {
+                                objInfo.m_fStartZ = objInfo.m_fStartZ * 1000;
+                                objInfo.m_fEndZ = objInfo.m_fEndZ * 1000;
+                                objInfo.m_fZInc = objInfo.m_fZInc * 1000;
+                            }
+                            break;
+                        case 52:
+                            {
+                                objInfo.m_fStartZ = objInfo.m_fStartZ / 1000;
+                                objInfo.m_fEndZ = objInfo.m_fEndZ / 1000;
+                                objInfo.m_fZInc = objInfo.m_fZInc / 1000;
+                            }
+                            break;
+                        case 53:
+                            {
+                                objInfo.m_fStartZ = objInfo.m_fStartZ / 100;
+                                objInfo.m_fEndZ = objInfo.m_fEndZ / 100;
+                                objInfo.m_fZInc = objInfo.m_fZInc / 100;
+                            }
+                            break;
+
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("trace_num_per_frame")))
+                    {
+                        objInfo.m_nTraceNumPerFrame = 1;
+                    }
+                    else
+                    {
+                        objInfo.m_nTraceNumPerFrame = aReader.GetInt32("trace_num_per_frame");
+                    }
+
+                    if (aReader.IsDBNull(aReader.GetOrdinal("status")))
+                    {
+                        objInfo.m_nStatus = -1;
+                    }
+                    else
+                    {
+                        objInfo.m_nStatus = aReader.GetInt32("status");
+                    }
+                }
+                aReader.Close();
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine("Open prestack data failed!   :" + ex.Message);
+            }
+            return true;
+        }
+
+        public override bool getPrestackSeismicInfoOfGroup(int nSurveyID, string strGroup, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            if (lstSeismicInfo == null)
+            {
+                return false;
+            }
+            lstSeismicInfo.Clear();
+            if (m_bConnected == false)
+            {
+                return false;
+            }
+            try
+            {
+                MySqlCommand cmd = m_refConn.CreateCommand();
+                string strSql = string.Format("select id from preseisdata_group{0} where name=@name", nSurveyID);
+                cmd.CommandText = strSql;
+                cmd.Parameters.AddWithValue("@name", strGroup);
+                MySqlDataReader aReader = cmd.ExecuteReader();
+                if (aReader.Read())
+                {
+                    int nGroupID = aReader.GetInt32("id");
+                    aReader.Close();
+                    getPrestackSeismicInfoOfGroup(nSurveyID, nGroupID, ref lstSeismicInfo);
+
+                }
+                else
+                {
+                    aReader.Close();
+                }
+
+            }
+            catch (System.Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine("Open seismic data  of group failed!   :" + ex.Message);
+            }
+            return lstSeismicInfo.Count > 0;
+        }
+
+    }
+}

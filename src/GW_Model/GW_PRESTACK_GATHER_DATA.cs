@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using GW_Util;
+using PlantFormInterfracForCSharpDll;
+
+namespace GW_Model
+{
+    public class GW_PRESTACK_GATHER_DATA
+    {
+        public bool m_bValid = false;
+        public int m_nTraceCount = 0;
+        public int m_nSampleCount = 0;
+        public GW_PRESTACK_SEISMIC_TRACE_HEADER[] m_arrTraceInfo = null;
+        public float[,] m_arrGatherData = null;
+        public int m_nInLine = -1;
+        public int m_nXLine = -1;
+        public int[] m_arrTraceSortIndex = null;
+        public bool m_bSorted = false;
+        private string m_strSortMethod = GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ORIGIN_ORDER;
+        public void sortGather(string strSortMethod)
+        {
+            m_strSortMethod = strSortMethod;            
+            if (m_arrTraceSortIndex == null)
+            {
+                m_arrTraceSortIndex = new int[m_nTraceCount];                
+            }
+            for (int n = 0; n < m_nTraceCount; n++)
+            {
+                m_arrTraceSortIndex[n] = n;
+            }
+            m_bSorted = true;
+            if (m_arrTraceInfo == null)
+            {
+                return;
+            }
+            if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ORIGIN_ORDER)
+            {
+                for (int i = 0; i < m_nTraceCount; i++)
+                {
+                    m_arrTraceSortIndex[i] = i;
+                }
+                return;
+            }
+            List<float> lstKey1 = new List<float>();
+            List<float> lstKey2 = new List<float>();
+            List<float> lstKey3 = new List<float>();
+            for (int n = 0; n < m_nTraceCount; n++)
+            {
+                lstKey1.Add(m_arrTraceInfo[n].m_fOffset);
+                lstKey2.Add(m_arrTraceInfo[n].m_fAzimuth);
+                lstKey3.Add(m_arrTraceInfo[n].m_fAngle);
+            }
+            GW_SortByTwoKey obSort = new GW_SortByTwoKey();
+            if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_OFFSET_GATHER_SORT_BY_OFFSET_AZIMUTH)
+            {
+                obSort.setKeyData(lstKey1, lstKey2);
+                obSort.sort(true, true, ref m_arrTraceSortIndex);
+            }
+            else if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_OFFSET_GATHER_SORT_BY_AZIMUTH_OFFSET)
+            {
+                obSort.setKeyData(lstKey2, lstKey1);
+                obSort.sort(true, true, ref m_arrTraceSortIndex);
+            }
+            else if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ANGLE_GATHER_SORT_BY_ANGLE_AZIMUTH)
+            {
+                obSort.setKeyData(lstKey3, lstKey2);
+                obSort.sort(true, true, ref m_arrTraceSortIndex);
+            }
+            else if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ANGLE_GATHER_SORT_BY_AZIMUTH_ANGLE)
+            {
+                obSort.setKeyData(lstKey2, lstKey3);
+                obSort.sort(true, true, ref m_arrTraceSortIndex);
+            }
+        }
+    }
+}
