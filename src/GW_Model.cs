@@ -5,10 +5,7 @@ using System.Data.Common;
 using System.Data.OleDb;
 using System.Linq;
 using System.Text;
-using DevComponents.DotNetBar;
-using GW_Util;
 using MySql.Data.MySqlClient;
-using SEWPF.DataManager.Info;
 
 namespace GW_Model
 {

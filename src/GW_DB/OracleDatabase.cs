@@ -6,8 +6,6 @@ using System.Data.SqlClient;
 using System.Windows;
 using System.Text;
 using Microsoft.Win32;
-using NWGIBaseObj.Com;
-using NWGIBaseObj.Logical;
 
 using System.Windows.Forms;
 using GW_Util;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Devart.Data.Oracle;
 using DataManager = SEWPF.DataManager;
 using Info = SEWPF.DataManager.Info;
 namespace GW_Model

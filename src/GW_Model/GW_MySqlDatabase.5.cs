@@ -5,10 +5,8 @@ using System.Text;
 using MySql.Data.MySqlClient;
 using GW_Util;
 using System.Data.SqlClient;
-using DevComponents.AdvTree;
 using System.Windows.Forms;
 using System.Data;
-using SEWPF.DataManager.Info;
 
 namespace GW_Model
 {

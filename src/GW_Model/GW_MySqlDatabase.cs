@@ -1,5 +1,5 @@
 using SEWPF.DataManager.Info;
-using SEWPF.DataManager.Info.SPSPagedCollectionView;
+using static SEWPF.DataManager.Info.SPSPagedCollectionView;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

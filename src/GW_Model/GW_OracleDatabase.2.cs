@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using SEWPF.DataManager.Info;
 using System.Collections.Generic;
-using SEWPF.DataModel;
-using SEWPF.DataManager.Common;
 using Devart.Data.Oracle;
 using System.Text;
 namespace GW_Model

@@ -9,7 +9,7 @@ using System.Data.Common;
 
 using GW_Util;
 using Devart.Data.Oracle;
-using ELRODEXBaseObj.Item;
+using NWGIBaseObj.Item;
 
 namespace GW_Model
 {

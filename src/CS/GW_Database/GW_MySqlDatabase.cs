@@ -11,7 +11,7 @@ using MySql.Data.MySqlClient;
 
 namespace GW_Model
 {
-    public class GW_MySqlDatabase : GW_Database
+    public partial class GW_MySqlDatabase : GW_Database
     {
         private MySqlConnection m_refConn;
 

@@ -5,10 +5,8 @@ using System.Text;
 using Devart.Data.Oracle;
 using GW_Util;
 using System.Windows.Forms;
-using GSKCompressLibCS;
 using System.Collections.ObjectModel;
 using System.Data;
-using SEWPF.DataManager.Info;
 using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 namespace GW_Model

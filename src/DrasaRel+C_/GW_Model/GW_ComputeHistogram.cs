@@ -307,7 +307,7 @@ namespace GW_Model
                 nSegments = refSeismic.SeismicData.Count * refSeismic.SeismicData[0].m_arrTraceData.Length;
             }
 
-            GW_SEISMICINFO objInfo = refSeismic.SeismicInfo;
+            gw_seismic_info objInfo = refSeismic.SeismicInfo;
 
             float fValue = (objInfo.m_fMaxValue - objInfo.m_fMinValue) / nSegments;
             if (fValue == 0)
@@ -427,7 +427,7 @@ namespace GW_Model
                     refSeismic.GatherData[0].m_nTraceCount * refSeismic.GatherData[0].m_nSampleCount;
             }
 
-            GW_SEISMIC_INFO objInfo = refSeismic.SeismicInfo;
+            gw_prestack_seismic_info objInfo = refSeismic.SeismicInfo;
 
             float fValue = (objInfo.m_fMaxAmp - objInfo.m_fMinAmp) / nSegments;
             if (fValue == 0)

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Windows.Forms;
-using GW;
 using Devart.Data.Oracle;
 using System.Collections.ObjectModel;
 

@@ -9,7 +9,6 @@ namespace GW_Model
 {
     public partial class GW_MySqlDatabase : GW_Database
     {
-        private MySqlConnection m_refConn;
 
         public override bool getPrestackSeismicInfo(int nSurveyID, ref List<gw_prestack_seismic_info> lstSeismicInfo)
         {

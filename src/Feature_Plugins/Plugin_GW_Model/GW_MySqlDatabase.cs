@@ -7,14 +7,9 @@ using System.Collections.ObjectModel;
 using System.Data;
 using MySql.Data.MySqlClient;
 using MySql.Data.Common;
-using SEWPF.DataManager.Common;
-using SEWPF.DataManager.Conv;
 using SEWPF.DataManager.Info;
-using SEWPF.DataManager.Info.WellPickManagementInfo;
-using SEWPF.DataManager.Info.WellManagementInfo;
-using SEWPF.DataManager.Info.WellPathObjInfo;
-using SEWPF.DataModel;
-using BaseUtils;
+using static SEWPF.DataManager.Info.WellManagementInfo;
+using static SEWPF.DataManager.Info.WellPathObjInfo;
 
 namespace GW_Model
 {

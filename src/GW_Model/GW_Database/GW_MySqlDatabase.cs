@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using GW_Util;
-using GW_IF;
 
 using MySql.Data.MySqlClient;
 using System;

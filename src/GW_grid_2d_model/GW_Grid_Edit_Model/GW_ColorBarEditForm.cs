@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GW_Util;
-using DevComponents.DotNetBar;
 
 namespace GW_Model
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text;
-using NWGIBaseObj.RepTable;
 using MySql.Data.MySqlClient;
 using System.Data.Common;
 using System.Collections.ObjectModel;

@@ -6,11 +6,8 @@ using GW_Util;
 using System.Drawing;
 
 
-using SEWPF.DataManager.Common;
 using NWGIBaseObj.Item;
 using SEWPF.DataManager.Info;
-using SEWPF.DataModel;
-using SEWPF.DataManager;
 using SEHorizonDataManager.Horizon;
 namespace GW_Model
 {

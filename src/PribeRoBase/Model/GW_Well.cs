@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using GW_Util;
-using NWGIBaseObj;
 namespace GW_Model
 {
     public class GW_Well : GW_Data

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GW_Util;
 
 namespace GW_Model
 {

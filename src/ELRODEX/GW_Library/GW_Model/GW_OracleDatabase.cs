@@ -3,15 +3,12 @@ using System.Linq;
 using System.Text;
 
 using SEWPF.DataManager.Info;
-using SEWPF.DataManager.Meta;
 
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Data.Common;
 
 
-using GIKernel;
-using NWGIGKKernel;
 
 //db
 using System.Data;
@@ -22,7 +19,6 @@ using Devart.Data.Oracle;
 using MySql.Data.MySqlClient;
 
 
-using PlantFormInterfracForCSharp;
 
 namespace GW_Model
 {

@@ -8,19 +8,13 @@ using System.Windows.Forms;
 using MySql.Data;
 using MySql.Data.MySqlClient;
 
-using DevComponents.DotNetBar.Controls;
 
-using DevComponents.DotNetBar.Schedule;
-using DevComponents.Editors;
 
-using GSKNewWorkGIS;
 
-using GSKCompressLibCS;
 
 using System.Runtime;
 
 using GW_Util;
-using NWGIBaseObj.Msg;
 
 namespace GW_Model
 {

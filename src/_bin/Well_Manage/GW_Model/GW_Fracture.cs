@@ -1,4 +1,3 @@
-using GW_Util;
 
 namespace GW_Model
 {

@@ -1,7 +1,5 @@
 using MySql.Data.MySqlClient;
-using SEWPF.DataManager;
 using SEWPF.DataManager.Info;
-using SEWPF.Interface;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

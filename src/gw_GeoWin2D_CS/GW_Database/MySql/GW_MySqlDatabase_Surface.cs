@@ -1,8 +1,5 @@
 using GW_Util;
 using MySql.Data.MySqlClient;
-using SEWPF.DataManager;
-using SEWPF.DataManager.Info;
-using SEWPF.Interface;
 using System;
 using System.Data;
 using System.IO;

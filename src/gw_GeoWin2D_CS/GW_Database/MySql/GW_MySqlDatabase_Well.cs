@@ -1,7 +1,6 @@
 using GW_Util;
 using MySql.Data.MySqlClient;
 using SEWPF.DataManager.Info;
-using SEWPF.Interface;
 using System;
 using System.Collections.Generic;
 using System.Data;

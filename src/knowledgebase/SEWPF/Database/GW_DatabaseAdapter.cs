@@ -5,12 +5,9 @@ using System.Linq;
 using GW_Util;
 using System.Drawing;
 using System.Windows.Forms;
-using ELRODEXBaseObj.Item;
+using NWGIBaseObj.Item;
 using System.Data.Odbc;
-using SEWPF.DataManager;
 using SEWPF.DataManager.Info;
-using SEWPF.DataManager.Common;
-using SEWPF.DataModel;
 using MyDataRow = SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow;
 using WellManageInfo = SEWPF.DataManager.Info.WellManagementInfo.WellManageInfo;
 using WellPathLoadInfoTwo = SEWPF.DataManager.Info.WellPathObjInfo.WellPathLoadInfoTwo;
@@ -240,7 +237,7 @@ namespace GW_Model
         /// </summary>
         /// <param name="errMsg"></param>
         /// <returns></returns>
-        public List<ELRODEXBaseObj.Item.ServerEntity> getServerInfo(out string errMsg)
+        public List<NWGIBaseObj.Item.ServerEntity> getServerInfo(out string errMsg)
         {
             errMsg = "";
             if (m_refDatabase != null)

@@ -1,0 +1,9 @@
+using System;
+
+namespace GW_Util
+{
+    public enum GW_POSITION
+    {
+        enumLeft
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Forms;
+
+namespace GW_Util
+{
+    /// <summary>
+    /// 参数窗口基类：setParameter把参数显示到界面，applyParameter从界面取回参数并发出ApplyParameter事件
+    /// </summary>
+    public class GW_ParameterForm : Form
+    {
+        public event EventHandler ApplyParameter;
+
+        protected DevComponents.DotNetBar.PanelEx m_refBasePanel;
+        protected GW_Paramter_EventArgs m_refParameter;
+
+        public GW_ParameterForm()
+        {
+            m_refBasePanel = new DevComponents.DotNetBar.PanelEx();
+            m_refBasePanel.Name = "m_refBasePanel";
+            this.Controls.Add(m_refBasePanel);
+        }
+
+        public void setParameter(GW_Paramter_EventArgs refPara)
+        {
+            m_refParameter = refPara;
+            setParameterToUI();
+        }
+
+        protected virtual bool getParameterFromUI()
+        {
+            return m_refParameter != null;
+        }
+
+        protected virtual void setParameterToUI()
+        {
+        }
+
+        protected void applyParameter()
+        {
+            if (!getParameterFromUI())
+            {
+                return;
+            }
+            if (ApplyParameter != null)
+            {
+                ApplyParameter(this, m_refParameter);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GW_Util
+{
+    public enum TIME_UNIT
+    {
+        ENUM_TIME_UNIT_S
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace GW_Util
+{
+    public struct gw_cross_point
+    {
+    }
+}

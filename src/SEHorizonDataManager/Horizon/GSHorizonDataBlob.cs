@@ -1,0 +1,8 @@
+using System;
+
+namespace SEHorizonDataManager.Horizon
+{
+    public class GSHorizonDataBlob
+    {
+    }
+}
