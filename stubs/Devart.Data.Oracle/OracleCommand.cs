@@ -103,7 +103,7 @@ namespace Devart.Data.Oracle
         }
 
         /// <summary>
-        /// Turns Oracle binds <c>:name</c> into <c>@name</c>, and U+3000 (ideographic space) into a space.
+        /// Turns Oracle binds <c>:name</c> into <c>@name</c>.
         /// String literals, quoted identifiers, comments and <c>:=</c> are left as they are.
         /// </summary>
         internal static string ToMySqlSql(string sql)
@@ -151,7 +151,7 @@ namespace Devart.Data.Oracle
                 }
                 else
                 {
-                    sb.Append(c == '\u3000' ? ' ' : c);
+                    sb.Append(c);
                     i++;
                 }
             }

@@ -314,7 +314,7 @@ namespace GW_Model
                 MySqlCommand command = new MySqlCommand();
                 command.Connection = m_refConn;
 
-                command.CommandText = string.Format("select p.PICK_SURF_ID, p.PICK_OBS_NO,p.PICK_DEPTH,p.PICK_DATE, vc.PICK_SURF_NAME　from PICK{0} p  inner JOIN  VC_PICKSURF_NAME{0} vc ON  p.WELL_ID={1} and　p.PICK_SURF_ID=vc.PICK_SURF_ID", projId, wellId);
+                command.CommandText = string.Format("select p.PICK_SURF_ID, p.PICK_OBS_NO,p.PICK_DEPTH,p.PICK_DATE, vc.PICK_SURF_NAME from PICK{0} p  inner JOIN  VC_PICKSURF_NAME{0} vc ON  p.WELL_ID={1} and p.PICK_SURF_ID=vc.PICK_SURF_ID", projId, wellId);
                 MySqlDataReader dataReader = command.ExecuteReader();
                 int itr=1;
                 while (dataReader.Read())
@@ -355,7 +355,7 @@ namespace GW_Model
                 MySqlCommand command = new MySqlCommand();
                 command.Connection = m_refConn;
 
-                command.CommandText = string.Format("select p.LOG_CURVE_ID, p.LOG_CURVE_NAME_ID,p.LOG_CURVE_VID, p.LOG_CURVE_NAME, p.TOP_DEPTH,p.BASE_DEPTH,p.MIN_VALUE,p.MAX_VALUE,p.DEPTH_MODE,p.DEPTH_UNITS,p.LOG_CURVE_TYPE,p.ACCESS_MODE,p.TOTAL_SAMPLES,p.VALUE_STORAGE_DIRECTION　from LOG_CURVE{0} p  where p.WELL_ID={1}", projId, wellId);
+                command.CommandText = string.Format("select p.LOG_CURVE_ID, p.LOG_CURVE_NAME_ID,p.LOG_CURVE_VID, p.LOG_CURVE_NAME, p.TOP_DEPTH,p.BASE_DEPTH,p.MIN_VALUE,p.MAX_VALUE,p.DEPTH_MODE,p.DEPTH_UNITS,p.LOG_CURVE_TYPE,p.ACCESS_MODE,p.TOTAL_SAMPLES,p.VALUE_STORAGE_DIRECTION from LOG_CURVE{0} p  where p.WELL_ID={1}", projId, wellId);
                 MySqlDataReader dataReader = command.ExecuteReader();
                 int itr=1;
                 while (dataReader.Read())

@@ -100,7 +100,7 @@ namespace GW_Model
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
-                String strSql = "select * from WELL_MASTER" + m_strProjectID + " a left join well_category b on a.symbol_code = b.c_id";
+                String strSql = "select * from WELL_MASTER" + nPrjID + " a left join well_category b on a.symbol_code = b.c_id";
                 cmd.CommandText = strSql;
                 MySqlDataReader reader = cmd.ExecuteReader();
                 while (reader.Read())
@@ -540,7 +540,7 @@ namespace GW_Model
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
-                String strSql = "select * from WELL_MASTER" + m_strProjectID + " a left join well_category b on a.symbol_code = b.c_id where symbol_code =" + nWellCategoryID.ToString();
+                String strSql = "select * from WELL_MASTER" + nProjectID + " a left join well_category b on a.symbol_code = b.c_id where symbol_code =" + nWellCategoryID.ToString();
                 cmd.CommandText = strSql;
                 MySqlDataReader reader = cmd.ExecuteReader();
                 while (reader.Read())

@@ -1,0 +1,5 @@
+CREATE TABLE IF NOT EXISTS curve_unit_relation (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  curve_name VARCHAR(64) NOT NULL,
+  unit_id INT NOT NULL
+) ENGINE=InnoDB;

@@ -1,0 +1,64 @@
+CREATE TABLE IF NOT EXISTS projects (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  NAME VARCHAR(128) NOT NULL,
+  PATH VARCHAR(512) NOT NULL DEFAULT '',
+  AREA VARCHAR(128) NULL,
+  NOTE TEXT NULL,
+  CREATEDATE DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+) ENGINE=InnoDB;
+CREATE TABLE IF NOT EXISTS projection (
+  SRID INT NOT NULL PRIMARY KEY,
+  PRJECTION_DESC VARCHAR(255) NOT NULL
+) ENGINE=InnoDB;
+INSERT IGNORE INTO projection (SRID, PRJECTION_DESC) VALUES
+  (4326, 'WGS 84'),
+  (4214, 'Beijing 1954'),
+  (4490, 'China Geodetic Coordinate System 2000'),
+  (32650, 'WGS 84 / UTM zone 50N'),
+  (21480, 'Beijing 1954 / Gauss-Kruger CM 117E'),
+  (4547, 'CGCS2000 / 3-degree Gauss-Kruger CM 114E');
+CREATE TABLE IF NOT EXISTS nwgi_servers (
+  id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  name VARCHAR(128) NOT NULL,
+  ip VARCHAR(64) NOT NULL,
+  createdate DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  note VARCHAR(255) NOT NULL DEFAULT '',
+  status INT NOT NULL DEFAULT 0
+) ENGINE=InnoDB;
+CREATE TABLE IF NOT EXISTS sps_x_filenames (
+  ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  SURVEYID INT NOT NULL,
+  FILENAEM VARCHAR(255) NOT NULL,
+  FILEINDEX INT NOT NULL
+) ENGINE=InnoDB;
+CREATE TABLE IF NOT EXISTS socketexplorer_segy (
+  se_id VARCHAR(64) NOT NULL PRIMARY KEY,
+  se_size BIGINT NULL,
+  samplerate INT NULL,
+  samplenum INT NULL,
+  tracenum INT NULL,
+  starttime FLOAT NULL,
+  endtime FLOAT NULL,
+  area VARCHAR(255) NULL,
+  inlineazimuth DOUBLE NULL,
+  crosslineazimuth DOUBLE NULL,
+  demision INT NULL,
+  dataformat INT NULL,
+  cdp_distance DOUBLE NULL,
+  line_distance DOUBLE NULL,
+  inlinenum INT NULL,
+  crosslinenum INT NULL,
+  centerx DOUBLE NULL,
+  centery DOUBLE NULL,
+  boundary TEXT NULL,
+  inlineMin INT NULL,
+  inlineMax INT NULL,
+  crosslineMin INT NULL,
+  crosslineMax INT NULL,
+  boundarybox LONGBLOB NULL,
+  loadedtracetimes FLOAT NULL,
+  loadedtracetimee FLOAT NULL,
+  tracedata_in_db INT NULL,
+  ori_x DOUBLE NULL,
+  ori_y DOUBLE NULL
+) ENGINE=InnoDB;
