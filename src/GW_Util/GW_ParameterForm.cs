@@ -17,12 +17,15 @@ namespace GW_Util
         {
             m_refBasePanel = new DevComponents.DotNetBar.PanelEx();
             m_refBasePanel.Name = "m_refBasePanel";
+            m_refBasePanel.Dock = DockStyle.Fill;
             this.Controls.Add(m_refBasePanel);
         }
 
         public void setParameter(GW_Paramter_EventArgs refPara)
         {
             m_refParameter = refPara;
+            //界面按窗口大小布局后再显示参数（标尺等与面板高度有关）
+            this.PerformLayout();
             setParameterToUI();
         }
 
