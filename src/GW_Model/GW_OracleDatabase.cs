@@ -154,6 +154,7 @@ namespace GW_Model
                 finally
                 {
                     m_refConn.Dispose();
+                    m_refConn = null;
                 }
             }
             m_bConnected = false;
@@ -758,6 +759,36 @@ namespace GW_Model
             }
             objReader.Close();
             return lstSurveyInfo != null && lstSurveyInfo.Count > 0;
+        }
+        /// <summary>
+        /// 取得指定地震工区信息
+        /// </summary>
+        /// <param name="nSurveyID">工区ID</param>
+        /// <param name="objInfo">地震工区信息</param>
+        /// <returns></returns>
+        public override bool getSurveyInfo(int nSurveyID, ref gw_survey_info objInfo)
+        {
+            if (!m_bConnected)
+            {
+                return false;
+            }
+            OracleCommand objComm = m_refConn.CreateCommand();
+            objComm.CommandText = "select projectid from surveys where id = " + nSurveyID.ToString();
+            object objProjectID = objComm.ExecuteScalar();
+            List<gw_survey_info> lstSurveyInfo = new List<gw_survey_info>();
+            if (objProjectID == null || !getSurveyInfo(Convert.ToInt32(objProjectID), ref lstSurveyInfo))
+            {
+                return false;
+            }
+            foreach (gw_survey_info infoSurvey in lstSurveyInfo)
+            {
+                if (infoSurvey.m_nID == nSurveyID)
+                {
+                    objInfo = infoSurvey;
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }
