@@ -328,7 +328,7 @@ namespace GW_Model
                         }
 
                         cmd.CommandText = "insert into LOG_CURVE" + projId + "(log_curve_id, well_id, log_curve_vid, log_curve_name, top_depth, base_depth, min_value, max_value, invalidate_value, log_curve_type, total_samples, curve_value_increm, log_curve_unit_meas) " +
-                            " values(log_curve_seq.nextval, :well_id, :log_curve_vid, :log_curve_name, :top_depth, :base_depth, :min_value, :max_value, :invalidate_value, :log_curve_type, :total_samples, :curve_value_increm, :log_curve_unit_meas)";
+                            " values(:log_curve_vid, :well_id, :log_curve_vid, :log_curve_name, :top_depth, :base_depth, :min_value, :max_value, :invalidate_value, :log_curve_type, :total_samples, :curve_value_increm, :log_curve_unit_meas)";
                         cmd.Parameters.Clear();
                         cmd.Parameters.Add("well_id", data.WellId);
                         cmd.Parameters.Add("log_curve_vid", curVid);

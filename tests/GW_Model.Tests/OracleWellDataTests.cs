@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GW_Model;
+using GW_Util;
+using SEWPF.DataManager.Info;
+using Xunit;
+
+namespace GW_Model.Tests
+{
+    // Oracle后端经适配器：井数据管理器导入的测井、井轨迹、时深、分层，及井模型类读取它们
+    public class OracleWellDataTests
+    {
+        // 项目中一口井 W1（井号1），已打开该项目
+        private static GW_DatabaseAdapter newProjectWithWell(int nProjectID)
+        {
+            GW_DatabaseAdapter objAdapter = OracleTestData.newProject(nProjectID);
+            OracleTestData.exec("INSERT INTO WELL_MASTER{0} (WELL_ID, WELL_UWI, FINAL_TD, DEPTH_DATUM) VALUES (1, 'W1', 3000, 100)", nProjectID);
+            return objAdapter;
+        }
+
+        private static LogCurveData log(string strName, float fTop, params float[] arrValue)
+        {
+            return new LogCurveData { WellId = 1, LogName = strName, TopDepth = fTop, BottomDepth = fTop + arrValue.Length - 1, Min = arrValue.Min(),
+                Max = arrValue.Max(), InvalidValue = -9999, IsLinear = true, ValueCurve = new ValueCurve_T(arrValue), SampleInter = 0.5, Unit = 2 };
+        }
+
+        private static GW_Well well(GW_DatabaseAdapter objAdapter)
+        {
+            gw_well_header_info objHeader = new gw_well_header_info();
+            Assert.True(objAdapter.getWellInfo(1, ref objHeader));
+            GW_Well objWell = new GW_Well();
+            objWell.m_refWellHeader.setWellHeader(objHeader);
+            return objWell;
+        }
+
+        [Fact]
+        public void Import_list_and_delete_logs_and_well_paths()
+        {
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(631);
+            string strErr;
+            WellLoaderInfo objW1 = new WellLoaderInfo { WellID = 1 };
+
+            Assert.True(objAdapter.importLogCurveData(631, new List<LogCurveData> { log("GR", 1000, 1, 2, 3), log("DT", 1000, 5, 6) }, out strErr));
+            // 同名曲线再导入时替换旧的
+            Assert.True(objAdapter.importLogCurveData(631, new List<LogCurveData> { log("gr", 1000, 1, 2, 3, 4) }, out strErr));
+            List<LogCurveInfo> lstLog = objAdapter.getLogCurveInfo(631, 1, out strErr);
+            Assert.Equal(new[] { "DT", "gr" }, lstLog.Select(x => x.Name).OrderBy(x => x));
+            LogCurveInfo objGR = lstLog.Single(x => x.Name == "gr");
+            Assert.Equal(4, objGR.DataNums);
+            Assert.Equal(objGR.CurveVID, objGR.CurveID);
+            Assert.Equal(2L, Convert.ToInt64(OracleTestData.scalar("SELECT COUNT(*) FROM LOG_CURVE_DATA631")));
+            Assert.False(objAdapter.importLogCurveData(631, new List<LogCurveData>(), out strErr));
+            Assert.NotEqual("", strErr);
+
+            Assert.True(objAdapter.deleteLogCurveInfo(631, objW1, out strErr));
+            Assert.Empty(objAdapter.getLogCurveInfo(631, 1, out strErr));
+            Assert.Equal(0L, Convert.ToInt64(OracleTestData.scalar("SELECT COUNT(*) FROM LOG_CURVE_DATA631")));
+
+            // 井轨迹：POINT_NUM 为数据块的字节数
+            byte[] arrPath = Enumerable.Range(0, 32).Select(x => (byte)x).ToArray();
+            WellPathObjInfo.WellPathLoadInfoTwo objPath = new WellPathObjInfo.WellPathLoadInfoTwo { WellId = 1, Depth_From = 0, Depth_To = 500, Point_Num = 32, Data_Blob = arrPath };
+            Assert.True(objAdapter.importWellPathData(631, objPath, out strErr));
+            WellPathObjInfo.WellPathLoadInfoTwo objRead = objAdapter.getWellPathInfo(631, 1, out strErr);
+            Assert.Equal(500f, objRead.Depth_To);
+            Assert.Equal(arrPath, objRead.Data_Blob);
+            Assert.True(objAdapter.deleteWellPathData(631, objPath, out strErr));
+            Assert.Null(objAdapter.getWellPathInfo(631, 1, out strErr));
+            Assert.False(objAdapter.importWellPathData(-631, objPath, out strErr));
+        }
+
+        [Fact]
+        public void Import_list_and_delete_time_depth_curves_and_picks()
+        {
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(632);
+            string strErr;
+            WellLoaderInfo objW1 = new WellLoaderInfo { WellID = 1 };
+
+            Assert.True(objAdapter.importTimeDataCurveData(632, new TDCurveInfo { WellId = 1, Data = new byte[16] }, out strErr));
+            byte[] arrTD = Enumerable.Range(1, 24).Select(x => (byte)x).ToArray();
+            // 井已有时深曲线时改写它
+            Assert.True(objAdapter.importTimeDataCurveData(632, new TDCurveInfo { WellId = 1, Data = arrTD }, out strErr));
+            TDCurveInfo objTD = objAdapter.getTDCurveInfo(632, 1, out strErr).Single();
+            Assert.Equal(arrTD, objTD.Data);
+            Assert.Equal("MD", objTD.DeptMode);
+            Assert.True(objAdapter.deleteTimeDataCurveData(632, new TDCurveInfo { WellId = 1 }, out strErr));
+            Assert.Empty(objAdapter.getTDCurveInfo(632, 1, out strErr));
+
+            // 井号为0的分层不写入
+            Assert.True(objAdapter.importPickHeadInfo(632, new List<PickLoaderInfo> { new PickLoaderInfo { WellID = 1, PickName = "T1", Dept = 1500.5 },
+                new PickLoaderInfo { WellID = 1, PickName = "T2", Dept = 1800 }, new PickLoaderInfo { WellID = 0, PickName = "T3", Dept = 1 } }, out strErr));
+            List<WellManagementInfo.WellManageInfo> lstPick = objAdapter.getWellManageInfo(632, 1, out strErr);
+            Assert.Equal(new[] { "T1:1500.5", "T2:1800" }, lstPick.Select(x => x.PickName + ":" + x.PickDept).OrderBy(x => x));
+            Assert.True(objAdapter.deletePickHeaderInfo(632, objW1, out strErr));
+            Assert.Empty(objAdapter.getWellManageInfo(632, 1, out strErr));
+        }
+
+        [Fact]
+        public void Imported_log_is_read_back_by_the_well_model_with_its_histogram()
+        {
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(633);
+            string strErr;
+            // 别的会话（或失败的导入）已取过曲线号，曲线号序列与其他序列不再同步
+            OracleTestData.scalar("SELECT NEXTVAL(LOG_CURVE_DATA_SEQ)");
+            Assert.True(objAdapter.importLogCurveData(633, new List<LogCurveData> { log("GR", 1000, 10, 20, 30, 40) }, out strErr));
+
+            List<gw_well_log_info> lstInfo = new List<gw_well_log_info>();
+            Assert.True(objAdapter.getWellLogInfo(633, 1, ref lstInfo));
+            List<float> lstData = new List<float>();
+            Assert.True(objAdapter.getWellLogData(633, lstInfo.Single().m_nID, ref lstData));
+            Assert.Equal(new float[] { 10, 20, 30, 40 }, lstData);
+
+            GW_Well objWell = well(objAdapter);
+            Assert.True(objWell.readWellLogInfo());
+            GW_WellLog objLog = objWell.m_lstWellLog.Single();
+            Assert.Equal(2, objLog.getWellLogInfo().m_nLogUnit);
+            objLog.readData();
+            Assert.Equal(new float[] { 10, 20, 30, 40 }, objLog.getWellLog());
+            Assert.Equal(new float[] { 1000, 1000.5f, 1001, 1001.5f }, objLog.getMD());
+
+            GW_Histogram objHistogram = objLog.getHistogramData();
+            Assert.True(GW_ComputeHistogram.computeHistogram(objLog.getWellLog().ToArray(), 4, 10, 40, -9999, 200, ref objHistogram));
+            Assert.Equal(4f, objHistogram.CountData.Sum());
+        }
+
+        [Fact]
+        public void Well_tops_and_the_depth_window_of_a_log()
+        {
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(634);
+            string strErr;
+            Assert.True(objAdapter.importPickHeadInfo(634, new List<PickLoaderInfo> { new PickLoaderInfo { WellID = 1, PickName = "T1", Dept = 1500.5 },
+                new PickLoaderInfo { WellID = 1, PickName = "T2", Dept = 1800 } }, out strErr));
+
+            List<gw_well_top_data> lstTop = new List<gw_well_top_data>();
+            Assert.True(objAdapter.getWellTops(634, 1, ref lstTop));
+            Assert.Equal(new[] { "T1:1500.5:m", "T2:1800:m" }, lstTop.Select(x => x.m_strTopName + ":" + x.m_fDepth + ":" + x.m_str_Pick_Depth_Ouom).OrderBy(x => x));
+            List<gw_well_top_data> lstNone = new List<gw_well_top_data>();
+            Assert.False(objAdapter.getWellTops(634, 2, ref lstNone));
+
+            GW_Well objWell = well(objAdapter);
+            Assert.True(objWell.readWellTopsData());
+            Assert.Equal(2, objWell.m_refWellTops.getTopsCount());
+            gw_well_top_data objT1;
+            Assert.True(objWell.m_refWellTops.getTopsByPickSurfID(lstTop.Single(x => x.m_strTopName == "T1").m_nPickSurfID, out objT1));
+            Assert.Equal(1500.5f, objT1.m_fDepth);
+
+            // 深度约束：井约束取约束深度；沿层约束在本后端没有 getWellTop，退回测井的顶底
+            Assert.True(objAdapter.importLogCurveData(634, new List<LogCurveData> { log("GR", 1000, 1, 2, 3) }, out strErr));
+            Assert.True(objWell.readWellLogInfo());
+            gw_well_log_info objLogInfo = objWell.m_lstWellLog.Single().getWellLogInfo();
+            GW_DepthConstraint_EventArgs objConstraint = new GW_DepthConstraint_EventArgs { m_bSelectConstraint = true, m_enumControlType = GW_Constraint_Type.Horizon,
+                m_nPickSurfID = objT1.m_nPickSurfID, m_fConstraintDepth = 1200 };
+            Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+            Assert.Equal(1002f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
+            objConstraint.m_enumControlType = GW_Constraint_Type.Well;
+            Assert.Equal(1200f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+            Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, null));
+        }
+    }
+}
