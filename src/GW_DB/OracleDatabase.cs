@@ -473,7 +473,7 @@ namespace GW_Model
                 refCmd.Parameters.Add(new OracleParameter(":source_depth", objInfo.m_fSourceDepth));
                 refCmd.Parameters.Add(new OracleParameter(":source_offset", objInfo.m_fSourceOffset));
                 refCmd.Parameters.Add(new OracleParameter(":time_depth_name", objInfo.m_strName));
-                refCmd.Parameters.Add(new OracleParameter(":total_samples", lstData.Count));
+                refCmd.Parameters.Add(new OracleParameter(":total_samples", lstData.Count * 8));
                 byte[] blob = new byte[4 * lstData.Count * 2];
                 int nLenEnd = 0;
                 for (int i = 0; i < lstData.Count; i++)

@@ -156,5 +156,86 @@ namespace GW_Model.Tests
             Assert.Equal(1200f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
             Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, null));
         }
+
+        [Fact]
+        public void Well_path_gives_the_deviation_and_converts_md_tvd_and_xy()
+        {
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(635);
+            string strErr;
+            // 每点16字节：float32 X、Y、TVD、MD
+            float[] arrPoint = { 500000, 4000000, 100, 100, 500010, 4000000, 200, 200, 500030, 4000000, 290, 300 };
+            byte[] arrBlob = new byte[arrPoint.Length * 4];
+            Buffer.BlockCopy(arrPoint, 0, arrBlob, 0, arrBlob.Length);
+            Assert.True(objAdapter.importWellPathData(635, new WellPathObjInfo.WellPathLoadInfoTwo { WellId = 1, Depth_From = 100, Depth_To = 300,
+                Point_Num = arrBlob.Length, Data_Blob = arrBlob }, out strErr));
+
+            GW_WellDeviation objDeviation = new GW_WellDeviation();
+            Assert.True(objAdapter.getWellDeviation(1, ref objDeviation));
+            Assert.Equal(300f, objDeviation.getMaxMD());
+
+            GW_Well objWell = well(objAdapter);
+            Assert.True(objWell.readWellDeviationData());
+            GW_WellDeviation objRead = objWell.m_refWellDeviation;
+            Assert.Equal(3, objRead.getWellDeviationCount());
+            float fX = 0, fY = 0, fTVD = 0;
+            Assert.True(objRead.getOnePointPos(250, ref fX, ref fY, ref fTVD));
+            Assert.Equal(new[] { 500020f, 4000000f, 245f }, new[] { fX, fY, fTVD });
+            Assert.Equal(245f, objRead.MDConvertToTVD(250));
+            Assert.Equal(250f, objRead.TVDConvertToMD(245));
+            List<float> lstX = new List<float>(), lstY = new List<float>();
+            Assert.True(objRead.getXYPos(new List<float> { 100, 150 }, ref lstX, ref lstY));
+            Assert.Equal(new[] { 500000f, 500005f }, lstX);
+
+            // 没有井轨迹时按补心海拔到完钻深度取直井
+            Assert.True(objAdapter.deleteWellPathData(635, new WellPathObjInfo.WellPathLoadInfoTwo { WellId = 1 }, out strErr));
+            objWell = well(objAdapter);
+            Assert.True(objWell.readWellDeviationData());
+            Assert.Equal(new[] { 100f, 3000f }, objWell.m_refWellDeviation.MD);
+        }
+
+        [Fact]
+        public void Time_depth_curves_are_added_read_replaced_and_deleted()
+        {
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(636);
+            gw_time_depth_info objInfo = new gw_time_depth_info { m_nID = -1, m_nWellID = 1, m_strName = "TD1", m_strDepthMode = "TVD", m_fDepthDatum = 100 };
+            List<gw_time_depth_data> lstData = new List<gw_time_depth_data> { new gw_time_depth_data(0, 100), new gw_time_depth_data(500, 600), new gw_time_depth_data(1000, 1200) };
+            int nID;
+            Assert.True(objAdapter.addTimeDepth(objInfo, lstData, out nID));
+            Assert.True(nID > 0);
+            Assert.True(objAdapter.isExistedTimeDepth(1, "TD1"));
+            Assert.False(objAdapter.isExistedTimeDepth(1, "TD2"));
+
+            List<gw_time_depth_info> lstInfo = new List<gw_time_depth_info>();
+            Assert.True(objAdapter.getTimeDepthInfo(636, 1, ref lstInfo));
+            Assert.Equal("TVD", lstInfo.Single().m_strDepthMode);
+
+            // TOTAL_SAMPLES 对写入方和各读取方都是数据块的字节数
+            Assert.Equal(24, lstInfo.Single().m_nTotalSamples);
+            string strErr;
+            Assert.Equal(24, objAdapter.getTDCurveInfo(636, 1, out strErr).Single().Data.Length);
+            List<gw_time_depth_data> lstRead = new List<gw_time_depth_data>();
+            Assert.True(objAdapter.getTimeDepth(636, 1, nID, ref lstRead));
+            Assert.Equal(3, lstRead.Count);
+
+            GW_Well objWell = well(objAdapter);
+            Assert.True(objWell.readTimeDepthData());
+            Assert.Equal("TD1", objWell.m_refOriTimeDepth.getTimeDepthInfo().m_strName);
+            float fDepth;
+            Assert.True(objWell.m_refOriTimeDepth.transTimeToDepth(250, out fDepth));
+            Assert.Equal(350f, fDepth);
+
+            // 替换：删除后以同一编号写入
+            objInfo.m_nID = nID;
+            int nNewID;
+            Assert.True(objAdapter.modifyTimeDepth(objInfo, lstData.Take(2).ToList(), out nNewID));
+            Assert.Equal(nID, nNewID);
+            Assert.True(objAdapter.getTimeDepth(1, nID, ref lstRead));
+            Assert.Equal(2, lstRead.Count);
+
+            Assert.True(objAdapter.deleteTimeDepth(objInfo));
+            Assert.False(objAdapter.getTimeDepthInfo(1, ref lstInfo));
+            objWell = well(objAdapter);
+            Assert.False(objWell.readTimeDepthData());
+        }
     }
 }
