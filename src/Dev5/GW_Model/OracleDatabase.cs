@@ -213,7 +213,7 @@ namespace GW_Model
                 else
                     objInfo.m_nPickID = drSelect.GetInt32("pickid");
                 objInfo.m_strGroupName = drSelect.GetString("groupname");
-                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.UNKNOWN_POLYGON;
+                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.FAULT_POLYGON_TYPE;
                 objInfo.m_refPolygonLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 objInfo.m_nPolygonLineWidth = 2;
                 objInfo.m_refPolygonLineColor = System.Drawing.Color.Red;
@@ -260,7 +260,7 @@ namespace GW_Model
                 else
                     objInfo.m_nPickID = drSelect.GetInt32("pickid");
                 objInfo.m_strGroupName = drSelect.GetString("groupname");
-                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.UNKNOWN_POLYGON;
+                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.FAULT_POLYGON_TYPE;
                 objInfo.m_refPolygonLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 objInfo.m_nPolygonLineWidth = 2;
                 objInfo.m_refPolygonLineColor = System.Drawing.Color.Red;

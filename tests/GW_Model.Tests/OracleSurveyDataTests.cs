@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using GW_Model;
+using GW_Util;
+using NWGIBaseObj.Item;
+using Xunit;
+
+namespace GW_Model.Tests
+{
+    // Oracle后端经适配器：子波、断层多边形，及读取它们的模型类
+    public class OracleSurveyDataTests
+    {
+        [Fact]
+        public void Store_a_ricker_wavelet_and_read_it_back()
+        {
+            GW_DatabaseAdapter objAdapter = OracleTestData.newProject(641);
+            List<float> lstRicker = new List<float>();
+            Assert.True(GW_CreateWavelet.createRickWavelet(30f, 0.002f, 41, ref lstRicker));
+            gw_wavelet_info objInfo = new gw_wavelet_info { m_nSurveyID = 64101, m_strGroupName = "G", m_strName = "ricker30", m_fStartIdx = -20,
+                m_fStopIdx = 20, m_fStep = 1, m_fMinValue = lstRicker.Min(), m_fMaxValue = 1, m_fSampleRate = 2, m_nSampleNum = 41, m_fMF = 30 };
+            Assert.True(objAdapter.addWavelet(ref objInfo, ref lstRicker));
+
+            GW_Wavelet objWavelet = new GW_Wavelet();
+            objWavelet.setWaveletInfo(new gw_wavelet_info { m_nSurveyID = 64101, m_strGroupName = "G", m_strName = "short", m_nSampleNum = 2 });
+            objWavelet.setWaveletData(new List<float> { 0.5f, -0.5f });
+            Assert.True(objWavelet.saveToDatabase());
+            Assert.NotEqual(objInfo.m_nID, objWavelet.getWaveletInfo().m_nID);
+
+            List<gw_wavelet_info> lstInfo = new List<gw_wavelet_info>();
+            Assert.True(objAdapter.getWaveletInfo(ref lstInfo));
+            Assert.Equal(new[] { "ricker30", "short" }, lstInfo.Where(x => x.m_nSurveyID == 64101).Select(x => x.m_strName).OrderBy(x => x));
+            Assert.Equal(30f, lstInfo.Single(x => x.m_nID == objInfo.m_nID).m_fMF);
+
+            List<float> lstData = new List<float>();
+            Assert.True(objAdapter.getWaveletData(64101, objInfo.m_nID, ref lstData));
+            Assert.Equal(lstRicker, lstData);
+            gw_wavelet_info objRead = new gw_wavelet_info();
+            Assert.True(objAdapter.getWavelet(64101, objWavelet.getWaveletInfo().m_nID, ref objRead, ref lstData));
+            Assert.Equal("short", objRead.m_strName);
+            Assert.Equal(new[] { 0.5f, -0.5f }, lstData);
+        }
+
+        private static List<gw_2d_point> points(params double[] arrXY)
+        {
+            List<gw_2d_point> lstPoint = new List<gw_2d_point>();
+            for (int i = 0; i < arrXY.Length; i += 2)
+            {
+                gw_2d_point objPoint;
+                objPoint.m_fX = arrXY[i];
+                objPoint.m_fY = arrXY[i + 1];
+                lstPoint.Add(objPoint);
+            }
+            return lstPoint;
+        }
+
+        [Fact]
+        public void Fault_polygons_are_added_listed_read_replaced_and_deleted()
+        {
+            GW_DatabaseAdapter objAdapter = OracleTestData.newProject(642);
+            OracleTestData.addSurvey(objAdapter, 642, 64201, "F3D", 1);
+            gw_fault_polygon_info objInfo = new gw_fault_polygon_info { m_nSurveyID = 64201, m_nFaultID = -1, m_strFaultName = "F1", m_nPointNum = 4, m_strGroupName = "G" };
+            int nF1;
+            Assert.True(objAdapter.addFaultPolygon(objInfo, points(100, 100, 200, 100, 200, 200, 100, 200), out nF1));
+            // 导入的多边形列表：折线不写入
+            string strErr;
+            List<FaultPolygonInfo> lstImport = objAdapter.addFaultPolygon(new List<FaultPolygonInfo> {
+                new FaultPolygonInfo { SurveyId = 64201, FaultName = "F2", PointNums = 3, GroupName = "H", FaultPolygonType = "polygon",
+                    PointData = new List<PointInfo> { new PointInfo { X = 1, Y = 1 }, new PointInfo { X = 5, Y = 1 }, new PointInfo { X = 5, Y = 5 } } },
+                new FaultPolygonInfo { SurveyId = 64201, FaultName = "L1", FaultPolygonType = "polyline" } }, out strErr);
+            Assert.NotEqual(nF1, lstImport[0].FaultId);
+
+            List<string> lstGroup = new List<string>();
+            Assert.True(objAdapter.getFaultPolygonGroupInfo(64201, ref lstGroup));
+            Assert.Equal(new[] { "G", "H" }, lstGroup.OrderBy(x => x));
+            List<gw_fault_polygon_info> lstInfo = new List<gw_fault_polygon_info>();
+            Assert.True(objAdapter.getFaultPolygonInfo(64201, ref lstInfo));
+            Assert.Equal(new[] { "F1", "F2" }, lstInfo.Select(x => x.m_strFaultName).OrderBy(x => x));
+            Assert.True(objAdapter.getFaultPolygonInfo(64201, "G", ref lstInfo));
+            Assert.Equal(nF1, lstInfo.Single().m_nFaultID);
+            Assert.True(objAdapter.isExistedFaultPolygon(64201, "H", "F2"));
+            Assert.False(objAdapter.isExistedFaultPolygon(64201, "G", "F2"));
+            ObservableCollection<FaultPolygonInfo> lstAll = objAdapter.getFaultPolygonData(64201);
+            Assert.Equal(3, lstAll.Single(x => x.FaultName == "F2").PointData.Count);
+
+            // 模型类按列出的信息读点，判断点是否在多边形内
+            GW_FaultPolygon objFault = new GW_FaultPolygon();
+            objFault.m_refFaultInfo = lstInfo.Single();
+            objFault.SurveyID = 64201;
+            GW_FaultPolygonGroup objGroup = new GW_FaultPolygonGroup();
+            objGroup.addFault(objFault);
+            Assert.Equal(4, objFault.FaultData.Count);
+            Assert.True(objFault.contains(150, 150));
+            Assert.False(objFault.contains(250, 150));
+
+            // 替换保留编号
+            objInfo.m_nFaultID = nF1;
+            Assert.True(objAdapter.modifyFaultPolygon(objInfo, points(100, 100, 200, 100, 150, 200)));
+            List<gw_2d_point> lstData = new List<gw_2d_point>();
+            Assert.True(objAdapter.getFaultPolygonData(64201, nF1, ref lstData));
+            Assert.Equal(150.0, lstData[2].m_fX);
+            Assert.True(objAdapter.getFaultPolygonInfo(64201, ref lstInfo));
+            Assert.Equal(2, lstInfo.Count);
+
+            Assert.True(objAdapter.deleteFaultPolygon(64201, nF1));
+            Assert.False(objAdapter.isExistedFaultPolygon(64201, "G", "F1"));
+            Assert.True(objAdapter.getFaultPolygonInfo(64201, ref lstInfo));
+            Assert.Equal("F2", lstInfo.Single().m_strFaultName);
+        }
+    }
+}
