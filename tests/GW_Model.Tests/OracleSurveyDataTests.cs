@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GW_Model.Tests
 {
-    // Oracle后端经适配器：子波、断层多边形，及读取它们的模型类
+    // Oracle后端经适配器：子波、断层多边形、断层面与断层段，及读取它们的模型类
     public class OracleSurveyDataTests
     {
         [Fact]
@@ -107,6 +107,56 @@ namespace GW_Model.Tests
             Assert.False(objAdapter.isExistedFaultPolygon(64201, "G", "F1"));
             Assert.True(objAdapter.getFaultPolygonInfo(64201, ref lstInfo));
             Assert.Equal("F2", lstInfo.Single().m_strFaultName);
+        }
+
+        private static byte[] segment(params double[] arrXYZ)
+        {
+            byte[] arrBlob = new byte[arrXYZ.Length * 8];
+            Buffer.BlockCopy(arrXYZ, 0, arrBlob, 0, arrBlob.Length);
+            return arrBlob;
+        }
+
+        [Fact]
+        public void Fault_planes_and_segments_are_added_read_and_deleted()
+        {
+            GW_DatabaseAdapter objAdapter = OracleTestData.newProject(643);
+            OracleTestData.addSurvey(objAdapter, 643, 64301, "P3D", 1);
+            Assert.True(objAdapter.addFaultSegmentBlob(643, 64301, 0, 'I', 110, 2, segment(1, 2, 1000, 3, 4, 1500), 1, "FP1"));
+            Assert.True(objAdapter.addFaultSegmentBlob(643, 64301, 0, 'X', 120, 2, segment(5, 6, 1100, 7, 8, 1600), 1, "FP1"));
+            Assert.True(objAdapter.addFaultSegmentBlob(643, 64301, 0, 'I', 130, 1, segment(9, 9, 900), 2, "FP2"));
+
+            List<gw_fault_plane_info> lstPlane = new List<gw_fault_plane_info>();
+            Assert.True(objAdapter.getFaultPlaneInfo(643, 64301, ref lstPlane));
+            Assert.Equal(new[] { "FP1", "FP2" }, lstPlane.Select(x => x.m_strName).OrderBy(x => x));
+            gw_fault_plane_info objFP1 = lstPlane.Single(x => x.m_strName == "FP1");
+            Assert.Equal(System.Drawing.Color.Red, objFP1.m_objColor);
+
+            List<gw_fault_segment_info> lstSegment = new List<gw_fault_segment_info>();
+            Assert.True(objAdapter.getFaultSegmentInfo(643, 64301, ref lstSegment));
+            Assert.Equal(3, lstSegment.Count);
+            gw_fault_segment_info objFirst = lstSegment.Single(x => x.m_nLineNum == 110);
+            Assert.Equal("I", objFirst.m_strLineType);
+            Assert.Equal(1500.0, objFirst.m_lstXYZ[1].m_fZ);
+
+            // 模型类只读本断层面的断层段
+            GW_FaultPlane objPlane = new GW_FaultPlane();
+            objPlane.ProjectID = 643;
+            objPlane.SurveyID = 64301;
+            objPlane.m_refFaultPlaneInfo = objFP1;
+            objPlane.readFaultData();
+            Assert.Equal(new[] { 110, 120 }, objPlane.FaultData.Select(x => x.m_nLineNum).OrderBy(x => x));
+
+            string strErr;
+            Assert.True(objAdapter.deleteFaultSegment("643", 64301, objFirst.m_nSegmentID, out strErr));
+            Assert.False(objAdapter.deleteFaultSegment("643", 64301, objFirst.m_nSegmentID, out strErr));
+            objPlane.readFaultData();
+            Assert.Equal(120, objPlane.FaultData.Single().m_nLineNum);
+
+            Assert.True(objAdapter.deleteFaultPlane("643", 64301, objFP1.m_nPlaneID, out strErr));
+            Assert.True(objAdapter.getFaultPlaneInfo(643, 64301, ref lstPlane));
+            Assert.Equal("FP2", lstPlane.Single().m_strName);
+            objPlane.readFaultData();
+            Assert.Empty(objPlane.FaultData);
         }
     }
 }

@@ -627,5 +627,12 @@ namespace GW_Model
             return lstInfo.Count > 0;
         }
 
+        public override bool getFaultSegmentInfo(int projectID, int surveyID, GW_Util.gw_fault_plane_info objPlaneInfo, ref List<GW_Util.gw_fault_segment_info> lstInfo)
+        {
+            if (!getFaultSegmentInfo(projectID, surveyID, ref lstInfo))
+                return false;
+            lstInfo.RemoveAll(objInfo => objInfo.m_nPlaneID != objPlaneInfo.m_nPlaneID);
+            return lstInfo.Count > 0;
+        }
     }
 }
