@@ -213,7 +213,7 @@ namespace GW_Model
                 else
                     objInfo.m_nPickID = drSelect.GetInt32("pickid");
                 objInfo.m_strGroupName = drSelect.GetString("groupname");
-                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.UNKNOWN_POLYGON;
+                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.FAULT_POLYGON_TYPE;
                 objInfo.m_refPolygonLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 objInfo.m_nPolygonLineWidth = 2;
                 objInfo.m_refPolygonLineColor = System.Drawing.Color.Red;
@@ -260,7 +260,7 @@ namespace GW_Model
                 else
                     objInfo.m_nPickID = drSelect.GetInt32("pickid");
                 objInfo.m_strGroupName = drSelect.GetString("groupname");
-                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.UNKNOWN_POLYGON;
+                objInfo.m_enumType = GW_Util.GW_POLYGON_TYPE.FAULT_POLYGON_TYPE;
                 objInfo.m_refPolygonLineStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 objInfo.m_nPolygonLineWidth = 2;
                 objInfo.m_refPolygonLineColor = System.Drawing.Color.Red;
@@ -627,5 +627,12 @@ namespace GW_Model
             return lstInfo.Count > 0;
         }
 
+        public override bool getFaultSegmentInfo(int projectID, int surveyID, GW_Util.gw_fault_plane_info objPlaneInfo, ref List<GW_Util.gw_fault_segment_info> lstInfo)
+        {
+            if (!getFaultSegmentInfo(projectID, surveyID, ref lstInfo))
+                return false;
+            lstInfo.RemoveAll(objInfo => objInfo.m_nPlaneID != objPlaneInfo.m_nPlaneID);
+            return lstInfo.Count > 0;
+        }
     }
 }
