@@ -1,0 +1,127 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using GW_Model;
+using GW_Util;
+using Xunit;
+
+namespace GW_Model.Tests
+{
+    // 数据库服务配置窗口，以及路径线经过的CDP窗口
+    public class ServiceAndPathDialogTests
+    {
+        private static T find<T>(Control objParent, string strName) where T : Control
+        {
+            return (T)objParent.Controls.Find(strName, true).Single();
+        }
+
+        // 清空保存的MySQL服务后存入一条
+        private static void saveOnlyService(gw_db_service objService)
+        {
+            foreach (gw_db_service objOld in GW_DBServiceManager.instance().getServiceList(GW_DATABASE_TYPE.MySQL).ToList())
+            {
+                GW_DBServiceManager.instance().removeService(objOld.m_strServiceName);
+            }
+            GW_DBServiceManager.instance().addServic(objService);
+        }
+
+        private static GW_DBServiceConfigForm openServiceForm()
+        {
+            GW_DBServiceConfigForm objForm = new GW_DBServiceConfigForm();
+            objForm.init();
+            objForm.Show();
+            return objForm;
+        }
+
+        [Fact]
+        public void Service_dialog_fills_the_fields_and_tests_the_connection()
+        {
+            gw_db_service objSaved = TestDatabase.service();
+            objSaved.m_strServiceName = "local";
+            saveOnlyService(objSaved);
+            GW_DBServiceConfigForm objForm = openServiceForm();
+
+            // 选中保存的服务后各字段填好
+            Assert.Equal("local", find<ComboBox>(objForm, "m_refServiceNameComboBox").Text);
+            Assert.Equal(TestDatabase.Host, find<DevComponents.Editors.IpAddressInput>(objForm, "m_refIpAddressInput").Value);
+            Assert.Equal(TestDatabase.Port, find<Control>(objForm, "m_refPortInput").Text);
+            Assert.Equal(TestDatabase.User, find<TextBox>(objForm, "m_refUserTextBox").Text);
+
+            Button objTest = find<Button>(objForm, "m_refTestButton");
+            Assert.Equal("连接数据库成功。", OracleTestData.closeMessageBoxes(() => objTest.PerformClick()));
+            find<TextBox>(objForm, "m_refPasswordTextBox").Text = "wrong";
+            string strText = OracleTestData.closeMessageBoxes(() => objTest.PerformClick());
+            Assert.StartsWith("连接数据库失败。", strText);
+            Assert.Contains("Access denied", strText);
+            objForm.Dispose();
+        }
+
+        [Fact]
+        public void Service_dialog_connects_the_adapter_and_saves_the_chosen_service_as_active()
+        {
+            gw_db_service objSaved = TestDatabase.service();
+            objSaved.m_strServiceName = "old";
+            objSaved.m_bActive = true;
+            saveOnlyService(objSaved);
+            GW_DatabaseAdapter.instance().closeConnect();
+            GW_DBServiceConfigForm objForm = openServiceForm();
+
+            // 密码错误：提示失败，窗口不关闭
+            find<ComboBox>(objForm, "m_refServiceNameComboBox").Text = "new";
+            find<TextBox>(objForm, "m_refPasswordTextBox").Text = "wrong";
+            Button objConnect = find<Button>(objForm, "m_refConnectButton");
+            string strText = OracleTestData.closeMessageBoxes(() => objConnect.PerformClick());
+            Assert.Contains("Access denied", strText);
+            Assert.Contains("连接数据库失败。", strText);
+            Assert.Equal(DialogResult.None, objForm.DialogResult);
+
+            find<TextBox>(objForm, "m_refPasswordTextBox").Text = TestDatabase.Password;
+            objConnect.PerformClick();
+
+            Assert.Equal(DialogResult.OK, objForm.DialogResult);
+            Assert.True(GW_DatabaseAdapter.instance().existTable("projects"));
+            GW_DBServiceManager objReread = (GW_DBServiceManager)Activator.CreateInstance(typeof(GW_DBServiceManager), true);
+            var lstService = objReread.getServiceList(GW_DATABASE_TYPE.MySQL);
+            Assert.Equal(new[] { "new", "old" }, lstService.Select(x => x.m_strServiceName).OrderBy(x => x));
+            Assert.True(lstService.Single(x => x.m_strServiceName == "new").m_bActive);
+            Assert.False(lstService.Single(x => x.m_strServiceName == "old").m_bActive);
+            Assert.Equal(TestDatabase.Password, lstService.Single(x => x.m_strServiceName == "new").m_strPassword);
+            objForm.Dispose();
+        }
+
+        [Fact]
+        public void Path_line_dialog_lists_the_bins_crossed_by_the_path()
+        {
+            GW_DatabaseAdapter objAdapter = OracleTestData.newProject(801);
+            OracleTestData.addSurvey(objAdapter, 801, 80101, "PathSurvey", 1);
+            gw_survey_info objSurvey = new gw_survey_info();
+            Assert.True(objAdapter.getSurveyInfo(80101, ref objSurvey));
+            GW_CoordBinMap objMap = new GW_CoordBinMap();
+            objMap.setSurveyInfo(objSurvey);
+
+            // 路径从(110.5, 1010.5)到(113.5, 1012.5)：线道号取面元中心，按线号步长分三段
+            GW_PathLine objPath = new GW_PathLine();
+            objPath.SurveyID = 80101;
+            foreach (var arrBin in new[] { new[] { 110, 1010, 111, 1011 }, new[] { 113, 1012, 114, 1013 } })
+            {
+                float fX1 = 0, fY1 = 0, fX2 = 0, fY2 = 0;
+                objMap.ic2xy(arrBin[0], arrBin[1], ref fX1, ref fY1);
+                objMap.ic2xy(arrBin[2], arrBin[3], ref fX2, ref fY2);
+                gw_2d_point objPoint;
+                objPoint.m_fX = (fX1 + fX2) / 2;
+                objPoint.m_fY = (fY1 + fY2) / 2;
+                objPath.PathData.Add(objPoint);
+            }
+
+            objPath.displayLineCdpOnPath();
+
+            Form objForm = Application.OpenForms.OfType<GW_DisplayLineCdpOnPathForm>().Single();
+            DataGridView objGrid = find<DataGridView>(objForm, "m_refDataGridViewX");
+            var lstRow = objGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow)
+                .Select(x => ((gw_cdp_point)x.DataBoundItem).InLine + "/" + ((gw_cdp_point)x.DataBoundItem).XLine).ToList();
+            Assert.Equal(new[] { "110/1010", "111/1011", "112/1011", "113/1012" }, lstRow);
+            objForm.Close();
+        }
+    }
+}
