@@ -288,6 +288,7 @@ namespace GW_Model
             {
                 GW_WellLog tempWellLog = new GW_WellLog();
                 tempWellLog.setWellLogInfo(lstWellInfo[j]);
+                tempWellLog.setName(lstWellInfo[j].m_strName);
                 m_lstWellLog.Add(tempWellLog);
             }
             return true;
