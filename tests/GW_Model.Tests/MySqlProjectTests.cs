@@ -105,7 +105,7 @@ namespace GW_Model.Tests
             Assert.Equal("10.0.0.1", lstServer[0].ServerIP);
         }
 
-        private static bool addSurvey(GW_Database objDB, int nProjectID, int nSurveyID, string strName, int nProjectType)
+        internal static bool addSurvey(GW_Database objDB, int nProjectID, int nSurveyID, string strName, int nProjectType)
         {
             string strErr;
             return objDB.addNewSeismicSurvey(nProjectID, nSurveyID, strName, "/survey/" + strName, 100, 200, 1000, 1500, 30f, 120f,
