@@ -113,5 +113,167 @@ namespace GW_Model.Tests
             Assert.False(objDB.isExistedSurface(32, "rms"));
             Assert.False(objDB.getSurfaceData(32, 1, ref arrRead));
         }
+        private static gw_fault_polygon_info polygon(int nSurveyID, string strGroup, string strName, int nPointNum)
+        {
+            gw_fault_polygon_info objInfo = new gw_fault_polygon_info();
+            objInfo.m_nSurveyID = nSurveyID;
+            objInfo.m_nFaultID = -1;
+            objInfo.m_strGroupName = strGroup;
+            objInfo.m_strFaultName = strName;
+            objInfo.m_nPointNum = nPointNum;
+            objInfo.m_refPolygonLineColor = Color.Red;
+            objInfo.m_refPolygonFillColor = Color.Blue;
+            objInfo.m_nPolygonLineWidth = 2;
+            objInfo.m_refPolygonLineStyle = DashStyle.Solid;
+            return objInfo;
+        }
+
+        internal static List<gw_2d_point> points(params double[] arrXY)
+        {
+            List<gw_2d_point> lstData = new List<gw_2d_point>();
+            for (int i = 0; i + 1 < arrXY.Length; i += 2)
+            {
+                gw_2d_point objPt;
+                objPt.m_fX = arrXY[i];
+                objPt.m_fY = arrXY[i + 1];
+                lstData.Add(objPt);
+            }
+            return lstData;
+        }
+
+        [Fact]
+        public void Fault_polygons_add_list_restyle_replace_rename_and_delete()
+        {
+            int nProjectID;
+            GW_Database objDB = openSurvey("gwt5_fault", 33, out nProjectID);
+            int nF1, nF2, nNone;
+            Assert.True(objDB.addFaultPolygon(polygon(33, "faults", "F1", 3), points(1, 2, 3, 4, 5, 6), out nF1));
+            Assert.True(objDB.addFaultPolygon(polygon(33, "faults", "F2", 2), points(7, 8, 9, 10), out nF2));
+            Assert.Equal(nF1 + 1, nF2);
+            Assert.False(objDB.addFaultPolygon(polygon(33, "faults", "F0", 0), points(), out nNone));
+
+            // 解释系统的批量写入：折线不存，非正坐标的点不计入点数
+            string strErr;
+            List<FaultPolygonInfo> lstPicked = new List<FaultPolygonInfo>
+            {
+                new FaultPolygonInfo { SurveyId = 33, FaultName = "F3", GroupName = "picked", PointNums = 3, FaultPolygonType = "polygon",
+                    PointData = new List<PointInfo> { new PointInfo { X = 10, Y = 20 }, new PointInfo { X = 0, Y = 5 }, new PointInfo { X = 30, Y = 40 } } },
+                new FaultPolygonInfo { SurveyId = 33, FaultName = "L1", GroupName = "picked", PointNums = 1, FaultPolygonType = "polyline",
+                    PointData = new List<PointInfo> { new PointInfo { X = 1, Y = 1 } } }
+            };
+            Assert.Same(lstPicked, objDB.addFaultPolygon(lstPicked, out strErr));
+            Assert.Equal(nF2 + 1, lstPicked[0].FaultId);
+
+            List<string> lstGroup = new List<string>();
+            Assert.True(objDB.getFaultPolygonGroupInfo(33, ref lstGroup));
+            Assert.Equal(new[] { "faults", "picked" }, lstGroup.OrderBy(x => x));
+            List<gw_fault_polygon_info> lstInfo = new List<gw_fault_polygon_info>();
+            Assert.True(objDB.getFaultPolygonInfo(33, ref lstInfo));
+            Assert.Equal(3, lstInfo.Count);
+            Assert.Equal(2, lstInfo.Single(x => x.m_strFaultName == "F3").m_nPointNum);
+            Assert.True(objDB.getFaultPolygonInfo(33, "faults", ref lstInfo));
+            Assert.Equal(new[] { "F1", "F2" }, lstInfo.Select(x => x.m_strFaultName).OrderBy(x => x));
+            gw_fault_polygon_info objF1 = lstInfo.Single(x => x.m_nFaultID == nF1);
+            Assert.Equal(3, objF1.m_nPointNum);
+            Assert.Equal(Color.Blue.ToArgb(), objF1.m_refPolygonFillColor.ToArgb());
+
+            List<gw_2d_point> lstData = new List<gw_2d_point>();
+            Assert.True(objDB.getFaultPolygonData(33, nF1, ref lstData));
+            Assert.Equal(points(1, 2, 3, 4, 5, 6), lstData);
+            FaultPolygonInfo objF3 = objDB.getFaultPolygonData(33).Single(x => x.FaultName == "F3");
+            Assert.Equal(30.0, objF3.PointData.Last().X);
+
+            // 改样式：非命名颜色以十六进制ARGB保存
+            objF1.m_refPolygonLineColor = Color.FromArgb(255, 16, 32, 48);
+            objF1.m_nPolygonLineWidth = 4;
+            objF1.m_refPolygonLineStyle = DashStyle.Dash;
+            Assert.True(objDB.updateFaultPolygonInfo(objF1));
+            Assert.True(objDB.getFaultPolygonInfo(33, "faults", ref lstInfo));
+            gw_fault_polygon_info objStyled = lstInfo.Single(x => x.m_nFaultID == nF1);
+            Assert.Equal(Color.FromArgb(255, 16, 32, 48).ToArgb(), objStyled.m_refPolygonLineColor.ToArgb());
+            Assert.Equal(4, objStyled.m_nPolygonLineWidth);
+            Assert.Equal(DashStyle.Dash, objStyled.m_refPolygonLineStyle);
+
+            // 替换：同一ID先删后加
+            objStyled.m_nPointNum = 2;
+            Assert.True(objDB.modifyFaultPolygon(objStyled, points(11, 12, 13, 14)));
+            Assert.True(objDB.getFaultPolygonData(33, nF1, ref lstData));
+            Assert.Equal(points(11, 12, 13, 14), lstData);
+
+            Assert.True(objDB.isExistedFaultPolygon(33, "faults", "F1"));
+            Assert.False(objDB.isExistedFaultPolygon(33, "picked", "F1"));
+            Assert.True(objDB.renameFaultPolygon(33, nF1, "F1a"));
+            Assert.False(objDB.isExistedFaultPolygon(33, "faults", "F1"));
+            Assert.True(objDB.isExistedFaultPolygon(33, "faults", "F1a"));
+            Assert.True(objDB.deleteFaultPolygon(33, nF2));
+            Assert.True(objDB.getFaultPolygonInfo(33, "faults", ref lstInfo));
+            Assert.Equal("F1a", lstInfo.Single().m_strFaultName);
+        }
+
+        [Fact]
+        public void Culture_polygons_add_list_load_and_restyle()
+        {
+            int nProjectID;
+            GW_Database objDB = openSurvey("gwt5_culture", 34, out nProjectID);
+            int nC1, nC2;
+            Assert.True(objDB.addCulturePolygon(polygon(34, "lakes", "C1", 3), points(1, 2, 3, 4, 5, 6), out nC1));
+            Assert.True(objDB.addCulturePolygon(polygon(34, "roads", "C2", 2), points(7, 8, 9, 10), out nC2));
+            Assert.NotEqual(nC1, nC2);
+
+            List<string> lstGroup = new List<string>();
+            Assert.True(objDB.getCulturePolygonGroupInfo(34, ref lstGroup));
+            Assert.Equal(new[] { "lakes", "roads" }, lstGroup.OrderBy(x => x));
+            List<gw_culture_polygon_info> lstInfo = new List<gw_culture_polygon_info>();
+            Assert.True(objDB.getCulturePolygonInfo(34, ref lstInfo));
+            Assert.Equal(2, lstInfo.Count);
+            Assert.True(objDB.getCulturePolygonInfo(34, "lakes", ref lstInfo));
+            gw_culture_polygon_info objC1 = lstInfo.Single();
+            Assert.Equal("C1", objC1.m_strName);
+            Assert.Equal(3, objC1.m_nPointNum);
+            Assert.Equal("", objC1.m_strPolygonFillImage);
+            List<gw_fault_polygon_info> lstAsFault = new List<gw_fault_polygon_info>();
+            Assert.True(objDB.getCulturePolygonInfo(34, "roads", ref lstAsFault));
+            Assert.Equal(nC2, lstAsFault.Single().m_nFaultID);
+            Assert.Equal("C2", lstAsFault.Single().m_strFaultName);
+
+            List<gw_2d_point> lstData = new List<gw_2d_point>();
+            Assert.True(objDB.getCulturePolygonData(34, nC1, ref lstData));
+            Assert.Equal(points(1, 2, 3, 4, 5, 6), lstData);
+
+            gw_fault_polygon_info objStyle = lstAsFault.Single();
+            objStyle.m_refPolygonLineColor = Color.Green;
+            objStyle.m_nPolygonLineWidth = 5;
+            Assert.True(objDB.updateCulturePolygonInfo(objStyle));
+            Assert.True(objDB.getCulturePolygonInfo(34, "roads", ref lstInfo));
+            Assert.Equal(Color.Green.ToArgb(), lstInfo.Single().m_refPolygonLineColor.ToArgb());
+            Assert.Equal(5, lstInfo.Single().m_nPolygonLineWidth);
+        }
+
+        [Fact]
+        public void Velocity_spectra_list_by_id_exists_rename_and_delete()
+        {
+            int nProjectID;
+            GW_Database objDB = openSurvey("gwt5_velo", 35, out nProjectID);
+            TestDatabase.exec("insert into velocityspectrum35 (vs_id, velocityname, veltype, inline, xline, point_num, vel_unit, time_unit) values " +
+                "(1, 'v100', 'RMS', 100, 200, 20, 4, 2), (2, 'v110', 'INT', 110, 200, 25, 4, 2), (3, 'unpicked', 'RMS', NULL, 200, 0, 4, 2)", "gwt5_velo");
+
+            List<gw_velo_spectrum_info> lstInfo = new List<gw_velo_spectrum_info>();
+            Assert.True(objDB.getVeloSpectrumInfo(35, ref lstInfo));
+            Assert.Equal(new[] { 1, 2 }, lstInfo.Select(x => x.m_nID).OrderBy(x => x));
+            gw_velo_spectrum_info objInfo = new gw_velo_spectrum_info();
+            Assert.True(objDB.getVeloSpectrumInfo(35, 2, ref objInfo));
+            Assert.Equal("INT", objInfo.m_strVeloType);
+            Assert.Equal(110, objInfo.m_nInLine);
+            Assert.Equal(25, objInfo.m_nPointNum);
+            Assert.False(objDB.getVeloSpectrumInfo(35, 3, ref objInfo));
+
+            Assert.True(objDB.isExistedVeloSpectrum(35, "v100"));
+            Assert.True(objDB.renameVeloSpectrum(35, 1, "v100b"));
+            Assert.False(objDB.isExistedVeloSpectrum(35, "v100"));
+            Assert.True(objDB.isExistedVeloSpectrum(35, "v100b"));
+            Assert.True(objDB.deleteVeloSpectrum(35, 2));
+            Assert.True(objDB.getVeloSpectrumInfo(35, ref lstInfo));
+            Assert.Equal("v100b", lstInfo.Single().m_strName);
+        }
     }
 }

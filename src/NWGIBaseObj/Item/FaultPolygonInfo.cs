@@ -13,7 +13,7 @@ namespace NWGIBaseObj.Item
         public DateTime ModifyDate { get; set; }
         public int PickId { get; set; }
         public string GroupName { get; set; }
-        public List<PointInfo> PointData { get; set; }
+        public List<PointInfo> PointData { get; set; } = new List<PointInfo>();
         public string FaultPolygonType { get; set; }
     }
 }
