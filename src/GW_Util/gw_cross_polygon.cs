@@ -6,7 +6,7 @@ namespace GW_Util
 {
     public class gw_cross_polygon
     {
-        public List<PointF> m_refPolygonData;
+        public List<PointF> m_refPolygonData = new List<PointF>();
         public int m_nPolygonID;
         public string m_strGroupName;
         public string m_strPolygonName;
