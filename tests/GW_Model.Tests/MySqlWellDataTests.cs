@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using GW_Model;
 using GW_Util;
 using SEWPF.DataManager.Info;
@@ -31,6 +32,23 @@ namespace GW_Model.Tests
         {
             return new List<PickLoaderInfo> { new PickLoaderInfo { WellID = nWellID, PickName = "T1", Dept = 1500.5 },
                 new PickLoaderInfo { WellID = nWellID, PickName = "T2", Dept = 1800 }, new PickLoaderInfo { WellID = 0, PickName = "T3", Dept = 1 } };
+        }
+
+        // GW_ModelInterface 经适配器取井分层，而适配器固定用Oracle后端：测试期间让适配器用这里的MySQL后端
+        private static void withAdapterOn(GW_Database objDB, Action fnAction)
+        {
+            FieldInfo objField = typeof(GW_DatabaseAdapter).GetField("m_refDatabase", BindingFlags.NonPublic | BindingFlags.Instance);
+            GW_DatabaseAdapter objAdapter = GW_DatabaseAdapter.instance();
+            object objOld = objField.GetValue(objAdapter);
+            objField.SetValue(objAdapter, objDB);
+            try
+            {
+                fnAction();
+            }
+            finally
+            {
+                objField.SetValue(objAdapter, objOld);
+            }
         }
 
         [Fact]
@@ -168,6 +186,120 @@ namespace GW_Model.Tests
             Assert.True(objDB.getWellLogInfo(nW1, "RT", ref objInfo));
             Assert.True(objDB.getWellLogData(objInfo.m_nID, ref lstData));
             Assert.Equal(new float[] { 7, 8, 9 }, lstData);
+        }
+
+        [Fact]
+        public void Well_tops_and_pick_surfaces_are_read_renamed_and_deleted()
+        {
+            int nProjectID, nW1;
+            GW_Database objDB = openWithWell("gwt4_tops", out nProjectID, out nW1);
+            string strErr;
+            Assert.True(objDB.importPickHeadInfo(nProjectID, picks(nW1), out strErr));
+
+            List<gw_well_top_data> lstTop = new List<gw_well_top_data>();
+            Assert.True(objDB.getWellTops(nW1, ref lstTop));
+            Assert.True(objDB.getWellTops(nProjectID, nW1, ref lstTop));
+            Assert.Equal(new[] { "T1:1500.5:m", "T2:1800:m" }, lstTop.Select(x => x.m_strTopName + ":" + x.m_fDepth + ":" + x.m_str_Pick_Depth_Ouom).OrderBy(x => x));
+            Assert.False(objDB.getWellTops(nW1 + 100, ref lstTop));
+
+            // 调用方（GW_Well.readWellTopsData）把分层装入 GW_WellTops，按层位号查找
+            objDB.getWellTops(nW1, ref lstTop);
+            GW_WellTops objTops = new GW_WellTops();
+            lstTop.ForEach(x => objTops.addTops(x));
+            gw_pick_surf objT2 = new gw_pick_surf();
+            Assert.True(objDB.getPickSurf("T2", ref objT2));
+            gw_well_top_data objTop;
+            Assert.True(objTops.getTopsByPickSurfID(objT2.m_nID, out objTop));
+            Assert.Equal(1800f, objTop.m_fDepth);
+            Assert.True(objDB.getWellTop(nW1, objT2.m_nID, ref objTop));
+            Assert.Equal("T2", objTop.m_strTopName);
+            Assert.False(objDB.getWellTop(nW1, objT2.m_nID + 100, ref objTop));
+
+            List<gw_pick_surf> lstSurf = new List<gw_pick_surf>();
+            Assert.True(objDB.getPickSurf(ref lstSurf));
+            Assert.Equal(new[] { "T1", "T2" }, lstSurf.Select(x => x.m_strName).OrderBy(x => x));
+            Assert.False(objDB.getPickSurf("T9", ref objT2));
+            Assert.True(objDB.isExistedPickSurf("T1"));
+            Assert.True(objDB.renamePickSurf(lstSurf.Single(x => x.m_strName == "T1").m_nID, "T1a"));
+            Assert.False(objDB.isExistedPickSurf("T1"));
+            Assert.True(objDB.isExistWellTop("T1a"));
+
+            Assert.True(objDB.deleteWellTop(nW1, objT2.m_nID));
+            Assert.False(objDB.isExistWellTop("T2"));
+            Assert.True(objDB.isExistedPickSurf("T2"));
+            Assert.True(objDB.deleteWellTops(nW1));
+            Assert.False(objDB.getWellTops(nW1, ref lstTop));
+            Assert.False(objDB.isExistWellTop("T1a"));
+        }
+
+        [Fact]
+        public void Depth_window_of_a_log_under_a_horizon_constraint_uses_the_well_top()
+        {
+            int nProjectID, nW1;
+            GW_Database objDB = openWithWell("gwt4_window", out nProjectID, out nW1);
+            string strErr;
+            Assert.True(objDB.importPickHeadInfo(nProjectID, picks(nW1), out strErr));
+            Assert.True(objDB.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 1000, 1, 2, 3) }, out strErr));
+            gw_well_log_info objLogInfo = new gw_well_log_info();
+            Assert.True(objDB.getWellLogInfo(nW1, "GR", ref objLogInfo));
+            gw_pick_surf objT1 = new gw_pick_surf();
+            Assert.True(objDB.getPickSurf("T1", ref objT1));
+
+            GW_DepthConstraint_EventArgs objConstraint = new GW_DepthConstraint_EventArgs { m_bSelectConstraint = true, m_enumControlType = GW_Constraint_Type.Horizon,
+                m_nPickSurfID = objT1.m_nID, m_fConstraintDepthShift = -10, m_fConstraintDepth = 1200 };
+            withAdapterOn(objDB, () =>
+            {
+                // 沿层约束：井分层深度加偏移；井上没有该层位时退回测井的顶底
+                Assert.Equal(1490.5f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+                Assert.Equal(1490.5f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
+                objConstraint.m_nPickSurfID = objT1.m_nID + 100;
+                Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+                Assert.Equal(1001f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
+                objConstraint.m_enumControlType = GW_Constraint_Type.Well;
+                Assert.Equal(1200f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+                Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, null));
+            });
+        }
+
+        [Fact]
+        public void Well_path_gives_the_deviation_and_converts_md_tvd_and_xy()
+        {
+            int nProjectID, nW1;
+            GW_Database objDB = openWithWell("gwt4_deviation", out nProjectID, out nW1);
+            string strErr;
+            // 每点16字节：float32 X、Y、TVD、MD
+            float[] arrPoint = { 500000, 4000000, 100, 100, 500010, 4000000, 200, 200, 500030, 4000000, 290, 300 };
+            byte[] arrBlob = new byte[arrPoint.Length * 4];
+            Buffer.BlockCopy(arrPoint, 0, arrBlob, 0, arrBlob.Length);
+            WellPathObjInfo.WellPathLoadInfoTwo objPath = new WellPathObjInfo.WellPathLoadInfoTwo { WellId = nW1, Depth_From = 100, Depth_To = 300, Point_Num = 3, Data_Blob = arrBlob };
+            Assert.True(objDB.importWellPathData(nProjectID, objPath, out strErr), strErr);
+
+            gw_well_deviation_info objInfo = new gw_well_deviation_info();
+            Assert.True(objDB.getWellDeviationInfo(nW1, ref objInfo));
+            Assert.Equal(new[] { 100.0, 300.0 }, new[] { objInfo.m_fDepthFrom, objInfo.m_fDepthTo });
+            Assert.Equal(3, objInfo.m_nPointNum);
+            Assert.Equal(-1, objInfo.m_nUnit);
+            Assert.False(objDB.getWellDeviationInfo(nW1 + 100, ref objInfo));
+
+            GW_WellDeviation objDeviation = new GW_WellDeviation();
+            Assert.True(objDB.getWellDeviation(nW1, ref objDeviation));
+            Assert.Equal(3, objDeviation.getWellDeviationCount());
+            Assert.Equal(new[] { 100f, 300f, 100f, 290f }, new[] { objDeviation.getMinMD(), objDeviation.getMaxMD(), objDeviation.getMinTVD(), objDeviation.getMaxTVD() });
+            float fX = 0, fY = 0, fTVD = 0;
+            Assert.True(objDeviation.getOnePointPos(250, ref fX, ref fY, ref fTVD));
+            Assert.Equal(new[] { 500020f, 4000000f, 245f }, new[] { fX, fY, fTVD });
+            Assert.Equal(245f, objDeviation.MDConvertToTVD(250));
+            Assert.Equal(250f, objDeviation.TVDConvertToMD(245));
+            List<float> lstX = new List<float>(), lstY = new List<float>();
+            Assert.True(objDeviation.getXYPos(new List<float> { 100, 150 }, ref lstX, ref lstY));
+            Assert.Equal(new[] { 500000f, 500005f }, lstX);
+
+            // 没有井轨迹时按补心海拔到完钻深度取直井；未知井没有轨迹
+            Assert.True(objDB.deleteWellPathData(nProjectID, objPath, out strErr));
+            Assert.True(objDB.getWellDeviation(nW1, ref objDeviation));
+            Assert.Equal(new[] { 100f, 3000f }, objDeviation.MD);
+            Assert.Equal(new[] { 500000f, 500000f }, objDeviation.X);
+            Assert.False(objDB.getWellDeviation(nW1 + 100, ref objDeviation));
         }
     }
 }
