@@ -17,7 +17,7 @@ BEGIN
   PREPARE stmt FROM @s;
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;
-  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS time_depth_curve', segyid, ' (time_depth_id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, well_id INT NOT NULL, checkshot_flag INT NOT NULL DEFAULT 0, depth_datum DOUBLE NULL, depth_mode VARCHAR(32) NOT NULL DEFAULT '''', shift_value DOUBLE NOT NULL DEFAULT 0, source_depth DOUBLE NOT NULL DEFAULT 0, source_offset DOUBLE NOT NULL DEFAULT 0, time_depth_name VARCHAR(128) NOT NULL DEFAULT '''', total_samples INT NOT NULL DEFAULT 0, bytes_used INT NOT NULL DEFAULT 0, data LONGBLOB NULL, time_unit INT NOT NULL DEFAULT 0, depth_unit INT NOT NULL DEFAULT 1, invalid_value DOUBLE NOT NULL DEFAULT -9999) ENGINE=InnoDB');
+  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS time_depth_curve', segyid, ' (time_depth_id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, well_id INT NOT NULL, checkshot_flag INT NOT NULL DEFAULT 0, depth_datum DOUBLE NULL, depth_mode VARCHAR(32) NOT NULL DEFAULT '''', shift_value DOUBLE NOT NULL DEFAULT 0, source_depth DOUBLE NOT NULL DEFAULT 0, source_offset DOUBLE NOT NULL DEFAULT 0, time_depth_name VARCHAR(128) NOT NULL DEFAULT '''', total_samples INT NOT NULL DEFAULT 0, bytes_used INT NOT NULL DEFAULT 0, data LONGBLOB NULL, time_unit INT NOT NULL DEFAULT 1, depth_unit INT NOT NULL DEFAULT 1, invalid_value DOUBLE NOT NULL DEFAULT -9999) ENGINE=InnoDB');
   PREPARE stmt FROM @s;
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;

@@ -301,5 +301,66 @@ namespace GW_Model.Tests
             Assert.Equal(new[] { 500000f, 500000f }, objDeviation.X);
             Assert.False(objDB.getWellDeviation(nW1 + 100, ref objDeviation));
         }
+
+        [Fact]
+        public void Time_depth_curves_are_added_read_renamed_replaced_and_deleted()
+        {
+            int nProjectID, nW1;
+            GW_Database objDB = openWithWell("gwt4_timedepth", out nProjectID, out nW1);
+            gw_time_depth_info objInfo = new gw_time_depth_info { m_nID = -1, m_nWellID = nW1, m_strName = "TD1", m_strDepthMode = "TVD", m_fDepthDatum = 100, m_nTimeUnit = 1, m_nDepthUnit = 1 };
+            List<gw_time_depth_data> lstData = new List<gw_time_depth_data> { new gw_time_depth_data(0, 100), new gw_time_depth_data(500, 600), new gw_time_depth_data(1000, 1200) };
+            int nID;
+            Assert.True(objDB.addTimeDepth(objInfo, lstData, out nID));
+            Assert.True(nID > 0);
+            Assert.True(objDB.isExistedTimeDepth(nW1, "TD1"));
+            Assert.False(objDB.isExistedTimeDepth(nW1, "TD2"));
+
+            List<gw_time_depth_info> lstInfo = new List<gw_time_depth_info>();
+            Assert.True(objDB.getTimeDepthInfo(nProjectID, nW1, ref lstInfo));
+            Assert.True(objDB.getTimeDepthInfo(nW1, ref lstInfo));
+            gw_time_depth_info objRead = lstInfo.Single();
+            Assert.Equal(nID, objRead.m_nID);
+            Assert.Equal("TVD", objRead.m_strDepthMode);
+            Assert.Equal(3, objRead.m_nTotalSamples);
+            Assert.Equal(48, objRead.m_nBytesUsed);
+            Assert.True(objDB.getTimeDepthInfo(nW1, nID, ref objRead));
+            Assert.True(objDB.getTimeDepthInfo(nProjectID, nW1, nID, ref objRead));
+            Assert.False(objDB.getTimeDepthInfo(nW1, nID + 100, ref objRead));
+
+            // 时深对为 float64 时间、深度；调用方（GW_Well.readTimeDepthData）把它们装入 GW_TimeDepth 做时深转换
+            List<gw_time_depth_data> lstRead = new List<gw_time_depth_data>();
+            Assert.True(objDB.getTimeDepth(nProjectID, nW1, nID, ref lstRead));
+            Assert.True(objDB.getTimeDepth(nW1, nID, ref lstRead));
+            GW_TimeDepth objTimeDepth = new GW_TimeDepth();
+            objTimeDepth.setTimeDepthInfo(objRead);
+            objTimeDepth.setTimeDepth(lstRead);
+            float fDepth;
+            Assert.True(objTimeDepth.transTimeToDepth(250, out fDepth));
+            Assert.Equal(350f, fDepth);
+
+            Assert.True(objDB.renameTimeDepth(nID, "TD2"));
+            Assert.True(objDB.isExistedTimeDepth(nW1, "TD2"));
+
+            // 替换：删除后以同一编号写入
+            objInfo.m_nID = nID;
+            int nNewID;
+            Assert.True(objDB.modifyTimeDepth(objInfo, lstData.Take(2).ToList(), out nNewID));
+            Assert.Equal(nID, nNewID);
+            Assert.True(objDB.getTimeDepth(nW1, nID, ref lstRead));
+            Assert.Equal(new[] { 0f, 500f }, lstRead.Select(x => x.m_fTime));
+            Assert.False(objDB.addTimeDepth(objInfo, new List<gw_time_depth_data>(), out nNewID));
+
+            Assert.True(objDB.deleteTimeDepth(objInfo));
+            Assert.False(objDB.getTimeDepthInfo(nW1, ref lstInfo));
+
+            // 井数据管理器导入的时深曲线（同样的 float64 对）也由 getTimeDepth 读出，时间单位不是秒
+            string strErr;
+            byte[] arrTD = new byte[32];
+            Buffer.BlockCopy(new double[] { 0, 100, 800, 1000 }, 0, arrTD, 0, 32);
+            Assert.True(objDB.importTimeDataCurveData(nProjectID, new TDCurveInfo { WellId = nW1, Data = arrTD }, out strErr));
+            Assert.True(objDB.getTimeDepthInfo(nW1, ref lstInfo));
+            Assert.True(objDB.getTimeDepth(nW1, lstInfo.Single().m_nID, ref lstRead));
+            Assert.Equal(new[] { 0f, 800f }, lstRead.Select(x => x.m_fTime));
+        }
     }
 }
