@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using GW_Model;
@@ -361,6 +362,193 @@ namespace GW_Model.Tests
             Assert.True(objDB.getTimeDepthInfo(nW1, ref lstInfo));
             Assert.True(objDB.getTimeDepth(nW1, lstInfo.Single().m_nID, ref lstRead));
             Assert.Equal(new[] { 0f, 800f }, lstRead.Select(x => x.m_fTime));
+        }
+
+        [Fact]
+        public void Log_images_and_core_wafers_are_listed_by_well_and_group_renamed_and_deleted()
+        {
+            int nProjectID, nW1;
+            GW_Database objDB = openWithWell("gwt4_images", out nProjectID, out nW1);
+            // 图像和岩心照片由库外的加载程序写入；没有数据路径的记录不列出
+            TestDatabase.exec(string.Format("insert into imagelog{0} (wellid, groupname, name, startdepth, stopdepth, startangle, stopangle, datapath) values " +
+                "({1}, 'FMI', 'I1', 1000, 1100, 0, 360, '/img/1.png'), ({1}, 'FMI', 'I2', 1100, 1200, 0, 360, '/img/2.png'), ({1}, 'CBL', 'I3', 1000, 1050, 0, 180, '/img/3.png'), " +
+                "({1}, 'CBL', 'I4', 1000, 1050, 0, 180, null);" +
+                "insert into corewafer{0} (wellid, groupname, name, depth, datapath) values ({1}, 'C1', 'K1', 1010.5, '/core/1.jpg'), ({1}, 'C2', 'K2', 1020, '/core/2.jpg')",
+                nProjectID, nW1), "gwt4_images");
+
+            List<string> lstGroup = new List<string>();
+            Assert.True(objDB.getWellLogImageGroupInfo(nW1, ref lstGroup));
+            Assert.Equal(new[] { "CBL", "FMI" }, lstGroup.OrderBy(x => x));
+            List<gw_well_log_image> lstImage = new List<gw_well_log_image>();
+            Assert.True(objDB.getWellLogImage(nW1, ref lstImage));
+            Assert.Equal(new[] { "I1", "I2", "I3" }, lstImage.Select(x => x.m_strName).OrderBy(x => x));
+            Assert.True(objDB.getWellLogImage(nW1, "FMI", ref lstImage));
+            gw_well_log_image objI1 = lstImage.Single(x => x.m_strName == "I1");
+            Assert.Equal(new[] { 1000f, 1100f, 360f }, new[] { objI1.m_fStartDepth, objI1.m_fStopDepth, objI1.m_fStopAngle });
+            Assert.Equal("/img/1.png", objI1.m_strDataPath);
+            Assert.False(objDB.getWellLogImage(nW1 + 100, ref lstImage));
+            Assert.True(objDB.isExistedWellLogImage(nW1, "FMI", "I1"));
+            Assert.False(objDB.isExistedWellLogImage(nW1, "CBL", "I1"));
+            Assert.True(objDB.renameWellLogImage(objI1.m_nID, "I1a"));
+            Assert.True(objDB.isExistedWellLogImage(nW1, "FMI", "I1a"));
+            Assert.True(objDB.deleteWellLogImage(nW1, objI1.m_nID));
+            Assert.True(objDB.getWellLogImage(nW1, "FMI", ref lstImage));
+            Assert.Equal("I2", lstImage.Single().m_strName);
+            Assert.True(objDB.deleteWellLogImage(nW1));
+            Assert.False(objDB.getWellLogImageGroupInfo(nW1, ref lstGroup));
+
+            Assert.True(objDB.getWellCoreWaferGroupInfo(nW1, ref lstGroup));
+            Assert.Equal(new[] { "C1", "C2" }, lstGroup.OrderBy(x => x));
+            List<gw_well_core_wafer> lstWafer = new List<gw_well_core_wafer>();
+            Assert.True(objDB.getWellCoreWafer(nW1, ref lstWafer));
+            Assert.Equal(2, lstWafer.Count);
+            Assert.True(objDB.getWellCoreWafer(nW1, "C1", ref lstWafer));
+            gw_well_core_wafer objK1 = lstWafer.Single();
+            Assert.Equal(1010.5f, objK1.m_fDepth);
+            Assert.Equal("/core/1.jpg", objK1.m_strDataPath);
+            Assert.False(objDB.getWellCoreWafer(nW1, "C9", ref lstWafer));
+            Assert.True(objDB.isExistedWellCoreWafer(nW1, "C1", "K1"));
+            Assert.True(objDB.renameWellCoreWafer(objK1.m_nID, "K1a"));
+            Assert.False(objDB.isExistedWellCoreWafer(nW1, "C1", "K1"));
+            Assert.True(objDB.isExistedWellCoreWafer(nW1, "C1", "K1a"));
+            Assert.True(objDB.deleteWellCoreWafer(nW1, objK1.m_nID));
+            Assert.True(objDB.getWellCoreWafer(nW1, ref lstWafer));
+            Assert.Equal("K2", lstWafer.Single().m_strName);
+            Assert.True(objDB.deleteWellCoreWafer(nW1));
+            Assert.False(objDB.getWellCoreWafer(nW1, ref lstWafer));
+        }
+
+        private static gw_well_conclusion_data conclusion(int nSerial, int nCode, float fTop, float fBottom)
+        {
+            return new gw_well_conclusion_data { m_nSerial = nSerial, m_nConclusionCode = nCode, m_refColor = Color.Red, m_fTopMD = fTop, m_fBottomMD = fBottom,
+                m_fTopTVD = -1, m_fBottomTVD = -1, m_strVersion = "v1", m_strDesc = "", m_nUnitCode = 1 };
+        }
+
+        [Fact]
+        public void Well_conclusions_are_saved_read_renamed_and_deleted_with_the_well_site_attributes()
+        {
+            int nProjectID, nW1;
+            GW_Database objDB = openWithWell("gwt4_conclusion", out nProjectID, out nW1);
+            List<gw_well_conclusion_data> lstData = new List<gw_well_conclusion_data> { conclusion(1, 101, 1000, 1010), conclusion(2, 102, 1010, 1030) };
+            Assert.True(objDB.saveConclusionData(nW1, "R1", ref lstData));
+            // 同名结论再保存时替换旧的
+            lstData = new List<gw_well_conclusion_data> { conclusion(1, 101, 1000, 1020) };
+            Assert.True(objDB.saveConclusionData(nW1, "R1", ref lstData));
+            Assert.True(objDB.saveConclusionData(nW1, "R2", ref lstData));
+            List<gw_well_conclusion_data> lstEmpty = new List<gw_well_conclusion_data>();
+            Assert.False(objDB.saveConclusionData(nW1, "R3", ref lstEmpty));
+
+            List<string> lstName = new List<string>();
+            Assert.True(objDB.getConclusionName(nW1, ref lstName));
+            Assert.Equal(new[] { "R1", "R2" }, lstName.OrderBy(x => x));
+            Assert.True(objDB.getConclusionName(ref lstName));
+            Assert.Equal(2, lstName.Count);
+            Assert.False(objDB.getConclusionName(nW1 + 100, ref lstName));
+
+            // 结论号关联结论符号表；缺的 TVD 取 MD
+            List<gw_well_conclusion_class> lstClass = new List<gw_well_conclusion_class> { new gw_well_conclusion_class { ID = -1, Name = "油层", Color = Color.Green, Code = 101, Type = 1 } };
+            Assert.True(objDB.saveConclusionClass(ref lstClass));
+            List<gw_well_conclusion_data> lstRead = new List<gw_well_conclusion_data>();
+            Assert.True(objDB.getConclusionData(nW1, "R1", ref lstRead));
+            gw_well_conclusion_data objRead = lstRead.Single();
+            Assert.Equal(new[] { 1000f, 1020f, 1000f, 1020f }, new[] { objRead.m_fTopMD, objRead.m_fBottomMD, objRead.m_fTopTVD, objRead.m_fBottomTVD });
+            Assert.Equal(Color.Red, objRead.m_refColor);
+            Assert.Equal("R1", objRead.m_strName);
+            Assert.Equal(101, objRead.m_nConclusionCode);
+
+            Assert.True(objDB.isExistedConclusion(nW1, "R1"));
+            Assert.True(objDB.renameConclusion(nW1, "R1", "R1a"));
+            Assert.False(objDB.isExistedConclusion(nW1, "R1"));
+            Assert.True(objDB.getConclusionData(nW1, "R1a", ref lstRead));
+            Assert.True(objDB.deleteConclusion(nW1, "R1a"));
+            Assert.False(objDB.getConclusionData(nW1, "R1a", ref lstRead));
+            Assert.True(objDB.getConclusionData(nW1, "R2", ref lstRead));
+            Assert.True(objDB.deleteConclusion(nW1, lstRead.Single().m_nID));
+            Assert.False(objDB.isExistedConclusion(nW1, "R2"));
+            Assert.True(objDB.saveConclusionData(nW1, "R3", ref lstData));
+            Assert.True(objDB.deleteConclusion(nW1));
+            Assert.False(objDB.getConclusionName(nW1, ref lstName));
+
+            // 井场属性由库外程序写入
+            TestDatabase.exec(string.Format("insert into well_site_attributes{0} (well_id, log_curve_id, name, description, value) values ({1}, null, 'POR', 'porosity', 0.21), ({1}, 3, 'SW', null, 0.4)",
+                nProjectID, nW1), "gwt4_conclusion");
+            Assert.True(objDB.getWellSiteAttributeName(ref lstName));
+            Assert.Equal(new[] { "POR", "SW" }, lstName.OrderBy(x => x));
+            List<gw_wellsite_attribute> lstAttr = new List<gw_wellsite_attribute>();
+            Assert.True(objDB.getWellSiteAttribute(nW1, ref lstAttr));
+            gw_wellsite_attribute objPor = lstAttr.Single(x => x.m_strName == "POR");
+            Assert.Equal(new object[] { -1, "porosity", 0.21f }, new object[] { objPor.m_nLogID, objPor.m_strDesc, objPor.m_fValue });
+            Assert.Equal("", lstAttr.Single(x => x.m_strName == "SW").m_strDesc);
+            Assert.False(objDB.getWellSiteAttribute(nW1 + 100, ref lstAttr));
+        }
+
+        [Fact]
+        public void Conclusion_class_dictionary_minerals_lithologies_and_units()
+        {
+            int nProjectID;
+            GW_Database objDB = TestDatabase.openMySqlProject("gwt4_classes", out nProjectID);
+            Bitmap objFill = new Bitmap(4, 4);
+            objFill.SetPixel(1, 1, Color.Blue);
+            List<gw_well_conclusion_class> lstClass = new List<gw_well_conclusion_class> {
+                new gw_well_conclusion_class { ID = -1, Name = "油层", Color = Color.Red, Description = "oil", Type = 1, Type_SubID = 0, Code = 101, GroupName = "G1", FillStyle = objFill, Math = "" },
+                new gw_well_conclusion_class { ID = 7, Name = "水层", Color = Color.FromArgb(255, 16, 32, 48), Description = "water", Type = 1, Code = 102, GroupName = "G1" },
+                new gw_well_conclusion_class { ID = -1, Name = "砂岩", Color = Color.Yellow, Description = null, Type = 2, Code = 201, GroupName = "G2" } };
+            Assert.True(objDB.saveConclusionClass(ref lstClass));
+
+            List<gw_well_conclusion_class> lstRead = new List<gw_well_conclusion_class>();
+            Assert.True(objDB.getConclusionClass(ref lstRead));
+            Assert.Equal(3, lstRead.Count);
+            gw_well_conclusion_class objWater = lstRead.Single(x => x.Code == 102);
+            Assert.Equal(7, objWater.ID);
+            Assert.Equal(Color.FromArgb(255, 16, 32, 48).ToArgb(), objWater.Color.ToArgb());
+            Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)lstRead.Single(x => x.Code == 101).FillStyle).GetPixel(1, 1).ToArgb());
+            Assert.True(objDB.getConclusionClass(1, "G1", ref lstRead));
+            Assert.Equal(new[] { 101, 102 }, lstRead.Select(x => x.Code).OrderBy(x => x));
+            Assert.False(objDB.getConclusionClass(2, "G1", ref lstRead));
+            List<string> lstGroup = new List<string>();
+            Assert.True(objDB.getConclusionGroup(2, ref lstGroup));
+            Assert.Equal("G2", lstGroup.Single());
+
+            Dictionary<int, Color> dicColor = new Dictionary<int, Color>();
+            Assert.True(objDB.getConclusionClassCodeAndColor(ref dicColor));
+            Assert.Equal(Color.Red, dicColor[101]);
+            Dictionary<int, string> dicDesc = new Dictionary<int, string>();
+            Assert.True(objDB.getConclusionClassCodeAndDesc(ref dicDesc));
+            Assert.Equal(new[] { 101, 102 }, dicDesc.Keys.OrderBy(x => x));
+            Assert.Equal("water", dicDesc[102]);
+
+            // 保存即整表替换；结论号重复时保存失败
+            lstClass.RemoveAt(2);
+            Assert.True(objDB.saveConclusionClass(ref lstClass));
+            Assert.True(objDB.getConclusionClass(ref lstRead));
+            Assert.Equal(2, lstRead.Count);
+            lstClass[1].Code = 101;
+            Assert.False(objDB.saveConclusionClass(ref lstClass));
+
+            List<gw_conclusion_type> lstType = new List<gw_conclusion_type>();
+            Assert.True(objDB.getConclusionType(ref lstType));
+            Assert.Contains(lstType, x => x.m_strName == "油气解释" && x.m_nCodeID == 100);
+
+            List<gw_well_minerals> lstMineral = new List<gw_well_minerals>();
+            Assert.True(objDB.getMinerals(ref lstMineral));
+            Assert.Contains(lstMineral, x => x.Name == "石英" && x.Color == Color.Yellow);
+            lstMineral = new List<gw_well_minerals> { new gw_well_minerals { ID = -1, Name = "白云石", K = 94.9f, Roh = 2.87f, Type = 1, Color = Color.Pink, CodeID = 4 },
+                new gw_well_minerals { ID = 9, Name = "石膏", K = 42, Roh = 2.35f, Type = 1, Color = Color.FromArgb(255, 1, 2, 3), CodeID = 5 } };
+            Assert.True(objDB.saveMinerals(ref lstMineral));
+            Assert.True(objDB.getMinerals(ref lstMineral));
+            Assert.Equal(new[] { "白云石", "石膏" }, lstMineral.Select(x => x.Name).OrderBy(x => x));
+            Assert.Equal(9, lstMineral.Single(x => x.Name == "石膏").ID);
+            Assert.Equal(Color.Pink, lstMineral.Single(x => x.Name == "白云石").Color);
+
+            List<gw_lithologic> lstLith = new List<gw_lithologic>();
+            Assert.True(objDB.getLithologies(ref lstLith));
+            Assert.Contains(lstLith, x => x.Name == "砂岩" && x.Minerals == "石英,长石");
+
+            string strSymbol = null;
+            Assert.True(objDB.getUnit(54, ref strSymbol));
+            Assert.Equal("us/ft", strSymbol);
+            Assert.True(objDB.getUnit(9999, ref strSymbol));
+            Assert.Equal("", strSymbol);
         }
     }
 }
