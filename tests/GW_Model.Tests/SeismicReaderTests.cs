@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using GW_Model;
+using GW_Util;
+using PlantFormInterfracForCSharpDll;
+using Xunit;
+
+namespace GW_Model.Tests
+{
+    // 叠后数据体读入GW_Seismic（任务9）、叠前道集读入GW_PrestackSeismic（任务11）
+    public class SeismicReaderTests : IDisposable
+    {
+        private readonly string m_strDir = SeismicFiles.newFolder();
+
+        public void Dispose()
+        {
+            Directory.Delete(m_strDir, true);
+        }
+
+        // 线号10..12，道号20..24步长2，道长4；原点(1000,2000)，线号方向每线dY=25，道号方向每个增量dX=12.5
+        private GW_Seismic openCube(out gw_seismic_info objInfo)
+        {
+            objInfo = new gw_seismic_info();
+            objInfo.m_nDataIdx = 3;
+            objInfo.m_strPath = SeismicFiles.writeCube(m_strDir, new[] { 10, 12, 1, 20, 24, 2, 4 },
+                new double[] { 1000, 2000, 0, 25, 12.5, 0 }, (il, xl, j) => il * 100 + xl + j * 0.25f);
+            objInfo.m_nTraceLength = 4;
+            objInfo.m_nSampleRate = 2;
+            objInfo.m_nMinInLine = 10;
+            objInfo.m_nMaxInLine = 12;
+            objInfo.m_nInLineInc = 1;
+            objInfo.m_nMinXLine = 20;
+            objInfo.m_nMaxXLine = 24;
+            objInfo.m_nXLineInc = 2;
+            objInfo.m_fMinValue = 1100;
+            objInfo.m_fMaxValue = 1130;
+            objInfo.m_fMuteAmp = -1;
+            GW_Seismic objSeismic = new GW_Seismic();
+            objSeismic.setName("cube");
+            objSeismic.setSeismicInfo(objInfo);
+            return objSeismic;
+        }
+
+        [Fact]
+        public void Inline_is_read_through_the_progress_dialog_with_coordinates_histogram_and_range()
+        {
+            gw_seismic_info objInfo;
+            GW_Seismic objSeismic = openCube(out objInfo);
+
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readInLineSeismicData(11, 20, 24)));
+
+            Assert.Equal(3, objSeismic.getSeismicTraceCount());
+            GW_SEISMIC_TRACE_DATA objTrace;
+            Assert.True(objSeismic.getSeismicTrace(2, out objTrace));
+            Assert.True(objTrace.m_refTraceHeader.m_bValid);
+            Assert.Equal((11, 24), (objTrace.m_refTraceHeader.m_nInLine, objTrace.m_refTraceHeader.m_nXLine));
+            Assert.Equal(new float[] { 1124, 1124.25f, 1124.5f, 1124.75f }, objTrace.m_arrTraceData);
+            Assert.Equal((1025f, 2025f), (objTrace.m_refTraceHeader.m_fX, objTrace.m_refTraceHeader.m_fY));
+            // 200 bins asked, as many as samples (12) given: bins of 2.5 over the range 1100..1130
+            GW_Histogram objHist = objSeismic.getHistogramData();
+            Assert.Equal(12, objHist.histogramLength());
+            Assert.Equal(new float[] { 6, 6 }, objHist.CountData.Skip(8).Take(2));
+            Assert.Equal(12, objHist.CountData.Sum());
+
+            // the same line again is not read a second time
+            objTrace.m_arrTraceData[0] = 0;
+            Assert.True(objSeismic.readInLineSeismicData(11, 20, 24));
+            Assert.Equal(0, objSeismic.SeismicData[2].m_arrTraceData[0]);
+
+            objSeismic.calculateMinMaxValue();
+            float fMin, fMax;
+            objSeismic.getValueRange(out fMin, out fMax);
+            Assert.Equal((0f, 1124.75f), (fMin, fMax));
+
+            float[] arrTrace = new float[4];
+            Assert.True(objSeismic.readSeismicData(12, 22, ref arrTrace));
+            Assert.Equal(1222.75f, arrTrace[3]);
+            Assert.False(objSeismic.readSeismicData(12, 23, ref arrTrace));
+            objSeismic.Dispose();
+        }
+
+        [Fact]
+        public void Xline_and_path_reads_mute_the_traces_outside_the_cube()
+        {
+            gw_seismic_info objInfo;
+            GW_Seismic objSeismic = openCube(out objInfo);
+
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readXLineSeismicData(22, 10, 12)));
+            Assert.Equal(new[] { 1022f, 1122f, 1222f }, objSeismic.SeismicData.Select(x => x.m_arrTraceData[0]));
+            Assert.Equal(new[] { 2000f, 2025f, 2050f }, objSeismic.SeismicData.Select(x => x.m_refTraceHeader.m_fY));
+
+            List<Point> lstPath = new List<Point> { new Point(10, 20), new Point(13, 20), new Point(12, 24) };
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readPathLineSeismicData(lstPath)));
+            Assert.Equal(new[] { true, false, true }, objSeismic.SeismicData.Select(x => x.m_refTraceHeader.m_bValid));
+            Assert.Equal(new float[] { -1, -1, -1, -1 }, objSeismic.SeismicData[1].m_arrTraceData);
+            Assert.Equal(1224.5f, objSeismic.SeismicData[2].m_arrTraceData[2]);
+            // the muted trace is left out of the histogram
+            Assert.Equal(8, objSeismic.getHistogramData().CountData.Sum());
+            objSeismic.Dispose();
+        }
+
+        [Fact]
+        public void A_missing_or_malformed_cube_fails_before_any_dialog_opens()
+        {
+            gw_seismic_info objInfo;
+            GW_Seismic objSeismic = openCube(out objInfo);
+            objInfo.m_strPath = Path.Combine(m_strDir, "none.dat");
+            objSeismic.setSeismicInfo(objInfo);
+            Assert.False(objSeismic.readInLineSeismicData(11, 20, 24));
+
+            // a header with a zero line increment is refused
+            objInfo.m_strPath = Path.Combine(m_strDir, "bad.dat");
+            File.WriteAllBytes(objInfo.m_strPath, new[] { 10, 10, 0, 20, 20, 1, 1 }.SelectMany(BitConverter.GetBytes)
+                .Concat(new byte[6 * 8 + 4]).ToArray());
+            objSeismic.setSeismicInfo(objInfo);
+            Assert.False(objSeismic.readXLineSeismicData(20, 10, 10));
+            Assert.Equal(0, objSeismic.getSeismicTraceCount());
+        }
+
+        [Fact]
+        public void Trace_data_is_saved_as_raw_floats_named_after_the_seismic()
+        {
+            gw_seismic_info objInfo;
+            GW_Seismic objSeismic = openCube(out objInfo);
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readXLineSeismicData(20, 10, 11)));
+            string strOldDir = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = m_strDir;
+            try
+            {
+                objSeismic.saveTraceDataToFile();
+            }
+            finally
+            {
+                Environment.CurrentDirectory = strOldDir;
+            }
+            objSeismic.Dispose();
+
+            byte[] arrByte = File.ReadAllBytes(Path.Combine(m_strDir, "cube.seismic"));
+            float[] arrValue = Enumerable.Range(0, arrByte.Length / 4).Select(i => BitConverter.ToSingle(arrByte, i * 4)).ToArray();
+            Assert.Equal(new[] { 1020f, 1020.25f, 1020.5f, 1020.75f, 1120f, 1120.25f, 1120.5f, 1120.75f }, arrValue);
+        }
+    }
+}
