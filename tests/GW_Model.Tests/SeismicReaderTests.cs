@@ -142,5 +142,78 @@ namespace GW_Model.Tests
             float[] arrValue = Enumerable.Range(0, arrByte.Length / 4).Select(i => BitConverter.ToSingle(arrByte, i * 4)).ToArray();
             Assert.Equal(new[] { 1020f, 1020.25f, 1020.5f, 1020.75f, 1120f, 1120.25f, 1120.5f, 1120.75f }, arrValue);
         }
+
+        // 线号5..6、道号1..2，每道3个采样；(6,1)没有道集。道头为炮检距、方位角、入射角
+        private GW_PrestackSeismic openGathers()
+        {
+            Dictionary<(int, int), float[][]> dicGather = new Dictionary<(int, int), float[][]>();
+            dicGather[(5, 1)] = new[] { new float[] { 200, 90, 20 }, new float[] { 100, 270, 10 }, new float[] { 100, 90, 10 } };
+            dicGather[(5, 2)] = new[] { new float[] { 50, 0, 5 }, new float[] { 150, 0, 15 } };
+            dicGather[(6, 2)] = new[] { new float[] { 10, 10, 1 } };
+            gw_prestack_seismic_info objInfo = new gw_prestack_seismic_info();
+            objInfo.m_nID = 4;
+            objInfo.m_strPath = SeismicFiles.writeGathers(m_strDir, new[] { 5, 6, 1, 1, 2, 1, 3 }, dicGather,
+                (il, xl, t, j) => il * 1000 + xl * 100 + t * 10 + j);
+            GW_PrestackSeismic objPrestack = new GW_PrestackSeismic();
+            objPrestack.setSeismicInfo(objInfo);
+            return objPrestack;
+        }
+
+        [Fact]
+        public void Gathers_along_a_path_are_read_with_their_headers_range_and_histogram()
+        {
+            GW_PrestackSeismic objPrestack = openGathers();
+            List<Point> lstPath = new List<Point> { new Point(5, 1), new Point(6, 1), new Point(5, 2) };
+
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objPrestack.readPathLineGatherData(lstPath, true)));
+
+            // the CDP without a gather is left out
+            Assert.Equal(2, objPrestack.getGatherCount());
+            Assert.Equal(-1, objPrestack.getGatherIndexByBinid(new Point(6, 1)));
+            GW_PRESTACK_GATHER_DATA objGather = objPrestack.GatherData[objPrestack.getGatherIndexByBinid(new Point(5, 2))];
+            Assert.True(objGather.m_bValid);
+            Assert.Equal((2, 3), (objGather.m_nTraceCount, objGather.m_nSampleCount));
+            Assert.Equal(5212f, objGather.m_arrGatherData[1, 2]);
+            Assert.Equal(new float[] { 150, 0, 15 }, new[] { objGather.m_arrTraceInfo[1].m_fOffset,
+                objGather.m_arrTraceInfo[1].m_fAzimuth, objGather.m_arrTraceInfo[1].m_fAngle });
+
+            objPrestack.calculateMinMaxValue();
+            Assert.Equal((5100f, 5212f), (objPrestack.SeismicInfo.m_fMinAmp, objPrestack.SeismicInfo.m_fMaxAmp));
+            objPrestack.computeHistogram();
+            // 200 bins asked, capped at gathers x first gather's size (18): bins of 112/18 over 5100..5212
+            Assert.Equal(18, objPrestack.getHistogramData().histogramLength());
+            Assert.Equal(15, objPrestack.getHistogramData().CountData.Sum());
+            Assert.Equal(3, objPrestack.getHistogramData().CountData[0]);
+
+            // without the dialog: gathers already loaded are kept, new ones read
+            Assert.True(objPrestack.readPathLineGatherData(new List<Point> { new Point(6, 2), new Point(5, 2) }, false));
+            Assert.Same(objGather, objPrestack.GatherData[1]);
+            Assert.Equal(6201f, objPrestack.GatherData[0].m_arrGatherData[0, 1]);
+
+            GW_PRESTACK_GATHER_DATA objMissing = new GW_PRESTACK_GATHER_DATA();
+            Assert.False(objPrestack.readGatherData(6, 1, ref objMissing));
+            Assert.False(objMissing.m_bValid);
+            objPrestack.Dispose();
+        }
+
+        [Fact]
+        public void Gathers_sort_by_a_first_and_a_second_key()
+        {
+            GW_PrestackSeismic objPrestack = openGathers();
+            Assert.True(objPrestack.readPathLineGatherData(new List<Point> { new Point(5, 1) }, false));
+            GW_PRESTACK_GATHER_DATA objGather = objPrestack.GatherData[0];
+
+            objPrestack.sortGather(GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_OFFSET_GATHER_SORT_BY_OFFSET_AZIMUTH);
+            Assert.Equal(new[] { 2, 1, 0 }, objGather.m_arrTraceSortIndex);
+            objPrestack.sortGather(GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_OFFSET_GATHER_SORT_BY_AZIMUTH_OFFSET);
+            Assert.Equal(new[] { 2, 0, 1 }, objGather.m_arrTraceSortIndex);
+            objPrestack.sortGather(GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ANGLE_GATHER_SORT_BY_ANGLE_AZIMUTH);
+            Assert.Equal(new[] { 2, 1, 0 }, objGather.m_arrTraceSortIndex);
+            objPrestack.sortGather(GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ANGLE_GATHER_SORT_BY_AZIMUTH_ANGLE);
+            Assert.Equal(new[] { 2, 0, 1 }, objGather.m_arrTraceSortIndex);
+            objPrestack.sortGather(GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ORIGIN_ORDER);
+            Assert.Equal(new[] { 0, 1, 2 }, objGather.m_arrTraceSortIndex);
+            objPrestack.Dispose();
+        }
     }
 }
