@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace GW_Util
 {
@@ -88,13 +89,7 @@ namespace GW_Util
         /// </summary>
         internal void sortColorNode()
         {
-            List<gw_colorbar_data> lstSorted = new List<gw_colorbar_data>(m_lstColorData);
-            lstSorted.Sort((a, b) =>
-            {
-                int nRet = a.m_fValue.CompareTo(b.m_fValue);
-                return nRet != 0 ? nRet : m_lstColorData.IndexOf(a).CompareTo(m_lstColorData.IndexOf(b));
-            });
-            m_lstColorData = lstSorted;
+            m_lstColorData = m_lstColorData.OrderBy(x => x.m_fValue).ToList();
             for (int i = 0; i < m_lstColorData.Count; i++)
             {
                 m_lstColorData[i].m_nID = i;

@@ -13,7 +13,7 @@ namespace GW_Model.Tests
     // 色表编辑窗口和取自色表管理器的融合显示参数
     public class ColorBarDialogTests
     {
-        private static T find<T>(Control objParent, string strName) where T : Control
+        internal static T find<T>(Control objParent, string strName) where T : Control
         {
             return (T)objParent.Controls.Find(strName, true).Single();
         }

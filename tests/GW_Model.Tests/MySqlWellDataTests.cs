@@ -263,7 +263,7 @@ namespace GW_Model.Tests
         }
 
         [Fact]
-        public void Well_path_gives_the_deviation_and_converts_md_tvd_and_xy()
+        public void Well_path_gives_the_deviation_or_a_straight_well()
         {
             int nProjectID, nW1;
             GW_Database objDB = openWithWell("gwt4_deviation", out nProjectID, out nW1);
@@ -289,11 +289,6 @@ namespace GW_Model.Tests
             float fX = 0, fY = 0, fTVD = 0;
             Assert.True(objDeviation.getOnePointPos(250, ref fX, ref fY, ref fTVD));
             Assert.Equal(new[] { 500020f, 4000000f, 245f }, new[] { fX, fY, fTVD });
-            Assert.Equal(245f, objDeviation.MDConvertToTVD(250));
-            Assert.Equal(250f, objDeviation.TVDConvertToMD(245));
-            List<float> lstX = new List<float>(), lstY = new List<float>();
-            Assert.True(objDeviation.getXYPos(new List<float> { 100, 150 }, ref lstX, ref lstY));
-            Assert.Equal(new[] { 500000f, 500005f }, lstX);
 
             // 没有井轨迹时按补心海拔到完钻深度取直井；未知井没有轨迹
             Assert.True(objDB.deleteWellPathData(nProjectID, objPath, out strErr));

@@ -42,19 +42,6 @@ namespace GW_Model.Tests
             Assert.Equal(new[] { 0.5f, -0.5f }, lstData);
         }
 
-        private static List<gw_2d_point> points(params double[] arrXY)
-        {
-            List<gw_2d_point> lstPoint = new List<gw_2d_point>();
-            for (int i = 0; i < arrXY.Length; i += 2)
-            {
-                gw_2d_point objPoint;
-                objPoint.m_fX = arrXY[i];
-                objPoint.m_fY = arrXY[i + 1];
-                lstPoint.Add(objPoint);
-            }
-            return lstPoint;
-        }
-
         [Fact]
         public void Fault_polygons_are_added_listed_read_replaced_and_deleted()
         {
@@ -62,7 +49,7 @@ namespace GW_Model.Tests
             OracleTestData.addSurvey(objAdapter, 642, 64201, "F3D", 1);
             gw_fault_polygon_info objInfo = new gw_fault_polygon_info { m_nSurveyID = 64201, m_nFaultID = -1, m_strFaultName = "F1", m_nPointNum = 4, m_strGroupName = "G" };
             int nF1;
-            Assert.True(objAdapter.addFaultPolygon(objInfo, points(100, 100, 200, 100, 200, 200, 100, 200), out nF1));
+            Assert.True(objAdapter.addFaultPolygon(objInfo, MySqlSurveyDataTests.points(100, 100, 200, 100, 200, 200, 100, 200), out nF1));
             // 导入的多边形列表：折线不写入
             string strErr;
             List<FaultPolygonInfo> lstImport = objAdapter.addFaultPolygon(new List<FaultPolygonInfo> {
@@ -96,7 +83,7 @@ namespace GW_Model.Tests
 
             // 替换保留编号
             objInfo.m_nFaultID = nF1;
-            Assert.True(objAdapter.modifyFaultPolygon(objInfo, points(100, 100, 200, 100, 150, 200)));
+            Assert.True(objAdapter.modifyFaultPolygon(objInfo, MySqlSurveyDataTests.points(100, 100, 200, 100, 150, 200)));
             List<gw_2d_point> lstData = new List<gw_2d_point>();
             Assert.True(objAdapter.getFaultPolygonData(64201, nF1, ref lstData));
             Assert.Equal(150.0, lstData[2].m_fX);

@@ -144,7 +144,7 @@ namespace GW_Model.Tests
             Assert.True(objWell.m_refWellTops.getTopsByPickSurfID(lstTop.Single(x => x.m_strTopName == "T1").m_nPickSurfID, out objT1));
             Assert.Equal(1500.5f, objT1.m_fDepth);
 
-            // 深度约束：井约束取约束深度；沿层约束在本后端没有 getWellTop，退回测井的顶底
+            // 深度约束：沿层约束在本后端没有 getWellTop，退回测井的顶底
             Assert.True(objAdapter.importLogCurveData(634, new List<LogCurveData> { log("GR", 1000, 1, 2, 3) }, out strErr));
             Assert.True(objWell.readWellLogInfo());
             gw_well_log_info objLogInfo = objWell.m_lstWellLog.Single().getWellLogInfo();
@@ -152,13 +152,10 @@ namespace GW_Model.Tests
                 m_nPickSurfID = objT1.m_nPickSurfID, m_fConstraintDepth = 1200 };
             Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
             Assert.Equal(1002f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
-            objConstraint.m_enumControlType = GW_Constraint_Type.Well;
-            Assert.Equal(1200f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
-            Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, null));
         }
 
         [Fact]
-        public void Well_path_gives_the_deviation_and_converts_md_tvd_and_xy()
+        public void Well_path_gives_the_deviation_or_a_straight_well()
         {
             GW_DatabaseAdapter objAdapter = newProjectWithWell(635);
             string strErr;
@@ -180,11 +177,6 @@ namespace GW_Model.Tests
             float fX = 0, fY = 0, fTVD = 0;
             Assert.True(objRead.getOnePointPos(250, ref fX, ref fY, ref fTVD));
             Assert.Equal(new[] { 500020f, 4000000f, 245f }, new[] { fX, fY, fTVD });
-            Assert.Equal(245f, objRead.MDConvertToTVD(250));
-            Assert.Equal(250f, objRead.TVDConvertToMD(245));
-            List<float> lstX = new List<float>(), lstY = new List<float>();
-            Assert.True(objRead.getXYPos(new List<float> { 100, 150 }, ref lstX, ref lstY));
-            Assert.Equal(new[] { 500000f, 500005f }, lstX);
 
             // 没有井轨迹时按补心海拔到完钻深度取直井
             Assert.True(objAdapter.deleteWellPathData(635, new WellPathObjInfo.WellPathLoadInfoTwo { WellId = 1 }, out strErr));

@@ -11,11 +11,6 @@ namespace GW_Model.Tests
     // 数据库服务配置窗口，以及路径线经过的CDP窗口
     public class ServiceAndPathDialogTests
     {
-        private static T find<T>(Control objParent, string strName) where T : Control
-        {
-            return (T)objParent.Controls.Find(strName, true).Single();
-        }
-
         // 清空保存的MySQL服务后存入一条
         private static void saveOnlyService(gw_db_service objService)
         {
@@ -43,14 +38,14 @@ namespace GW_Model.Tests
             GW_DBServiceConfigForm objForm = openServiceForm();
 
             // 选中保存的服务后各字段填好
-            Assert.Equal("local", find<ComboBox>(objForm, "m_refServiceNameComboBox").Text);
-            Assert.Equal(TestDatabase.Host, find<DevComponents.Editors.IpAddressInput>(objForm, "m_refIpAddressInput").Value);
-            Assert.Equal(TestDatabase.Port, find<Control>(objForm, "m_refPortInput").Text);
-            Assert.Equal(TestDatabase.User, find<TextBox>(objForm, "m_refUserTextBox").Text);
+            Assert.Equal("local", ColorBarDialogTests.find<ComboBox>(objForm, "m_refServiceNameComboBox").Text);
+            Assert.Equal(TestDatabase.Host, ColorBarDialogTests.find<DevComponents.Editors.IpAddressInput>(objForm, "m_refIpAddressInput").Value);
+            Assert.Equal(TestDatabase.Port, ColorBarDialogTests.find<Control>(objForm, "m_refPortInput").Text);
+            Assert.Equal(TestDatabase.User, ColorBarDialogTests.find<TextBox>(objForm, "m_refUserTextBox").Text);
 
-            Button objTest = find<Button>(objForm, "m_refTestButton");
+            Button objTest = ColorBarDialogTests.find<Button>(objForm, "m_refTestButton");
             Assert.Equal("连接数据库成功。", OracleTestData.closeMessageBoxes(() => objTest.PerformClick()));
-            find<TextBox>(objForm, "m_refPasswordTextBox").Text = "wrong";
+            ColorBarDialogTests.find<TextBox>(objForm, "m_refPasswordTextBox").Text = "wrong";
             string strText = OracleTestData.closeMessageBoxes(() => objTest.PerformClick());
             Assert.StartsWith("连接数据库失败。", strText);
             Assert.Contains("Access denied", strText);
@@ -68,15 +63,15 @@ namespace GW_Model.Tests
             GW_DBServiceConfigForm objForm = openServiceForm();
 
             // 密码错误：提示失败，窗口不关闭
-            find<ComboBox>(objForm, "m_refServiceNameComboBox").Text = "new";
-            find<TextBox>(objForm, "m_refPasswordTextBox").Text = "wrong";
-            Button objConnect = find<Button>(objForm, "m_refConnectButton");
+            ColorBarDialogTests.find<ComboBox>(objForm, "m_refServiceNameComboBox").Text = "new";
+            ColorBarDialogTests.find<TextBox>(objForm, "m_refPasswordTextBox").Text = "wrong";
+            Button objConnect = ColorBarDialogTests.find<Button>(objForm, "m_refConnectButton");
             string strText = OracleTestData.closeMessageBoxes(() => objConnect.PerformClick());
             Assert.Contains("Access denied", strText);
             Assert.Contains("连接数据库失败。", strText);
             Assert.Equal(DialogResult.None, objForm.DialogResult);
 
-            find<TextBox>(objForm, "m_refPasswordTextBox").Text = TestDatabase.Password;
+            ColorBarDialogTests.find<TextBox>(objForm, "m_refPasswordTextBox").Text = TestDatabase.Password;
             objConnect.PerformClick();
 
             Assert.Equal(DialogResult.OK, objForm.DialogResult);
@@ -117,7 +112,7 @@ namespace GW_Model.Tests
             objPath.displayLineCdpOnPath();
 
             Form objForm = Application.OpenForms.OfType<GW_DisplayLineCdpOnPathForm>().Single();
-            DataGridView objGrid = find<DataGridView>(objForm, "m_refDataGridViewX");
+            DataGridView objGrid = ColorBarDialogTests.find<DataGridView>(objForm, "m_refDataGridViewX");
             var lstRow = objGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow)
                 .Select(x => ((gw_cdp_point)x.DataBoundItem).InLine + "/" + ((gw_cdp_point)x.DataBoundItem).XLine).ToList();
             Assert.Equal(new[] { "110/1010", "111/1011", "112/1011", "113/1012" }, lstRow);
