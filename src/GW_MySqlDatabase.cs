@@ -295,6 +295,30 @@ namespace GW_Model
             }
             return lstSurveyInfo.Count > 0;
         }
+        /// <summary>
+        /// 取得指定地震工区信息
+        /// </summary>
+        /// <param name="nSurveyID">工区ID</param>
+        /// <param name="objInfo">地震工区信息</param>
+        /// <returns></returns>
+        public override bool getSurveyInfo(int nSurveyID, ref gw_survey_info objInfo)
+        {
+            if (!m_bConnected)
+            {
+                return false;
+            }
+            MySqlCommand command = m_refConn.CreateCommand();
+            command.CommandText = "select projectid from surveys where id = " + nSurveyID.ToString();
+            object objProjectID = command.ExecuteScalar();
+            //工区所在项目的工区中取出该工区
+            List<gw_survey_info> lstSurveyInfo = new List<gw_survey_info>();
+            if (objProjectID != null && getSurveyInfo(Convert.ToInt32(objProjectID), ref lstSurveyInfo))
+            {
+                objInfo = lstSurveyInfo.Find(x => x.m_nID == nSurveyID);
+                return true;
+            }
+            return false;
+        }
 
         public override bool getSurveyInfo(ref List<gw_survey_info> lstSurveyInfo)
         {

@@ -113,7 +113,7 @@ namespace GW_Model.Tests
             Assert.False(objDB.isExistedSurface(32, "rms"));
             Assert.False(objDB.getSurfaceData(32, 1, ref arrRead));
         }
-        private static gw_fault_polygon_info polygon(int nSurveyID, string strGroup, string strName, int nPointNum)
+        internal static gw_fault_polygon_info polygon(int nSurveyID, string strGroup, string strName, int nPointNum)
         {
             gw_fault_polygon_info objInfo = new gw_fault_polygon_info();
             objInfo.m_nSurveyID = nSurveyID;

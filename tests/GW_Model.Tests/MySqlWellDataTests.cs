@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using GW_Model;
 using GW_Util;
 using SEWPF.DataManager.Info;
@@ -33,23 +32,6 @@ namespace GW_Model.Tests
         {
             return new List<PickLoaderInfo> { new PickLoaderInfo { WellID = nWellID, PickName = "T1", Dept = 1500.5 },
                 new PickLoaderInfo { WellID = nWellID, PickName = "T2", Dept = 1800 }, new PickLoaderInfo { WellID = 0, PickName = "T3", Dept = 1 } };
-        }
-
-        // GW_ModelInterface 经适配器取井分层，而适配器固定用Oracle后端：测试期间让适配器用这里的MySQL后端
-        private static void withAdapterOn(GW_Database objDB, Action fnAction)
-        {
-            FieldInfo objField = typeof(GW_DatabaseAdapter).GetField("m_refDatabase", BindingFlags.NonPublic | BindingFlags.Instance);
-            GW_DatabaseAdapter objAdapter = GW_DatabaseAdapter.instance();
-            object objOld = objField.GetValue(objAdapter);
-            objField.SetValue(objAdapter, objDB);
-            try
-            {
-                fnAction();
-            }
-            finally
-            {
-                objField.SetValue(objAdapter, objOld);
-            }
         }
 
         [Fact]
@@ -236,30 +218,29 @@ namespace GW_Model.Tests
         [Fact]
         public void Depth_window_of_a_log_under_a_horizon_constraint_uses_the_well_top()
         {
-            int nProjectID, nW1;
-            GW_Database objDB = openWithWell("gwt4_window", out nProjectID, out nW1);
+            int nProjectID;
+            GW_DatabaseAdapter objAdapter = TestDatabase.openAdapterProject("gwt4_window", out nProjectID);
+            GW_Well objWell = MySqlAdapterTests.newWell(objAdapter, nProjectID);
+            int nW1 = objWell.m_refWellHeader.Header.m_nID;
             string strErr;
-            Assert.True(objDB.importPickHeadInfo(nProjectID, picks(nW1), out strErr));
-            Assert.True(objDB.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 1000, 1, 2, 3) }, out strErr));
-            gw_well_log_info objLogInfo = new gw_well_log_info();
-            Assert.True(objDB.getWellLogInfo(nW1, "GR", ref objLogInfo));
+            Assert.True(objAdapter.importPickHeadInfo(nProjectID, picks(nW1), out strErr));
+            Assert.True(objAdapter.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 1000, 1, 2, 3) }, out strErr));
+            Assert.True(objWell.readWellLogInfo());
+            gw_well_log_info objLogInfo = objWell.findWellLog("GR").getWellLogInfo();
             gw_pick_surf objT1 = new gw_pick_surf();
-            Assert.True(objDB.getPickSurf("T1", ref objT1));
+            Assert.True(objAdapter.getPickSurf("T1", ref objT1));
 
+            // 沿层约束：井分层深度加偏移；井上没有该层位时退回测井的顶底
             GW_DepthConstraint_EventArgs objConstraint = new GW_DepthConstraint_EventArgs { m_bSelectConstraint = true, m_enumControlType = GW_Constraint_Type.Horizon,
                 m_nPickSurfID = objT1.m_nID, m_fConstraintDepthShift = -10, m_fConstraintDepth = 1200 };
-            withAdapterOn(objDB, () =>
-            {
-                // 沿层约束：井分层深度加偏移；井上没有该层位时退回测井的顶底
-                Assert.Equal(1490.5f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
-                Assert.Equal(1490.5f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
-                objConstraint.m_nPickSurfID = objT1.m_nID + 100;
-                Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
-                Assert.Equal(1001f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
-                objConstraint.m_enumControlType = GW_Constraint_Type.Well;
-                Assert.Equal(1200f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
-                Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, null));
-            });
+            Assert.Equal(1490.5f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+            Assert.Equal(1490.5f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
+            objConstraint.m_nPickSurfID = objT1.m_nID + 100;
+            Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+            Assert.Equal(1001f, GW_ModelInterface.getBottomConstraintValue(objLogInfo, objConstraint));
+            objConstraint.m_enumControlType = GW_Constraint_Type.Well;
+            Assert.Equal(1200f, GW_ModelInterface.getTopConstraintValue(objLogInfo, objConstraint));
+            Assert.Equal(1000f, GW_ModelInterface.getTopConstraintValue(objLogInfo, null));
         }
 
         [Fact]

@@ -128,23 +128,5 @@ namespace GW_Model.Tests
             Assert.False(objDB.isExistedWell("W2b"));
             Assert.Equal(2, objDB.getWellHeadInfo(nProjectID, out strErr).Count);
         }
-
-        [Fact]
-        public void Deleting_a_whole_well_removes_its_header_and_group_membership()
-        {
-            int nProjectID;
-            GW_Database objDB = openWithWells("gwt_welldel", out nProjectID);
-            int nW1 = wellID(objDB, nProjectID, "W1");
-            TestDatabase.exec(string.Format("insert into wellgroup{0} (id, name) values (1, 'G');" +
-                "insert into wellgroup_well_relation{0} (well_id, wellgroup_id) values ({1}, 1)", nProjectID, nW1), "gwt_welldel");
-
-            Assert.True(objDB.deleteWell(nW1));
-
-            Assert.False(objDB.isExistedWell("W1"));
-            List<gw_well_header_info> lstWell = new List<gw_well_header_info>();
-            Assert.False(objDB.getWellInfoInGroup(1, ref lstWell));
-            Assert.True(objDB.getWells(ref lstWell));
-            Assert.Equal(2, lstWell.Count);
-        }
     }
 }

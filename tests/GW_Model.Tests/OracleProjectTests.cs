@@ -35,7 +35,7 @@ namespace GW_Model.Tests
             objAdapter.closeConnect();
             bool bOpened = true;
 
-            string strShown = OracleTestData.closeMessageBoxes(() => bOpened = objAdapter.openConnect(TestDatabase.service("wrong password")));
+            string strShown = OracleTestData.closeMessageBoxes(() => bOpened = objAdapter.openConnect(TestDatabase.service("wrong password", "ORACLE")));
 
             Assert.False(bOpened);
             Assert.Contains("Access denied", strShown);

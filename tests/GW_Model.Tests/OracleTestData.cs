@@ -13,12 +13,12 @@ namespace GW_Model.Tests
     {
         public const string DBName = "orcl";
 
-        // 单例适配器先断开，再以测试设置连接
+        // 单例适配器先断开，再以测试设置的 ORACLE 服务连接
         public static GW_DatabaseAdapter connect()
         {
             GW_DatabaseAdapter objAdapter = GW_DatabaseAdapter.instance();
             objAdapter.closeConnect();
-            if (!objAdapter.openConnect(TestDatabase.service()))
+            if (!objAdapter.openConnect(TestDatabase.service(null, "ORACLE")))
             {
                 throw new InvalidOperationException("cannot connect to database " + DBName);
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -76,6 +77,8 @@ namespace GW_Model.Tests
 
             Assert.Equal(DialogResult.OK, objForm.DialogResult);
             Assert.True(GW_DatabaseAdapter.instance().existTable("projects"));
+            // 适配器在MySQL后端上（只有它能切换库）
+            Assert.True(GW_DatabaseAdapter.instance().changeDatabase(OracleTestData.DBName));
             GW_DBServiceManager objReread = (GW_DBServiceManager)Activator.CreateInstance(typeof(GW_DBServiceManager), true);
             var lstService = objReread.getServiceList(GW_DATABASE_TYPE.MySQL);
             Assert.Equal(new[] { "new", "old" }, lstService.Select(x => x.m_strServiceName).OrderBy(x => x));
@@ -86,29 +89,33 @@ namespace GW_Model.Tests
         }
 
         [Fact]
-        public void Path_line_dialog_lists_the_bins_crossed_by_the_path()
+        public void Path_line_dialog_lists_the_bins_crossed_by_a_stored_path()
         {
-            GW_DatabaseAdapter objAdapter = OracleTestData.newProject(801);
-            OracleTestData.addSurvey(objAdapter, 801, 80101, "PathSurvey", 1);
+            int nProjectID;
+            GW_DatabaseAdapter objAdapter = TestDatabase.openAdapterProject("gwt13_path", out nProjectID);
+            OracleTestData.addSurvey(objAdapter, nProjectID, 81, "PathSurvey", 1);
             gw_survey_info objSurvey = new gw_survey_info();
-            Assert.True(objAdapter.getSurveyInfo(80101, ref objSurvey));
+            Assert.True(objAdapter.getSurveyInfo(81, ref objSurvey));
             GW_CoordBinMap objMap = new GW_CoordBinMap();
             objMap.setSurveyInfo(objSurvey);
 
             // 路径从(110.5, 1010.5)到(113.5, 1012.5)：线道号取面元中心，按线号步长分三段
-            GW_PathLine objPath = new GW_PathLine();
-            objPath.SurveyID = 80101;
+            List<gw_2d_point> lstPoint = new List<gw_2d_point>();
             foreach (var arrBin in new[] { new[] { 110, 1010, 111, 1011 }, new[] { 113, 1012, 114, 1013 } })
             {
                 float fX1 = 0, fY1 = 0, fX2 = 0, fY2 = 0;
                 objMap.ic2xy(arrBin[0], arrBin[1], ref fX1, ref fY1);
                 objMap.ic2xy(arrBin[2], arrBin[3], ref fX2, ref fY2);
-                gw_2d_point objPoint;
-                objPoint.m_fX = (fX1 + fX2) / 2;
-                objPoint.m_fY = (fY1 + fY2) / 2;
-                objPath.PathData.Add(objPoint);
+                lstPoint.AddRange(MySqlSurveyDataTests.points((fX1 + fX2) / 2, (fY1 + fY2) / 2));
             }
+            gw_path_line_info objInfo = new gw_path_line_info { m_nPathID = -1, m_strName = "AB", m_nPointNum = 2 };
+            Assert.True(objAdapter.addPathLine(objInfo, lstPoint, out objInfo.m_nPathID));
 
+            GW_PathLine objPath = new GW_PathLine();
+            objPath.SurveyID = 81;
+            objPath.m_refPathInfo = objInfo;
+            objPath.readPathData();
+            Assert.Equal(lstPoint, objPath.PathData);
             objPath.displayLineCdpOnPath();
 
             Form objForm = Application.OpenForms.OfType<GW_DisplayLineCdpOnPathForm>().Single();

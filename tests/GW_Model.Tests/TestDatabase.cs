@@ -19,11 +19,11 @@ namespace GW_Model.Tests
             return string.IsNullOrEmpty(strValue) ? strDefault : strValue;
         }
 
-        public static gw_db_service service(string strPassword = null)
+        public static gw_db_service service(string strPassword = null, string strDBType = "MySQL")
         {
             gw_db_service objService = new gw_db_service();
             objService.m_strServiceName = "test";
-            objService.m_strDBType = "MySQL";
+            objService.m_strDBType = strDBType;
             objService.m_strIp = Host;
             objService.m_strPort = Port;
             objService.m_strUser = User;
@@ -56,6 +56,26 @@ namespace GW_Model.Tests
                 throw new InvalidOperationException("createProject failed: " + strErr);
             }
             return objDB;
+        }
+
+        // 单例适配器以MySQL服务连接，在删除后重建的库中建一个项目并以 openProject(id) 打开它
+        public static GW_DatabaseAdapter openAdapterProject(string strDBName, out int nProjectID)
+        {
+            exec("DROP DATABASE IF EXISTS `" + strDBName + "`", null);
+            GW_DatabaseAdapter objAdapter = GW_DatabaseAdapter.instance();
+            objAdapter.closeConnect();
+            string strErr = "";
+            nProjectID = -1;
+            if (objAdapter.openConnect(service()))
+            {
+                objAdapter.setDataBaseName(strDBName);
+                nProjectID = objAdapter.openProject("") ? objAdapter.createProject("P_" + strDBName, "/data/" + strDBName, "area", "", out strErr) : -1;
+            }
+            if (nProjectID < 0 || !objAdapter.openProject(nProjectID.ToString()))
+            {
+                throw new InvalidOperationException("cannot open a project in " + strDBName + ": " + objAdapter.getError() + strErr);
+            }
+            return objAdapter;
         }
 
         // 直接执行SQL（装入库外程序写入的数据）

@@ -86,6 +86,12 @@ namespace GW_Model
         }
         public bool openConnect(gw_db_service refService)
         {
+            //服务指明的数据库类型：MySQL，否则Oracle
+            GW_DATABASE_TYPE enumType = "mysql" == (refService.m_strDBType ?? "").ToLower() ? GW_DATABASE_TYPE.MySQL : GW_DATABASE_TYPE.ORACLE;
+            if ((enumType == GW_DATABASE_TYPE.MySQL) != (m_refDatabase is GW_MySqlDatabase))
+            {
+                m_refDatabase = GW_DatabaseFactory.createDatabase(enumType);
+            }
             if (m_refDatabase != null)
             {
                 m_refDatabase.m_refService = refService;

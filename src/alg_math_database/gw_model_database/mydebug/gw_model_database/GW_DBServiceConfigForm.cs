@@ -200,6 +200,7 @@ namespace GW_Model
 
             gw_db_service refNewService = new gw_db_service();
             refNewService.m_strServiceName = "localhost";
+            refNewService.m_strDBType = "MySQL";
             refNewService.m_strIp = "localhost";
             refNewService.m_strPort = "3306";
             refNewService.m_strUser = "root";
