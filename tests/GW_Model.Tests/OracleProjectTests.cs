@@ -24,7 +24,7 @@ namespace GW_Model.Tests
             Assert.False(objAdapter.getProjectInfo(ref lstProject));
 
             // 对话框的“连接”先断开再连接
-            Assert.True(objAdapter.openConnect(TestDatabase.service()));
+            Assert.True(objAdapter.openConnect(TestDatabase.service(null, "ORACLE")));
             Assert.True(objAdapter.existTable("PROJECTS"));
         }
 

@@ -76,9 +76,9 @@ namespace GW_Model.Tests
             objConnect.PerformClick();
 
             Assert.Equal(DialogResult.OK, objForm.DialogResult);
-            Assert.True(GW_DatabaseAdapter.instance().existTable("projects"));
             // 适配器在MySQL后端上（只有它能切换库）
             Assert.True(GW_DatabaseAdapter.instance().changeDatabase(OracleTestData.DBName));
+            Assert.True(GW_DatabaseAdapter.instance().existTable("projects"));
             GW_DBServiceManager objReread = (GW_DBServiceManager)Activator.CreateInstance(typeof(GW_DBServiceManager), true);
             var lstService = objReread.getServiceList(GW_DATABASE_TYPE.MySQL);
             Assert.Equal(new[] { "new", "old" }, lstService.Select(x => x.m_strServiceName).OrderBy(x => x));
