@@ -61,24 +61,25 @@ namespace GW_Util
             return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "ColorBar.dat");
         }
 
+        //系统色表给出拷贝：各显示参数改自己的色表，不改系统色表
         public GW_ColorBar getDefaultColorBar()
         {
-            return m_refDefaultColorBar;
+            return m_refDefaultColorBar.copy();
         }
 
         public GW_ColorBar getRedColorBar()
         {
-            return m_refRedColorBar;
+            return m_refRedColorBar.copy();
         }
 
         public GW_ColorBar getGreenColorBar()
         {
-            return m_refGreenColorBar;
+            return m_refGreenColorBar.copy();
         }
 
         public GW_ColorBar getBlueColorBar()
         {
-            return m_refBlueColorBar;
+            return m_refBlueColorBar.copy();
         }
 
         public List<GW_ColorBar> getColorBarList()

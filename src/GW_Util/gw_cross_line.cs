@@ -2,7 +2,7 @@ using System;
 
 namespace GW_Util
 {
-    public struct gw_cross_line
+    public class gw_cross_line
     {
     }
 }

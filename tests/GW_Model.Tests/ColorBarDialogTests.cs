@@ -70,13 +70,16 @@ namespace GW_Model.Tests
             Assert.Equal(10f, fMin);
             Assert.Equal(100f, fMax);
             Assert.Equal(10f, objPara.m_refColorBar.MinValue);
+            // 只改这个显示的色表：系统色表和别的显示不变
+            Assert.Equal(0f, GW_ColorBarManager.instance().getColorBarByName("Default").MinValue);
+            Assert.Equal(0f, new GW_ColorBar_Parameter_EventArgs().m_refColorBar.MinValue);
 
             // 2、选择红色色表：参数得到它的一份拷贝
             ComboBox objCombo = find<ComboBox>(objForm, "m_refDefaultColorBarListComboBox");
             Assert.Equal(GW_ColorBarManager.instance().getColorBarList().Count, objCombo.Items.Count);
-            objCombo.SelectedIndex = GW_ColorBarManager.instance().getColorBarList().IndexOf(GW_ColorBarManager.instance().getRedColorBar());
+            objCombo.SelectedIndex = GW_ColorBarManager.instance().getColorBarList().IndexOf(GW_ColorBarManager.instance().getColorBarByName("Red"));
             Assert.Equal("Red", objPara.m_refColorBar.name());
-            Assert.NotSame(GW_ColorBarManager.instance().getRedColorBar(), objPara.m_refColorBar);
+            Assert.NotSame(GW_ColorBarManager.instance().getColorBarByName("Red"), objPara.m_refColorBar);
 
             // 3、反转：黑色变到顶端
             Color objBottom = ((Bitmap)objPara.m_refColorBar.drawIcon(4, 10, GW_Orientation.enumVertical)).GetPixel(1, 9);
@@ -149,7 +152,7 @@ namespace GW_Model.Tests
 
             objFusion.set2DFusionMode(GW_Create2DFusion_EventArgs.GW_2DFusion_Mode.Surface_Basemap);
             Assert.Same(objFusion.m_refXSurface.getHistogramData(), objFusion.m_refXColorBarPara.m_refHistogram);
-            Assert.Same(GW_ColorBarManager.instance().getDefaultColorBar(), objFusion.m_refYColorBarPara.m_refColorBar);
+            Assert.Equal("Default", objFusion.m_refYColorBarPara.m_refColorBar.name());
         }
 
         [Fact]
@@ -161,6 +164,8 @@ namespace GW_Model.Tests
             Assert.Equal(Color.Lime.ToArgb(), objTop.ToArgb());
             Assert.Equal("Red", objFusion.m_refRColorBarPara.m_refColorBar.name());
             Assert.Equal("Blue", objFusion.m_refBColorBarPara.m_refColorBar.name());
+            // 每个融合显示有自己的色表
+            Assert.NotSame(new GW_CreateRgbFusion_EventArgs().m_refRColorBarPara.m_refColorBar, objFusion.m_refRColorBarPara.m_refColorBar);
 
             objFusion.setRgbFusionMode(GW_CreateRgbFusion_EventArgs.GW_RgbFusion_Mode.Seismic_Profile);
             Assert.Same(objFusion.m_refBSeismic.getHistogramData(), objFusion.m_refBColorBarPara.m_refHistogram);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 using GW_Model;
 using GW_Util;
@@ -98,6 +99,16 @@ namespace GW_Model.Tests
             objPolygons.addCrossPolygon(objPolygon);
             objPolygons.removeCrossPolygon(objPolygon);
             Assert.Null(objPolygons.getCrossPolygon(0));
+
+            // 每条交会线各是一条：两条都保留，同一条不重复加入，可删去一条
+            GW_CrossLines objLines = new GW_CrossLines();
+            gw_cross_line objLine = new gw_cross_line();
+            objLines.addCrossLine(objLine);
+            objLines.addCrossLine(new gw_cross_line());
+            objLines.addCrossLine(objLine);
+            Assert.Equal(2, objLines.DataSource.Count);
+            objLines.removeCrossLine(objLine);
+            Assert.NotSame(objLine, objLines.DataSource.Single());
         }
     }
 }

@@ -180,8 +180,10 @@ namespace GW_Model.Tests
             List<gw_2d_point> lstData = new List<gw_2d_point>();
             Assert.True(objDB.getFaultPolygonData(33, nF1, ref lstData));
             Assert.Equal(points(1, 2, 3, 4, 5, 6), lstData);
-            FaultPolygonInfo objF3 = objDB.getFaultPolygonData(33).Single(x => x.FaultName == "F3");
-            Assert.Equal(30.0, objF3.PointData.Last().X);
+            // 保留的点依次存放
+            Assert.True(objDB.getFaultPolygonData(33, lstPicked[0].FaultId, ref lstData));
+            Assert.Equal(points(10, 20, 30, 40), lstData);
+            Assert.Equal(2, objDB.getFaultPolygonData(33).Single(x => x.FaultName == "F3").PointData.Count);
 
             // 改样式：非命名颜色以十六进制ARGB保存
             objF1.m_refPolygonLineColor = Color.FromArgb(255, 16, 32, 48);

@@ -70,6 +70,7 @@ namespace GW_Model
                     refCmd.Parameters.Add("@pickid", fp[i].PickId);
 
                     byte[] blob = new byte[fp[i].PointNums * 16];
+                    int nKept = 0;
                     for (int j = 0; j < fp[i].PointData.Count; j++)
                     {
                         if (fp[i].PointData[j].X <= 0 || fp[i].PointData[j].Y <= 0)
@@ -78,9 +79,12 @@ namespace GW_Model
                             continue;
                         }
 
-                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].X), 0, blob, j * 16, 8);
-                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].Y), 0, blob, j * 16 + 8, 8);
+                        //保留的点依次写入
+                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].X), 0, blob, nKept * 16, 8);
+                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].Y), 0, blob, nKept * 16 + 8, 8);
+                        nKept++;
                     }
+                    Array.Resize(ref blob, nKept * 16);
 
                     refCmd.Parameters.Add(new MySqlParameter("@datablob", blob));
                     refCmd.Parameters.Add("@pointnum", fp[i].PointNums);
