@@ -99,31 +99,35 @@ namespace GW_Model.Tests
             GW_CoordBinMap objMap = new GW_CoordBinMap();
             objMap.setSurveyInfo(objSurvey);
 
-            // 路径从(110.5, 1010.5)到(113.5, 1012.5)：线道号取面元中心，按线号步长分三段
-            List<gw_2d_point> lstPoint = new List<gw_2d_point>();
-            foreach (var arrBin in new[] { new[] { 110, 1010, 111, 1011 }, new[] { 113, 1012, 114, 1013 } })
+            // 沿测线150过道1010、1030的CDP；斜线从CDP(110,1010)到(112,1016)：每步取离路径最近的CDP
+            List<string> lstRow = new List<string>();
+            foreach (int[] arrPath in new[] { new[] { 150, 1010, 150, 1030 }, new[] { 110, 1010, 112, 1016 } })
             {
-                float fX1 = 0, fY1 = 0, fX2 = 0, fY2 = 0;
-                objMap.ic2xy(arrBin[0], arrBin[1], ref fX1, ref fY1);
-                objMap.ic2xy(arrBin[2], arrBin[3], ref fX2, ref fY2);
-                lstPoint.AddRange(MySqlSurveyDataTests.points((fX1 + fX2) / 2, (fY1 + fY2) / 2));
+                List<gw_2d_point> lstPoint = new List<gw_2d_point>();
+                for (int i = 0; i < 4; i += 2)
+                {
+                    float fX = 0, fY = 0;
+                    objMap.ic2xy(arrPath[i], arrPath[i + 1], ref fX, ref fY);
+                    lstPoint.AddRange(MySqlSurveyDataTests.points(fX, fY));
+                }
+                gw_path_line_info objInfo = new gw_path_line_info { m_nPathID = -1, m_strName = "P" + arrPath[3], m_nPointNum = 2 };
+                Assert.True(objAdapter.addPathLine(objInfo, lstPoint, out objInfo.m_nPathID));
+
+                GW_PathLine objPath = new GW_PathLine();
+                objPath.SurveyID = 81;
+                objPath.m_refPathInfo = objInfo;
+                objPath.readPathData();
+                Assert.Equal(lstPoint, objPath.PathData);
+                objPath.displayLineCdpOnPath();
+
+                Form objForm = Application.OpenForms.OfType<GW_DisplayLineCdpOnPathForm>().Single();
+                DataGridView objGrid = ColorBarDialogTests.find<DataGridView>(objForm, "m_refDataGridViewX");
+                lstRow.Add(string.Join(" ", objGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow)
+                    .Select(x => ((gw_cdp_point)x.DataBoundItem).InLine + "/" + ((gw_cdp_point)x.DataBoundItem).XLine)));
+                objForm.Close();
             }
-            gw_path_line_info objInfo = new gw_path_line_info { m_nPathID = -1, m_strName = "AB", m_nPointNum = 2 };
-            Assert.True(objAdapter.addPathLine(objInfo, lstPoint, out objInfo.m_nPathID));
-
-            GW_PathLine objPath = new GW_PathLine();
-            objPath.SurveyID = 81;
-            objPath.m_refPathInfo = objInfo;
-            objPath.readPathData();
-            Assert.Equal(lstPoint, objPath.PathData);
-            objPath.displayLineCdpOnPath();
-
-            Form objForm = Application.OpenForms.OfType<GW_DisplayLineCdpOnPathForm>().Single();
-            DataGridView objGrid = ColorBarDialogTests.find<DataGridView>(objForm, "m_refDataGridViewX");
-            var lstRow = objGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow)
-                .Select(x => ((gw_cdp_point)x.DataBoundItem).InLine + "/" + ((gw_cdp_point)x.DataBoundItem).XLine).ToList();
-            Assert.Equal(new[] { "110/1010", "111/1011", "112/1011", "113/1012" }, lstRow);
-            objForm.Close();
+            Assert.Equal(string.Join(" ", Enumerable.Range(1010, 21).Select(x => "150/" + x)), lstRow[0]);
+            Assert.Equal("110/1010 110/1011 111/1012 111/1013 111/1014 112/1015 112/1016", lstRow[1]);
         }
     }
 }
