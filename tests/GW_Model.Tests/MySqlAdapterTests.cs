@@ -24,19 +24,6 @@ namespace GW_Model.Tests
             return objWell;
         }
 
-        internal static LogCurveData log(int nWellID, string strName, params float[] arrValue)
-        {
-            return new LogCurveData { WellId = nWellID, LogName = strName, TopDepth = 1000, BottomDepth = 1000 + (arrValue.Length - 1) * 0.5, Min = arrValue.Min(),
-                Max = arrValue.Max(), InvalidValue = -9999, IsLinear = true, ValueCurve = new ValueCurve_T(arrValue), SampleInter = 0.5, Unit = 56 };
-        }
-
-        // 一段结论：1000-1010，结论号101
-        private static List<gw_well_conclusion_data> strata()
-        {
-            return new List<gw_well_conclusion_data> { new gw_well_conclusion_data { m_nSerial = 1, m_nConclusionCode = 101, m_refColor = Color.Red,
-                m_fTopMD = 1000, m_fBottomMD = 1010, m_fTopTVD = -1, m_fBottomTVD = -1, m_strVersion = "v1", m_strDesc = "" } };
-        }
-
         [Fact]
         public void Well_model_reads_logs_tops_deviation_time_depth_and_conclusions()
         {
@@ -45,7 +32,7 @@ namespace GW_Model.Tests
             GW_Well objWell = newWell(objAdapter, nProjectID);
             int nW1 = objWell.m_refWellHeader.Header.m_nID;
             string strErr;
-            Assert.True(objAdapter.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 10, 20, 30) }, out strErr));
+            Assert.True(objAdapter.importLogCurveData(nProjectID, new List<LogCurveData> { MySqlWellDataTests.log(nW1, "GR", 1000, 10, 20, 30) }, out strErr));
             Assert.True(objAdapter.importPickHeadInfo(nProjectID, new List<PickLoaderInfo> { new PickLoaderInfo { WellID = nW1, PickName = "T1", Dept = 1500.5 } }, out strErr));
             float[] arrPoint = { 500000, 4000000, 100, 100, 500030, 4000000, 290, 300 };
             byte[] arrBlob = new byte[arrPoint.Length * 4];
@@ -55,7 +42,7 @@ namespace GW_Model.Tests
             int nTD;
             Assert.True(objAdapter.addTimeDepth(new gw_time_depth_info { m_nID = -1, m_nWellID = nW1, m_strName = "TD1", m_strDepthMode = "TVD", m_nTimeUnit = 1 },
                 new List<gw_time_depth_data> { new gw_time_depth_data(0, 100), new gw_time_depth_data(1000, 1200) }, out nTD));
-            List<gw_well_conclusion_data> lstStrata = strata();
+            List<gw_well_conclusion_data> lstStrata = new List<gw_well_conclusion_data> { MySqlWellDataTests.conclusion(1, 101, 1000, 1010) };
             Assert.True(objAdapter.saveConclusionData(nW1, "R1", ref lstStrata));
 
             Assert.True(objWell.readWellLogInfo());
@@ -89,7 +76,7 @@ namespace GW_Model.Tests
             GW_WellConclusionData objData = new GW_WellConclusionData();
             objData.setWellID(nW1);
             objData.setName("R1");
-            List<gw_well_conclusion_data> lstStrata = strata();
+            List<gw_well_conclusion_data> lstStrata = new List<gw_well_conclusion_data> { MySqlWellDataTests.conclusion(1, 101, 1000, 1010) };
             objData.setStrataData(ref lstStrata);
             Assert.True(objData.save());
             GW_WellConclusionData objRead = new GW_WellConclusionData();
@@ -158,11 +145,11 @@ namespace GW_Model.Tests
             GW_DatabaseAdapter objAdapter = TestDatabase.openAdapterProject("gwt13_delete", out nProjectID);
             int nW1 = newWell(objAdapter, nProjectID).m_refWellHeader.Header.m_nID;
             string strErr;
-            Assert.True(objAdapter.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 1, 2), log(nW1, "DT", 3, 4) }, out strErr));
+            Assert.True(objAdapter.importLogCurveData(nProjectID, new List<LogCurveData> { MySqlWellDataTests.log(nW1, "GR", 1000, 1, 2), MySqlWellDataTests.log(nW1, "DT", 1000, 3, 4) }, out strErr));
             Assert.True(objAdapter.importPickHeadInfo(nProjectID, new List<PickLoaderInfo> { new PickLoaderInfo { WellID = nW1, PickName = "T1", Dept = 1500 } }, out strErr));
             Assert.True(objAdapter.importWellPathData(nProjectID, new WellPathObjInfo.WellPathLoadInfoTwo { WellId = nW1, Point_Num = 1, Data_Blob = new byte[16] }, out strErr));
             Assert.True(objAdapter.importTimeDataCurveData(nProjectID, new TDCurveInfo { WellId = nW1, Data = new byte[16] }, out strErr));
-            List<gw_well_conclusion_data> lstStrata = strata();
+            List<gw_well_conclusion_data> lstStrata = new List<gw_well_conclusion_data> { MySqlWellDataTests.conclusion(1, 101, 1000, 1010) };
             Assert.True(objAdapter.saveConclusionData(nW1, "R1", ref lstStrata));
             TestDatabase.exec(string.Format("insert into wellgroup{0} (id, name) values (1, 'G');" +
                 "insert into wellgroup_well_relation{0} (well_id, wellgroup_id) values ({1}, 1)", nProjectID, nW1), "gwt13_delete");

@@ -22,7 +22,7 @@ namespace GW_Model.Tests
             return objDB;
         }
 
-        private static LogCurveData log(int nWellID, string strName, float fTop, params float[] arrValue)
+        internal static LogCurveData log(int nWellID, string strName, float fTop, params float[] arrValue)
         {
             return new LogCurveData { WellId = nWellID, LogName = strName, TopDepth = fTop, BottomDepth = fTop + (arrValue.Length - 1) * 0.5, Min = arrValue.Min(),
                 Max = arrValue.Max(), InvalidValue = -9999, IsLinear = true, ValueCurve = new ValueCurve_T(arrValue), SampleInter = 0.5, Unit = 56 };
@@ -394,7 +394,7 @@ namespace GW_Model.Tests
             Assert.False(objDB.getWellCoreWafer(nW1, ref lstWafer));
         }
 
-        private static gw_well_conclusion_data conclusion(int nSerial, int nCode, float fTop, float fBottom)
+        internal static gw_well_conclusion_data conclusion(int nSerial, int nCode, float fTop, float fBottom)
         {
             return new gw_well_conclusion_data { m_nSerial = nSerial, m_nConclusionCode = nCode, m_refColor = Color.Red, m_fTopMD = fTop, m_fBottomMD = fBottom,
                 m_fTopTVD = -1, m_fBottomTVD = -1, m_strVersion = "v1", m_strDesc = "", m_nUnitCode = 1 };
