@@ -226,7 +226,7 @@ namespace GW_Model
                 objInfo.m_nID = dataReader.GetInt32("time_depth_id");
                 objInfo.m_nWellID = dataReader.GetInt32("well_id");
                 objInfo.m_nCheckShotFlag = dataReader.GetInt32("checkshot_flag");
-                objInfo.m_fDepthDatum = dataReader.GetFloat("depth_datum");
+                objInfo.m_fDepthDatum = dataReader.IsDBNull("depth_datum") ? 0 : dataReader.GetFloat("depth_datum");
                 objInfo.m_strDepthMode = dataReader.GetString("depth_mode");
                 objInfo.m_fShiftValue = dataReader.GetFloat("shift_value");
                 objInfo.m_fSourceDepth = dataReader.GetFloat("source_depth");
@@ -261,7 +261,7 @@ namespace GW_Model
                 objInfo.m_nID = dataReader.GetInt32("time_depth_id");
                 objInfo.m_nWellID = dataReader.GetInt32("well_id");
                 objInfo.m_nCheckShotFlag = dataReader.GetInt32("checkshot_flag");
-                objInfo.m_fDepthDatum = dataReader.GetFloat("depth_datum");
+                objInfo.m_fDepthDatum = dataReader.IsDBNull("depth_datum") ? 0 : dataReader.GetFloat("depth_datum");
                 objInfo.m_strDepthMode = dataReader.GetString("depth_mode");
                 objInfo.m_fShiftValue = dataReader.GetFloat("shift_value");
                 objInfo.m_fSourceDepth = dataReader.GetFloat("source_depth");
@@ -293,7 +293,7 @@ namespace GW_Model
                 objInfo.m_nID = dataReader.GetInt32("time_depth_id");
                 objInfo.m_nWellID = dataReader.GetInt32("well_id");
                 objInfo.m_nCheckShotFlag = dataReader.GetInt32("checkshot_flag");
-                objInfo.m_fDepthDatum = dataReader.GetFloat("depth_datum");
+                objInfo.m_fDepthDatum = dataReader.IsDBNull("depth_datum") ? 0 : dataReader.GetFloat("depth_datum");
                 objInfo.m_strDepthMode = dataReader.GetString("depth_mode");
                 objInfo.m_fShiftValue = dataReader.GetFloat("shift_value");
                 objInfo.m_fSourceDepth = dataReader.GetFloat("source_depth");
@@ -323,7 +323,7 @@ namespace GW_Model
                 objInfo.m_nID = dataReader.GetInt32("time_depth_id");
                 objInfo.m_nWellID = dataReader.GetInt32("well_id");
                 objInfo.m_nCheckShotFlag = dataReader.GetInt32("checkshot_flag");
-                objInfo.m_fDepthDatum = dataReader.GetFloat("depth_datum");
+                objInfo.m_fDepthDatum = dataReader.IsDBNull("depth_datum") ? 0 : dataReader.GetFloat("depth_datum");
                 objInfo.m_strDepthMode = dataReader.GetString("depth_mode");
                 objInfo.m_fShiftValue = dataReader.GetFloat("shift_value");
                 objInfo.m_fSourceDepth = dataReader.GetFloat("source_depth");

@@ -229,5 +229,24 @@ namespace GW_Model.Tests
             objWell = well(objAdapter);
             Assert.False(objWell.readTimeDepthData());
         }
+
+        [Fact]
+        public void A_time_depth_curve_imported_without_a_depth_datum_is_read_by_the_well()
+        {
+            // 井数据管理器导入的时深曲线不写 DEPTH_DATUM（NULL），读作 0
+            GW_DatabaseAdapter objAdapter = newProjectWithWell(637);
+            byte[] arrTD = new byte[40];
+            Buffer.BlockCopy(new float[] { 0, 100, 200, 300, 400, 500, 600, 700, 800, 900 }, 0, arrTD, 0, 40);
+            string strErr;
+            Assert.True(objAdapter.importTimeDataCurveData(637, new TDCurveInfo { WellId = 1, Data = arrTD }, out strErr));
+
+            GW_Well objWell = well(objAdapter);
+            Assert.True(objWell.readTimeDepthData());
+            Assert.Equal(5, objWell.m_refOriTimeDepth.getTimeDepthCount());
+            Assert.Equal(0f, objWell.m_refOriTimeDepth.getTimeDepthInfo().m_fDepthDatum);
+            float fDepth;
+            Assert.True(objWell.m_refOriTimeDepth.transTimeToDepth(250, out fDepth));
+            Assert.Equal(350f, fDepth);
+        }
     }
 }
