@@ -5,10 +5,14 @@ BEGIN
   CALL DELOBJECT(DBName, CONCAT('culturepolygon', segyid));
   CALL DELOBJECT(DBName, CONCAT('surfaceattri', segyid));
   CALL DELOBJECT(DBName, CONCAT('surfattribdata_group', segyid));
+  CALL DELOBJECT(DBName, CONCAT('surfattribdata_group_relation', segyid));
   CALL DELOBJECT(DBName, CONCAT('binid_preseismicdataset', segyid));
   CALL DELOBJECT(DBName, CONCAT('preseisdata_group', segyid));
+  CALL DELOBJECT(DBName, CONCAT('preseisdata_group_relation', segyid));
   CALL DELOBJECT(DBName, CONCAT('velocityspectrum', segyid));
   CALL DELOBJECT(DBName, CONCAT('seismicdataset', segyid));
+  CALL DELOBJECT(DBName, CONCAT('seisdata_group', segyid));
+  CALL DELOBJECT(DBName, CONCAT('seisdata_group_relation', segyid));
   CALL DELOBJECT(DBName, CONCAT('sps_s', segyid));
   CALL DELOBJECT(DBName, CONCAT('sps_r', segyid));
   CALL DELOBJECT(DBName, CONCAT('sps_x', segyid));

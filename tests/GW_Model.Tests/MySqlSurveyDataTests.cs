@@ -32,7 +32,7 @@ namespace GW_Model.Tests
                 "(1, 'cmp_s', '/p/1', 1, 100, 200, 2, 1, 110, 220, 0.5, 0.002, 3, 5, 100, 3000, 0)," +
                 "(2, 'cmp_us', '/p/2', 2, 100, 200, NULL, NULL, 110, 220, 500, 2, 3000, 52, NULL, NULL, NULL)," +
                 "(3, 'no_geometry', '/p/3', 1, NULL, 200, 1, 1, 1, 1, 0, 1, 1, NULL, NULL, NULL, NULL);" +
-                "insert into preseisdata_group31 (id, name) values (1, 'G1')", "gwt5_prestack");
+                "insert into preseisdata_group31 (id, name) values (2, 'G1')", "gwt5_prestack");
 
             List<gw_prestack_seismic_info> lstInfo = new List<gw_prestack_seismic_info>();
             Assert.True(objDB.getPrestackSeismicInfo(31, ref lstInfo));

@@ -931,5 +931,61 @@ namespace GW_Model
             return lstSeismicInfo.Count > 0;
         }
 
+        #region 叠前地震数据组
+        public override bool isExistedPrestackSeismicGroup(int nSurveyID, string strGroupName)
+        {
+            return isExistedGroup("preseisdata_group", nSurveyID, strGroupName);
+        }
+
+        public override bool addPrestackSeismicGroup(int nSurveyID, string strGroup, out gw_group_info objInfo)
+        {
+            return addGroup("preseisdata_group", nSurveyID, strGroup, out objInfo);
+        }
+
+        public override bool renamePrestackSeismicGroup(int nSurveyID, int nGroupID, string strGroup)
+        {
+            return renameGroup("preseisdata_group", nSurveyID, nGroupID, strGroup);
+        }
+
+        public override bool deletePrestackSeismicGroup(int nSurveyID, int nGroupID)
+        {
+            return deleteGroup("preseisdata_group", nSurveyID, nGroupID);
+        }
+
+        public override bool clearPrestackSeismicOfGroup(int nSurveyID, int nGroupID)
+        {
+            return clearGroup("preseisdata_group", nSurveyID, nGroupID);
+        }
+
+        public override bool addPrestackSeismicIntoGroup(int nSurveyID, int nGroupID, int nDataID)
+        {
+            return addIntoGroup("preseisdata_group", nSurveyID, nGroupID, nDataID);
+        }
+
+        public override bool removePrestackSeismicFromGroup(int nSurveyID, int nGroupID, int nDataID)
+        {
+            return removeFromGroup("preseisdata_group", nSurveyID, nGroupID, nDataID);
+        }
+
+        public override bool removePrestackSeismicFromAllGroup(int nSurveyID, int nDataID)
+        {
+            return removeFromGroup("preseisdata_group", nSurveyID, -1, nDataID);
+        }
+
+        public override bool getPrestackSeismicGroupInfo(int nSurveyID, ref List<string> lstGroup)
+        {
+            return getGroupName("preseisdata_group", nSurveyID, ref lstGroup);
+        }
+
+        public override bool getPrestackSeismicGroupInfo(int nSurveyID, ref List<gw_group_info> lstGroup)
+        {
+            return getGroupInfo("preseisdata_group", nSurveyID, ref lstGroup);
+        }
+
+        public override bool getPrestackSeismicDefaultGroupInfo(int nSurveyID, ref gw_group_info refDefaultGroupInfo)
+        {
+            return getDefaultGroupInfo("preseisdata_group", nSurveyID, ref refDefaultGroupInfo);
+        }
+        #endregion
     }
 }

@@ -1,3 +1,4 @@
+using GW_Util;
 using MySql.Data.MySqlClient;
 using SEWPF.DataManager.Info;
 using System;
@@ -160,5 +161,207 @@ namespace GW_Model
                 return false;
             }
         }
+
+        #region 数据组（叠后、叠前、表面属性共用）
+        // 组表 strGroupTable+工区ID (id,name)，关系表 strGroupTable+"_relation"+工区ID (data_id,group_id)；默认组是建工区时写入的第一行
+
+        /// <summary>
+        /// 执行组的SQL语句
+        /// </summary>
+        /// <returns>影响的记录数，失败为-1</returns>
+        private int executeGroupCommand(string strCommand, string strName)
+        {
+            if (!this.m_bConnected)
+            {
+                return -1;
+            }
+
+            try
+            {
+                MySqlCommand command = this.m_refConn.CreateCommand();
+                command.CommandText = strCommand;
+                command.Parameters.AddWithValue("@name", strName);
+                return command.ExecuteNonQuery();
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
+        }
+
+        private bool isExistedGroup(string strGroupTable, int nSurveyID, string strGroupName)
+        {
+            List<gw_group_info> lstGroup = new List<gw_group_info>();
+            return getGroupInfo(string.Format("select id,name from {0}{1} where name=@name", strGroupTable, nSurveyID), strGroupName, ref lstGroup);
+        }
+
+        private bool addGroup(string strGroupTable, int nSurveyID, string strGroup, out gw_group_info objInfo)
+        {
+            objInfo.m_nGroupID = -1;
+            objInfo.m_strGroupName = strGroup;
+            if (executeGroupCommand(string.Format("insert into {0}{1} (name) values (@name)", strGroupTable, nSurveyID), strGroup) != 1)
+            {
+                return false;
+            }
+
+            List<gw_group_info> lstGroup = new List<gw_group_info>();
+            if (!getGroupInfo(string.Format("select id,name from {0}{1} where id=LAST_INSERT_ID()", strGroupTable, nSurveyID), null, ref lstGroup))
+            {
+                return false;
+            }
+            objInfo = lstGroup[0];
+            return true;
+        }
+
+        private bool renameGroup(string strGroupTable, int nSurveyID, int nGroupID, string strGroup)
+        {
+            return executeGroupCommand(string.Format("update {0}{1} set name=@name where id={2}", strGroupTable, nSurveyID, nGroupID), strGroup) > 0;
+        }
+
+        private bool deleteGroup(string strGroupTable, int nSurveyID, int nGroupID)
+        {
+            return clearGroup(strGroupTable, nSurveyID, nGroupID)
+                && executeGroupCommand(string.Format("delete from {0}{1} where id={2}", strGroupTable, nSurveyID, nGroupID), null) > 0;
+        }
+
+        private bool clearGroup(string strGroupTable, int nSurveyID, int nGroupID)
+        {
+            List<gw_group_info> lstGroup = new List<gw_group_info>();
+            return getGroupInfo(string.Format("select id,name from {0}{1} where id={2}", strGroupTable, nSurveyID, nGroupID), null, ref lstGroup)
+                && executeGroupCommand(string.Format("delete from {0}_relation{1} where group_id={2}", strGroupTable, nSurveyID, nGroupID), null) >= 0;
+        }
+
+        private bool addIntoGroup(string strGroupTable, int nSurveyID, int nGroupID, int nDataID)
+        {
+            return executeGroupCommand(string.Format("insert ignore into {0}_relation{1} (data_id,group_id) select {3},id from {0}{1} where id={2}",
+                strGroupTable, nSurveyID, nGroupID, nDataID), null) > 0;
+        }
+
+        /// <summary>
+        /// 把数据移出组，nGroupID小于0时移出所有组
+        /// </summary>
+        private bool removeFromGroup(string strGroupTable, int nSurveyID, int nGroupID, int nDataID)
+        {
+            if (nGroupID < 0)
+            {
+                return executeGroupCommand(string.Format("delete from {0}_relation{1} where data_id={2}", strGroupTable, nSurveyID, nDataID), null) >= 0;
+            }
+            return executeGroupCommand(string.Format("delete from {0}_relation{1} where group_id={2} and data_id={3}", strGroupTable, nSurveyID, nGroupID, nDataID), null) > 0;
+        }
+
+        /// <summary>
+        /// 读组信息，strCommand 选出 id,name
+        /// </summary>
+        private bool getGroupInfo(string strCommand, string strName, ref List<gw_group_info> lstGroup)
+        {
+            if (lstGroup == null || !this.m_bConnected)
+            {
+                return false;
+            }
+            lstGroup.Clear();
+
+            try
+            {
+                MySqlCommand command = this.m_refConn.CreateCommand();
+                command.CommandText = strCommand;
+                command.Parameters.AddWithValue("@name", strName);
+                MySqlDataReader reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    gw_group_info objInfo;
+                    objInfo.m_nGroupID = reader.GetInt32("id");
+                    objInfo.m_strGroupName = reader.GetString("name");
+                    lstGroup.Add(objInfo);
+                }
+                reader.Close();
+            }
+            catch (Exception)
+            {
+            }
+            return lstGroup.Count > 0;
+        }
+
+        private bool getGroupInfo(string strGroupTable, int nSurveyID, ref List<gw_group_info> lstGroup)
+        {
+            return getGroupInfo(string.Format("select id,name from {0}{1} order by id", strGroupTable, nSurveyID), null, ref lstGroup);
+        }
+
+        private bool getGroupName(string strGroupTable, int nSurveyID, ref List<string> lstGroup)
+        {
+            List<gw_group_info> lstInfo = new List<gw_group_info>();
+            getGroupInfo(strGroupTable, nSurveyID, ref lstInfo);
+            lstGroup.Clear();
+            lstGroup.AddRange(lstInfo.ConvertAll(x => x.m_strGroupName));
+            return lstGroup.Count > 0;
+        }
+
+        private bool getDefaultGroupInfo(string strGroupTable, int nSurveyID, ref gw_group_info refDefaultGroupInfo)
+        {
+            List<gw_group_info> lstGroup = new List<gw_group_info>();
+            if (!getGroupInfo(string.Format("select id,name from {0}{1} order by id limit 1", strGroupTable, nSurveyID), null, ref lstGroup))
+            {
+                return false;
+            }
+            refDefaultGroupInfo = lstGroup[0];
+            return true;
+        }
+        #endregion
+
+        #region 叠后地震数据组
+        public override bool isExistedSeismicGroup(int nSurveyID, string strGroupName)
+        {
+            return isExistedGroup("seisdata_group", nSurveyID, strGroupName);
+        }
+
+        public override bool addSeismicGroup(int nSurveyID, string strGroup, out gw_group_info objInfo)
+        {
+            return addGroup("seisdata_group", nSurveyID, strGroup, out objInfo);
+        }
+
+        public override bool renameSeismicGroup(int nSurveyID, int nGroupID, string strGroup)
+        {
+            return renameGroup("seisdata_group", nSurveyID, nGroupID, strGroup);
+        }
+
+        public override bool deleteSeismicGroup(int nSurveyID, int nGroupID)
+        {
+            return deleteGroup("seisdata_group", nSurveyID, nGroupID);
+        }
+
+        public override bool clearSeismicOfGroup(int nSurveyID, int nGroupID)
+        {
+            return clearGroup("seisdata_group", nSurveyID, nGroupID);
+        }
+
+        public override bool addSeismicIntoGroup(int nSurveyID, int nGroupID, int nDataID)
+        {
+            return addIntoGroup("seisdata_group", nSurveyID, nGroupID, nDataID);
+        }
+
+        public override bool removeSeismicFromGroup(int nSurveyID, int nGroupID, int nDataID)
+        {
+            return removeFromGroup("seisdata_group", nSurveyID, nGroupID, nDataID);
+        }
+
+        public override bool removeSeismicFromAllGroup(int nSurveyID, int nDataID)
+        {
+            return removeFromGroup("seisdata_group", nSurveyID, -1, nDataID);
+        }
+
+        public override bool getSeismicGroupInfo(int nSurveyID, ref List<string> lstGroup)
+        {
+            return getGroupName("seisdata_group", nSurveyID, ref lstGroup);
+        }
+
+        public override bool getSeismicGroupInfo(int nSurveyID, ref List<gw_group_info> lstGroup)
+        {
+            return getGroupInfo("seisdata_group", nSurveyID, ref lstGroup);
+        }
+
+        public override bool getSeismicDefaultGroupInfo(int nSurveyID, ref gw_group_info refDefaultGroupInfo)
+        {
+            return getDefaultGroupInfo("seisdata_group", nSurveyID, ref refDefaultGroupInfo);
+        }
+        #endregion
     }
 }

@@ -1,6 +1,7 @@
 using GW_Util;
 using MySql.Data.MySqlClient;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Text;
@@ -434,5 +435,57 @@ namespace GW_Model
                 return false;
             }
         }
+
+        #region 表面属性组
+        public override bool addSurfaceGroup(int nSurveyID, string strGroup, out gw_group_info objInfo)
+        {
+            return addGroup("surfattribdata_group", nSurveyID, strGroup, out objInfo);
+        }
+
+        public override bool renameSurfaceGroup(int nSurveyID, int nGroupID, string strGroup)
+        {
+            return renameGroup("surfattribdata_group", nSurveyID, nGroupID, strGroup);
+        }
+
+        public override bool deleteSurfaceGroup(int nSurveyID, int nGroupID)
+        {
+            return deleteGroup("surfattribdata_group", nSurveyID, nGroupID);
+        }
+
+        public override bool clearSurfaceOfGroup(int nSurveyID, int nGroupID)
+        {
+            return clearGroup("surfattribdata_group", nSurveyID, nGroupID);
+        }
+
+        public override bool addSurfaceIntoGroup(int nSurveyID, int nGroupID, int nDataID)
+        {
+            return addIntoGroup("surfattribdata_group", nSurveyID, nGroupID, nDataID);
+        }
+
+        public override bool removeSurfaceFromGroup(int nSurveyID, int nGroupID, int nDataID)
+        {
+            return removeFromGroup("surfattribdata_group", nSurveyID, nGroupID, nDataID);
+        }
+
+        public override bool removeSurfaceFromAllGroup(int nSurveyID, int nDataID)
+        {
+            return removeFromGroup("surfattribdata_group", nSurveyID, -1, nDataID);
+        }
+
+        public override bool getSurfaceGroupInfo(int nSurveyID, ref List<string> lstGroup)
+        {
+            return getGroupName("surfattribdata_group", nSurveyID, ref lstGroup);
+        }
+
+        public override bool getSurfaceGroupInfo(int nSurveyID, ref List<gw_group_info> lstGroup)
+        {
+            return getGroupInfo("surfattribdata_group", nSurveyID, ref lstGroup);
+        }
+
+        public override bool getSurfaceDefaultGroupInfo(int nSurveyID, ref gw_group_info refDefaultGroupInfo)
+        {
+            return getDefaultGroupInfo("surfattribdata_group", nSurveyID, ref refDefaultGroupInfo);
+        }
+        #endregion
     }
 }
