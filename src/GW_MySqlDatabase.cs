@@ -702,5 +702,81 @@ namespace GW_Model
             }
             return lstSurveyInfo.Count > 0;
         }
+
+        /// <summary>
+        /// 当前项目中是否已有该名字的工区
+        /// </summary>
+        public override bool isExistedSurvey(string strName)
+        {
+            List<gw_survey_info> lstSurveyInfo = new List<gw_survey_info>();
+            return getSurveyInfo(ref lstSurveyInfo) && lstSurveyInfo.Exists(x => x.m_strName == strName);
+        }
+
+        public override bool renameSurvey(int nSurveyID, string strNewName)
+        {
+            return updateSurvey(nSurveyID, "NAME=@p0", strNewName);
+        }
+
+        public override bool updateSurveyNotes(int nSurveyID, string strNotes)
+        {
+            return updateSurvey(nSurveyID, "NOTES=@p0", strNotes);
+        }
+
+        public override bool updateSurveyActiveStatus(int nSurveyID, bool bActive)
+        {
+            return updateSurvey(nSurveyID, "ACTIVE=@p0", bActive);
+        }
+
+        public override bool updateSurveyDatum(int nSurveyID, double fDatum, double fFillVelo)
+        {
+            return updateSurvey(nSurveyID, "DATUM_ELEVATION=@p0, REPLACEMENT_VELOCITY=@p1", fDatum, fFillVelo);
+        }
+
+        /// <summary>
+        /// 当前项目中标为活动的工区
+        /// </summary>
+        public override bool getActiveSurvey(ref gw_survey_info objInfo)
+        {
+            List<gw_survey_info> lstSurveyInfo = new List<gw_survey_info>();
+            getSurveyInfo(ref lstSurveyInfo);
+            int nIndex = lstSurveyInfo.FindIndex(x => x.m_bActive);
+            if (nIndex < 0)
+            {
+                return false;
+            }
+            objInfo = lstSurveyInfo[nIndex];
+            return true;
+        }
+
+        public override int getActiveSurveyID()
+        {
+            gw_survey_info objInfo = new gw_survey_info();
+            return getActiveSurvey(ref objInfo) ? objInfo.m_nID : -1;
+        }
+
+        /// <summary>
+        /// 更新工区表中的字段，strSet 中的参数为 @p0、@p1...
+        /// </summary>
+        private bool updateSurvey(int nSurveyID, string strSet, params object[] arrValue)
+        {
+            if (!m_bConnected)
+            {
+                return false;
+            }
+            try
+            {
+                MySqlCommand command = m_refConn.CreateCommand();
+                command.CommandText = string.Format("update surveys set {0} where id = {1}", strSet, nSurveyID);
+                for (int i = 0; i < arrValue.Length; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, arrValue[i]);
+                }
+                return command.ExecuteNonQuery() > 0;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
     }
 }

@@ -348,6 +348,22 @@ namespace GW_Model
             }
         }
 
+        /// <summary>
+        /// 下一个深度学习模型ID，与 addDeepLearnModel 取ID的方式相同
+        /// </summary>
+        public override int getNextDeepLearnModelID()
+        {
+            if (!m_bConnected)
+                return -1;
+
+            int nModelID = -1;
+            string strSQL = "";
+            string strResult = getNextID("dl_model" + m_strProjectID, out strSQL);
+            if (strResult == null || !int.TryParse(strResult, out nModelID))
+                return -1;
+            return nModelID;
+        }
+
         public override bool isExistedDeepLearnModel(string strModelName)
         {
             if (!m_bConnected)

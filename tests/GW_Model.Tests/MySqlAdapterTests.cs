@@ -120,7 +120,7 @@ namespace GW_Model.Tests
         }
 
         [Fact]
-        public void Culture_polygon_reads_its_points_through_the_polygon_model()
+        public void Culture_polygon_reads_its_points_through_the_polygon_model_and_is_modified_renamed_and_deleted()
         {
             int nProjectID;
             GW_DatabaseAdapter objAdapter = TestDatabase.openAdapterProject("gwt13_culture", out nProjectID);
@@ -136,6 +136,47 @@ namespace GW_Model.Tests
             objPolygon.SurveyID = 35;
             objPolygon.readFaultData();
             Assert.Equal(MySqlSurveyDataTests.points(1, 2, 3, 4, 5, 6), objPolygon.FaultData);
+
+            // 修改：先删除再以同一ID增加，只剩新点的一行
+            Assert.True(objAdapter.modifyCulturePolygon(objInfo, MySqlSurveyDataTests.points(7, 8, 9, 10, 11, 12)));
+            Assert.Equal(1L, Convert.ToInt64(TestDatabase.scalar("select count(*) from culturepolygon35", "gwt13_culture")));
+            objPolygon.readFaultData();
+            Assert.Equal(MySqlSurveyDataTests.points(7, 8, 9, 10, 11, 12), objPolygon.FaultData);
+            Assert.True(objAdapter.renameCulturePolygon(35, nC1, "C2"));
+            Assert.True(objAdapter.isExistedCulturePolygon(35, "lakes", "C2"));
+            Assert.False(objAdapter.isExistedCulturePolygon(35, "lakes", "C1"));
+            Assert.True(objAdapter.deleteCulturePolygon(35, nC1));
+            Assert.False(objAdapter.isExistedCulturePolygon(35, "lakes", "C2"));
+        }
+
+        [Fact]
+        public void Survey_found_by_name_renamed_noted_activated_and_datum_set()
+        {
+            int nProjectID;
+            GW_DatabaseAdapter objAdapter = TestDatabase.openAdapterProject("gwt21_survey", out nProjectID);
+            OracleTestData.addSurvey(objAdapter, nProjectID, 36, "S36", 1);
+            OracleTestData.addSurvey(objAdapter, nProjectID, 37, "S37", 1);
+            Assert.True(objAdapter.isExistedSurvey("S36"));
+            Assert.False(objAdapter.isExistedSurvey("S38"));
+            Assert.True(objAdapter.renameSurvey(36, "North"));
+            Assert.True(objAdapter.updateSurveyNotes(36, "reprocessed"));
+            Assert.True(objAdapter.updateSurveyDatum(36, 50, 2000));
+            gw_survey_info objInfo = new gw_survey_info();
+            Assert.True(objAdapter.getSurveyInfo(36, ref objInfo));
+            Assert.Equal("North", objInfo.m_strName);
+            Assert.Equal("reprocessed", objInfo.m_strNotes);
+            Assert.Equal(50.0, objInfo.m_fDatum);
+            Assert.Equal(2000.0, objInfo.m_fReplacementVelocity);
+            Assert.False(objAdapter.isExistedSurvey("S36"));
+
+            Assert.Equal(-1, objAdapter.getActiveSurveyID());
+            Assert.True(objAdapter.updateSurveyActiveStatus(37, true));
+            Assert.True(objAdapter.getActiveSurvey(ref objInfo));
+            Assert.Equal("S37", objInfo.m_strName);
+            Assert.Equal(37, objAdapter.getActiveSurveyID());
+            Assert.True(objAdapter.updateSurveyActiveStatus(37, false));
+            Assert.False(objAdapter.getActiveSurvey(ref objInfo));
+            Assert.Equal(-1, objAdapter.getActiveSurveyID());
         }
 
         [Fact]

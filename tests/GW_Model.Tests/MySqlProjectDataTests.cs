@@ -212,6 +212,7 @@ namespace GW_Model.Tests
             GW_Database objDB = TestDatabase.openMySqlProject("gwt5_dlmodel", out nProjectID);
             gw_deeplearn_model_info objUnet = model("unet", "facies", "wells");
             Assert.True(objDB.addDeepLearnModel(ref objUnet));
+            Assert.Equal(objUnet.m_nModelID + 1, objDB.getNextDeepLearnModelID());
             gw_deeplearn_model_info objCnn = model("cnn", "facies", "seismic");
             Assert.True(objDB.addDeepLearnModel(ref objCnn));
             gw_deeplearn_model_info objFault = model("fault3d", "fault", "seismic");

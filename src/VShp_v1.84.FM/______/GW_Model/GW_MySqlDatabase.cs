@@ -977,5 +977,68 @@ namespace GW_Model
                 return false;
             }
         }
+
+        /// <summary>
+        /// 删除特殊多边形
+        /// </summary>
+        public override bool deleteCulturePolygon(int nSurveyID, int nID)
+        {
+            if (!m_bConnected)
+            {
+                return false;
+            }
+            try
+            {
+                MySqlCommand refCmd = m_refConn.CreateCommand();
+                refCmd.CommandText = string.Format("delete from culturepolygon{0} where surveyid={1} and id={2}", nSurveyID, nSurveyID, nID);
+                refCmd.ExecuteNonQuery();
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 修改特殊多边形名
+        /// </summary>
+        public override bool renameCulturePolygon(int nSurveyID, int nID, string strNewName)
+        {
+            try
+            {
+                MySqlCommand aCommand = new MySqlCommand(string.Format("update culturepolygon{0} set POLYGONNAME=@name where ID={1}", nSurveyID, nID), m_refConn);
+                aCommand.Parameters.Add(new MySqlParameter("@name", strNewName));
+                aCommand.ExecuteNonQuery();
+                return true;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 判断组中是否已有该名字的特殊多边形
+        /// </summary>
+        public override bool isExistedCulturePolygon(int nSurveyID, string strGroupName, string strName)
+        {
+            if (!m_bConnected)
+            {
+                return false;
+            }
+            try
+            {
+                MySqlCommand refCmd = m_refConn.CreateCommand();
+                refCmd.CommandText = string.Format("select count(*) from culturepolygon{0} where surveyid={1} and groupname=@groupname and polygonname=@name", nSurveyID, nSurveyID);
+                refCmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName));
+                refCmd.Parameters.Add(new MySqlParameter("@name", strName));
+                return Convert.ToInt32(refCmd.ExecuteScalar()) > 0;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
     }
 }
