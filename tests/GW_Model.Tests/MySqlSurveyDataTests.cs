@@ -57,7 +57,7 @@ namespace GW_Model.Tests
             Assert.Equal(500.0, objInfo.m_fStartZ, 3);
             Assert.Equal(110, objInfo.m_nMaxInLine);
 
-            // 按组名：组号找到后交给按组号的重载，该重载没有后端实现（基类默认返回 false）
+            // 按组名：G1 是空组
             Assert.False(objDB.getPrestackSeismicInfoOfGroup(31, "G1", ref lstInfo));
             Assert.Empty(lstInfo);
             Assert.False(objDB.getPrestackSeismicInfo(99, ref lstInfo));

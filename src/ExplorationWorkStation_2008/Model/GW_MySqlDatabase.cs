@@ -931,6 +931,57 @@ namespace GW_Model
             return lstSeismicInfo.Count > 0;
         }
 
+        public override bool getPrestackSeismicInfoOfGroup(int nSurveyID, int nGroupID, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            return getPrestackSeismicInfo(nSurveyID, ref lstSeismicInfo) && keepPrestackSeismicOfGroup(nSurveyID, nGroupID, ref lstSeismicInfo);
+        }
+
+        public override bool getPrestackSeismicInfoOfGroup(int nSurveyID, int nDataType, int nGroupID, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            return getPrestackSeismicInfo(nSurveyID, nDataType, ref lstSeismicInfo) && keepPrestackSeismicOfGroup(nSurveyID, nGroupID, ref lstSeismicInfo);
+        }
+
+        public override bool getPrestackSeismicInfoOfGroup(int nSurveyID, int nDataType, string strGroupName, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            // 没有该组时组号为-1，读出的列表为空
+            List<gw_group_info> lstGroup = new List<gw_group_info>();
+            int nGroupID = getGroupInfo(string.Format("select id,name from preseisdata_group{0} where name=@name", nSurveyID), strGroupName, ref lstGroup) ? lstGroup[0].m_nGroupID : -1;
+            return getPrestackSeismicInfoOfGroup(nSurveyID, nDataType, nGroupID, ref lstSeismicInfo);
+        }
+
+        /// <summary>
+        /// 只留下组内的叠前数据
+        /// </summary>
+        private bool keepPrestackSeismicOfGroup(int nSurveyID, int nGroupID, ref List<gw_prestack_seismic_info> lstSeismicInfo)
+        {
+            // 关系表中的数据号当作组号读出
+            List<gw_group_info> lstData = new List<gw_group_info>();
+            getGroupInfo(string.Format("select data_id as id,'' as name from preseisdata_group_relation{0} where group_id={1}", nSurveyID, nGroupID), null, ref lstData);
+            lstSeismicInfo.RemoveAll(x => !lstData.Exists(y => y.m_nGroupID == x.m_nID));
+            return lstSeismicInfo.Count > 0;
+        }
+
+        /// <summary>
+        /// 删除叠前数据，同时移出所有组
+        /// </summary>
+        public override bool deletePrestackSeismicInfo(int nSurveyID, int nSeismicID, out string errMsg)
+        {
+            errMsg = "";
+            return removeFromGroup("preseisdata_group", nSurveyID, -1, nSeismicID)
+                && executeGroupCommand(string.Format("delete from binid_preseismicdataset{0} where id={1}", nSurveyID, nSeismicID), null) > 0;
+        }
+
+        // 叠前数据集表也有 id,name 两列，存在与改名用组的方法
+        public override bool isExistedPrestackSeismic(int nSurveyID, string strName)
+        {
+            return isExistedGroup("binid_preseismicdataset", nSurveyID, strName);
+        }
+
+        public override bool renamePrestackSeismic(int nSurveyID, int nID, string strNewName)
+        {
+            return renameGroup("binid_preseismicdataset", nSurveyID, nID, strNewName);
+        }
+
         #region 叠前地震数据组
         public override bool isExistedPrestackSeismicGroup(int nSurveyID, string strGroupName)
         {
@@ -980,6 +1031,23 @@ namespace GW_Model
         public override bool getPrestackSeismicGroupInfo(int nSurveyID, ref List<gw_group_info> lstGroup)
         {
             return getGroupInfo("preseisdata_group", nSurveyID, ref lstGroup);
+        }
+
+        /// <summary>
+        /// 含有该类型叠前数据的组
+        /// </summary>
+        public override bool getPrestackSeismicGroupInfo(int nSurveyID, int nTypeID, ref List<gw_group_info> lstGroup)
+        {
+            return getGroupInfo(string.Format("select distinct g.id,g.name from preseisdata_group{0} g join preseisdata_group_relation{0} r on r.group_id=g.id " +
+                "join binid_preseismicdataset{0} d on d.id=r.data_id where d.type={1} order by g.id", nSurveyID, nTypeID), null, ref lstGroup);
+        }
+
+        public override bool getPrestackSeismicGroupInfo(int nSurveyID, int nTypeID, ref List<string> lstGroup)
+        {
+            List<gw_group_info> lstInfo = new List<gw_group_info>();
+            getPrestackSeismicGroupInfo(nSurveyID, nTypeID, ref lstInfo);
+            lstGroup = lstInfo.ConvertAll(x => x.m_strGroupName);
+            return lstGroup.Count > 0;
         }
 
         public override bool getPrestackSeismicDefaultGroupInfo(int nSurveyID, ref gw_group_info refDefaultGroupInfo)
