@@ -4,6 +4,8 @@ namespace GW_Util
 {
     public struct gw_seismic_info
     {
+        public int m_nID;
+        public string m_strName;
         public float m_fMaxValue;
         public float m_fMinValue;
         public float m_fMuteAmp;

@@ -45,7 +45,7 @@ BEGIN
   PREPARE stmt FROM @s;
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;
-  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS seismicdataset', segyid, ' (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(128) NULL) ENGINE=InnoDB');
+  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS seismicdataset', segyid, ' (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, name VARCHAR(128) NULL, path VARCHAR(512) NULL, notes TEXT NULL, min_amp FLOAT NULL, max_amp FLOAT NULL, mute_amp FLOAT NULL, inline_min INT NULL, inline_max INT NULL, inline_inc INT NULL, xline_min INT NULL, xline_max INT NULL, xline_inc INT NULL, start_time INT NULL, sample_num INT NULL, sample_rate INT NULL) ENGINE=InnoDB');
   PREPARE stmt FROM @s;
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;

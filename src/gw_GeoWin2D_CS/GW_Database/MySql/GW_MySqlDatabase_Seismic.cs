@@ -162,6 +162,187 @@ namespace GW_Model
             }
         }
 
+        #region 叠后地震数据
+        // 数据体表 seismicdataset+工区ID，一行一个数据体，数据体ID即其文件的数据索引；所在组见 seisdata_group_relation+工区ID
+
+        /// <summary>
+        /// 登记一个叠后地震数据体：名称、文件路径、备注、振幅范围，以及加载参数中的线道范围、增量、起始时间、采样点数与采样间隔
+        /// </summary>
+        public override bool addSeisDataSet(string se_id, string dataSetId, string dataName, string fileName,
+            float maxvalidAmp, float minvalidAmp, float muteAmp, int maxBlockSize,
+            GSeisLoadParameter pGSeisLoadParameter, byte[] aaaa, string notes, string path)
+        {
+            if (!this.m_bConnected || pGSeisLoadParameter == null)
+            {
+                return false;
+            }
+
+            try
+            {
+                MySqlCommand command = this.m_refConn.CreateCommand();
+                command.CommandText = string.Format("insert into seismicdataset{0} (id,name,path,notes,min_amp,max_amp,mute_amp,inline_min,inline_max,inline_inc,"
+                    + "xline_min,xline_max,xline_inc,start_time,sample_num,sample_rate) values (@id,@name,@path,@notes,@min_amp,@max_amp,@mute_amp,"
+                    + "@inline_min,@inline_max,@inline_inc,@xline_min,@xline_max,@xline_inc,@start_time,@sample_num,@sample_rate)", se_id);
+                command.Parameters.AddWithValue("@id", dataSetId);
+                command.Parameters.AddWithValue("@name", dataName);
+                command.Parameters.AddWithValue("@path", path);
+                command.Parameters.AddWithValue("@notes", notes);
+                command.Parameters.AddWithValue("@min_amp", minvalidAmp);
+                command.Parameters.AddWithValue("@max_amp", maxvalidAmp);
+                command.Parameters.AddWithValue("@mute_amp", muteAmp);
+                command.Parameters.AddWithValue("@inline_min", pGSeisLoadParameter.inlineMin);
+                command.Parameters.AddWithValue("@inline_max", pGSeisLoadParameter.inlineMax);
+                command.Parameters.AddWithValue("@inline_inc", lineIncrement(pGSeisLoadParameter.inlineMin, pGSeisLoadParameter.inlineMax, pGSeisLoadParameter.InlineNumber));
+                command.Parameters.AddWithValue("@xline_min", pGSeisLoadParameter.crosslineMin);
+                command.Parameters.AddWithValue("@xline_max", pGSeisLoadParameter.crosslineMax);
+                command.Parameters.AddWithValue("@xline_inc", lineIncrement(pGSeisLoadParameter.crosslineMin, pGSeisLoadParameter.crosslineMax, pGSeisLoadParameter.CrosslineNumber));
+                command.Parameters.AddWithValue("@start_time", pGSeisLoadParameter.startTime);
+                command.Parameters.AddWithValue("@sample_num", pGSeisLoadParameter.intReSampleNumber);
+                command.Parameters.AddWithValue("@sample_rate", pGSeisLoadParameter.intReSampleInterval);
+                return command.ExecuteNonQuery() == 1;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 由线号范围和线数求线号增量
+        /// </summary>
+        private static int lineIncrement(int nMin, int nMax, int nNum)
+        {
+            return nNum > 1 ? (nMax - nMin) / (nNum - 1) : 1;
+        }
+
+        /// <summary>
+        /// 读数据体信息，strCommand 选出 seismicdataset 的各列，可用 @name
+        /// </summary>
+        private bool getSeismicInfo(int nSurveyID, string strCommand, string strName, ref List<gw_seismic_info> lstSeismicInfo)
+        {
+            if (lstSeismicInfo == null || !this.m_bConnected)
+            {
+                return false;
+            }
+            lstSeismicInfo.Clear();
+
+            try
+            {
+                MySqlCommand command = this.m_refConn.CreateCommand();
+                command.CommandText = strCommand;
+                command.Parameters.AddWithValue("@name", strName);
+                using (MySqlDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        gw_seismic_info objInfo = new gw_seismic_info();
+                        objInfo.m_nSurveyID = nSurveyID;
+                        objInfo.m_nID = reader.GetInt32("id");
+                        objInfo.m_nDataIdx = objInfo.m_nID;
+                        objInfo.m_strName = reader.GetString("name");
+                        objInfo.m_strPath = reader.GetString("path");
+                        objInfo.m_fMinValue = reader.GetFloat("min_amp");
+                        objInfo.m_fMaxValue = reader.GetFloat("max_amp");
+                        objInfo.m_fMuteAmp = reader.GetFloat("mute_amp");
+                        objInfo.m_nMinInLine = reader.GetInt32("inline_min");
+                        objInfo.m_nMaxInLine = reader.GetInt32("inline_max");
+                        objInfo.m_nInLineInc = reader.GetInt32("inline_inc");
+                        objInfo.m_nMinXLine = reader.GetInt32("xline_min");
+                        objInfo.m_nMaxXLine = reader.GetInt32("xline_max");
+                        objInfo.m_nXLineInc = reader.GetInt32("xline_inc");
+                        objInfo.m_nStartTime = reader.GetInt32("start_time");
+                        objInfo.m_nTraceLength = reader.GetInt32("sample_num");
+                        objInfo.m_nSampleRate = reader.GetInt32("sample_rate");
+                        lstSeismicInfo.Add(objInfo);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return lstSeismicInfo.Count > 0;
+        }
+
+        public override bool getSeismicInfo(int nSurveyID, ref List<gw_seismic_info> lstSeismicInfo)
+        {
+            return getSeismicInfo(nSurveyID, string.Format("select * from seismicdataset{0} order by id", nSurveyID), null, ref lstSeismicInfo);
+        }
+
+        public override bool getSeismicInfo(int nSurveyID, int nGroupID, ref List<gw_seismic_info> lstSeismicInfo)
+        {
+            return getSeismicInfo(nSurveyID, string.Format("select s.* from seismicdataset{0} s join seisdata_group_relation{0} r on r.data_id=s.id where r.group_id={1} order by s.id",
+                nSurveyID, nGroupID), null, ref lstSeismicInfo);
+        }
+
+        public override bool getSeismicInfo(int nSurveyID, string strGroup, ref List<gw_seismic_info> lstSeismicInfo)
+        {
+            return getSeismicInfo(nSurveyID, string.Format("select s.* from seismicdataset{0} s join seisdata_group_relation{0} r on r.data_id=s.id "
+                + "join seisdata_group{0} g on g.id=r.group_id where g.name=@name order by s.id", nSurveyID), strGroup, ref lstSeismicInfo);
+        }
+
+        public override bool getSeismicInfo(int nSurveyID, int nSeismicID, ref gw_seismic_info objInfo)
+        {
+            List<gw_seismic_info> lstInfo = new List<gw_seismic_info>();
+            if (!getSeismicInfo(nSurveyID, string.Format("select * from seismicdataset{0} where id={1}", nSurveyID, nSeismicID), null, ref lstInfo))
+            {
+                return false;
+            }
+            objInfo = lstInfo[0];
+            return true;
+        }
+
+        public override bool isExistedSeismic(int nSurveyID, string strName)
+        {
+            List<gw_seismic_info> lstInfo = new List<gw_seismic_info>();
+            return getSeismicInfo(nSurveyID, string.Format("select * from seismicdataset{0} where name=@name", nSurveyID), strName, ref lstInfo);
+        }
+
+        public override bool renameSeismic(int nSurveyID, int nID, string strNewName)
+        {
+            return executeGroupCommand(string.Format("update seismicdataset{0} set name=@name where id={1}", nSurveyID, nID), strNewName) > 0;
+        }
+
+        public override bool updateSeismicNotes(int nSurveyID, int nID, string strNotes)
+        {
+            return executeGroupCommand(string.Format("update seismicdataset{0} set notes=@name where id={1}", nSurveyID, nID), strNotes) > 0;
+        }
+
+        /// <summary>
+        /// 删除数据体，并把它移出所有组
+        /// </summary>
+        public override bool deleteSeismicInfo(int nSurveyID, int nSeismicID, out string errMsg)
+        {
+            errMsg = "";
+            if (executeGroupCommand(string.Format("delete from seismicdataset{0} where id={1}", nSurveyID, nSeismicID), null) <= 0)
+            {
+                errMsg = "删除地震数据失败！";
+                return false;
+            }
+            return removeSeismicFromAllGroup(nSurveyID, nSeismicID);
+        }
+
+        /// <summary>
+        /// 项目各工区的叠后地震数据体
+        /// </summary>
+        public override bool getSeismicProjectInfo(int nProjectID, ref List<gw_seismic_project_info> lstSeismicProjInfo)
+        {
+            if (lstSeismicProjInfo == null)
+            {
+                return false;
+            }
+            lstSeismicProjInfo.Clear();
+            List<gw_survey_info> lstSurvey = new List<gw_survey_info>();
+            getSurveyInfo(nProjectID, ref lstSurvey);
+            foreach (gw_survey_info objSurvey in lstSurvey)
+            {
+                List<gw_seismic_info> lstInfo = new List<gw_seismic_info>();
+                getSeismicInfo(objSurvey.m_nID, ref lstInfo);
+                lstSeismicProjInfo.AddRange(lstInfo.ConvertAll(x => new gw_seismic_project_info { m_nSurveyID = x.m_nSurveyID, m_nID = x.m_nID, m_strName = x.m_strName }));
+            }
+            return lstSeismicProjInfo.Count > 0;
+        }
+        #endregion
+
         #region 数据组（叠后、叠前、表面属性共用）
         // 组表 strGroupTable+工区ID (id,name)，关系表 strGroupTable+"_relation"+工区ID (data_id,group_id)；默认组是建工区时写入的第一行
 
