@@ -5,6 +5,8 @@ namespace GW_Util
     public struct gw_surface_info
     {
         public int m_nID;
+        public int m_nSurveyID;
+        public string m_strName;
         public int m_nMaxInLine;
         public int m_nMinInLine;
         public int m_nInLineInc;

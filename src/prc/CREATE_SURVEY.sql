@@ -9,7 +9,7 @@ BEGIN
   PREPARE stmt FROM @s;
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;
-  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS surfaceattri', segyid, ' (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, surveyid INT NOT NULL, name VARCHAR(128) NOT NULL, min_inline INT NOT NULL, max_inline INT NOT NULL, min_crossline INT NOT NULL, max_crossline INT NOT NULL, inline_step INT NOT NULL DEFAULT 1, crossline_step INT NOT NULL DEFAULT 1, samplenum INT NOT NULL DEFAULT 0, datablob LONGBLOB NULL, modifytime DATETIME NULL, datatype INT NULL, descinfo TEXT NULL) ENGINE=InnoDB');
+  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS surfaceattri', segyid, ' (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, surveyid INT NOT NULL, name VARCHAR(128) NOT NULL, min_inline INT NOT NULL, max_inline INT NOT NULL, min_crossline INT NOT NULL, max_crossline INT NOT NULL, inline_step INT NOT NULL DEFAULT 1, crossline_step INT NOT NULL DEFAULT 1, samplenum INT NOT NULL DEFAULT 0, min_value FLOAT NOT NULL DEFAULT 0, max_value FLOAT NOT NULL DEFAULT 0, invalid_value FLOAT NOT NULL DEFAULT 0, datablob LONGBLOB NULL, modifytime DATETIME NULL, datatype INT NULL, descinfo TEXT NULL) ENGINE=InnoDB');
   PREPARE stmt FROM @s;
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;

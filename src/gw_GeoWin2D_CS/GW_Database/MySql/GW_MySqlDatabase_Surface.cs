@@ -436,6 +436,204 @@ namespace GW_Model
             }
         }
 
+        /// <summary>
+        /// 创建表面属性（网格写入数据块，并放入给定的组）
+        /// </summary>
+        /// <param name="objInfo">表面属性信息（工区、名称、网格、值域），成功后填入新ID</param>
+        /// <param name="lstGroupID">组ID</param>
+        /// <param name="refXData">X坐标</param>
+        /// <param name="refYData">Y坐标</param>
+        /// <param name="refZData">Z坐标</param>
+        /// <param name="refAttrData">属性数据</param>
+        /// <returns>成功,失败</returns>
+        public override bool createSurface(ref gw_surface_info objInfo, ref List<int> lstGroupID,
+                    ref double[,] refXData, ref double[,] refYData, ref double[,] refZData, ref float[,] refAttrData)
+        {
+            if (!this.m_bConnected)
+            {
+                return false;
+            }
+
+            int nSurveyID = objInfo.m_nSurveyID;
+            int nSurfaceID;
+            try
+            {
+                MySqlCommand command = this.m_refConn.CreateCommand();
+
+                command.CommandText = string.Format("insert into surfaceattri{0} (surveyid,name,min_inline,max_inline,min_crossline,max_crossline,inline_step,crossline_step,"
+                    + "samplenum,min_value,max_value,invalid_value) values ({0},@name,{1},{2},{3},{4},{5},{6},{7},@min_value,@max_value,@invalid_value)",
+                    nSurveyID, objInfo.m_nMinInLine, objInfo.m_nMaxInLine, objInfo.m_nMinXLine, objInfo.m_nMaxXLine, objInfo.m_nInLineInc, objInfo.m_nXLineInc, refAttrData.Length);
+                command.Parameters.AddWithValue("@name", objInfo.m_strName);
+                command.Parameters.AddWithValue("@min_value", objInfo.m_fMinValue);
+                command.Parameters.AddWithValue("@max_value", objInfo.m_fMaxValue);
+                command.Parameters.AddWithValue("@invalid_value", objInfo.m_fInvalidValue);
+                command.ExecuteNonQuery();
+                nSurfaceID = (int)command.LastInsertedId;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+
+            objInfo.m_nID = nSurfaceID;
+            return updateSurfaceData(nSurveyID, nSurfaceID, ref refXData, ref refYData, ref refZData, ref refAttrData)
+                && lstGroupID.TrueForAll(x => addSurfaceIntoGroup(nSurveyID, x, nSurfaceID));
+        }
+
+        /// <summary>
+        /// 取表面属性的坐标和属性数据（数组为空或大小不符时按网格重新分配）
+        /// </summary>
+        /// <param name="nSurveyID">三维工区ID</param>
+        /// <param name="nSurfaceID">表面属性ID</param>
+        /// <param name="refXData">X坐标</param>
+        /// <param name="refYData">Y坐标</param>
+        /// <param name="refZData">Z坐标</param>
+        /// <param name="refAttrData">属性数据</param>
+        /// <returns>成功,失败</returns>
+        public override bool getSurfaceData(int nSurveyID, int nSurfaceID,
+                    ref double[,] refXData, ref double[,] refYData, ref double[,] refZData, ref float[,] refAttrData)
+        {
+            gw_surface_info objInfo = new gw_surface_info();
+            if (!getSurfaceInfo(nSurveyID, nSurfaceID, ref objInfo))
+            {
+                return false;
+            }
+
+            try
+            {
+                int nInLineNum = (objInfo.m_nMaxInLine - objInfo.m_nMinInLine) / objInfo.m_nInLineInc + 1;
+                int nXLineNum = (objInfo.m_nMaxXLine - objInfo.m_nMinXLine) / objInfo.m_nXLineInc + 1;
+
+                MySqlCommand command = this.m_refConn.CreateCommand();
+                command.CommandText = string.Format("select datablob from surfaceattri{0} where id={1}", nSurveyID, nSurfaceID);
+                byte[] refBytes = (byte[])command.ExecuteScalar();
+                if (refBytes.Length != nInLineNum * nXLineNum * 28)
+                {
+                    return false;
+                }
+
+                //X、Y、Z坐标为Double类型，属性为Float类型，逐层按行存放
+                int nStartByteIdx = 0;
+                copySurfaceGrid(refBytes, ref nStartByteIdx, ref refXData, nInLineNum, nXLineNum);
+                copySurfaceGrid(refBytes, ref nStartByteIdx, ref refYData, nInLineNum, nXLineNum);
+                copySurfaceGrid(refBytes, ref nStartByteIdx, ref refZData, nInLineNum, nXLineNum);
+                copySurfaceGrid(refBytes, ref nStartByteIdx, ref refAttrData, nInLineNum, nXLineNum);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 从数据块复制一层网格，数组为空或大小不符时重新分配
+        /// </summary>
+        private static void copySurfaceGrid<T>(byte[] refBytes, ref int nStartByteIdx, ref T[,] refData, int nInLineNum, int nXLineNum) where T : struct
+        {
+            if (refData == null || refData.GetLength(0) != nInLineNum || refData.GetLength(1) != nXLineNum)
+            {
+                refData = new T[nInLineNum, nXLineNum];
+            }
+            int nByteCount = Buffer.ByteLength(refData);
+            Buffer.BlockCopy(refBytes, nStartByteIdx, refData, 0, nByteCount);
+            nStartByteIdx += nByteCount;
+        }
+
+        /// <summary>
+        /// 读表面属性信息，strCondition 为接在 surfaceattri 表（别名s）后的连接和条件，可用 @name
+        /// </summary>
+        private bool getSurfaceInfo(int nSurveyID, string strCondition, string strName, ref List<gw_surface_info> lstSurfaceInfo)
+        {
+            if (lstSurfaceInfo == null || !this.m_bConnected)
+            {
+                return false;
+            }
+            lstSurfaceInfo.Clear();
+
+            try
+            {
+                MySqlCommand command = this.m_refConn.CreateCommand();
+                command.CommandText = string.Format("select s.id,s.surveyid,s.name,s.min_inline,s.max_inline,s.min_crossline,s.max_crossline,s.inline_step,s.crossline_step,"
+                    + "s.min_value,s.max_value,s.invalid_value from surfaceattri{0} s {1} order by s.id", nSurveyID, strCondition);
+                command.Parameters.AddWithValue("@name", strName);
+                MySqlDataReader reader = command.ExecuteReader();
+                while (reader.Read())
+                {
+                    gw_surface_info objInfo = new gw_surface_info();
+                    objInfo.m_nID = reader.GetInt32("id");
+                    objInfo.m_nSurveyID = reader.GetInt32("surveyid");
+                    objInfo.m_strName = reader.GetString("name");
+                    objInfo.m_nMinInLine = reader.GetInt32("min_inline");
+                    objInfo.m_nMaxInLine = reader.GetInt32("max_inline");
+                    objInfo.m_nMinXLine = reader.GetInt32("min_crossline");
+                    objInfo.m_nMaxXLine = reader.GetInt32("max_crossline");
+                    objInfo.m_nInLineInc = reader.GetInt32("inline_step");
+                    objInfo.m_nXLineInc = reader.GetInt32("crossline_step");
+                    objInfo.m_fMinValue = reader.GetFloat("min_value");
+                    objInfo.m_fMaxValue = reader.GetFloat("max_value");
+                    objInfo.m_fInvalidValue = reader.GetFloat("invalid_value");
+                    lstSurfaceInfo.Add(objInfo);
+                }
+                reader.Close();
+            }
+            catch (Exception)
+            {
+            }
+            return lstSurfaceInfo.Count > 0;
+        }
+
+        /// <summary>
+        /// 取工区的全部表面属性信息
+        /// </summary>
+        public override bool getSurfaceInfo(int nSurveyID, ref List<gw_surface_info> lstSurfaceInfo)
+        {
+            return getSurfaceInfo(nSurveyID, "", null, ref lstSurfaceInfo);
+        }
+
+        /// <summary>
+        /// 取组（按组名）中的表面属性信息
+        /// </summary>
+        public override bool getSurfaceInfo(int nSurveyID, string strGroup, ref List<gw_surface_info> lstSurfaceInfo)
+        {
+            return getSurfaceInfo(nSurveyID, string.Format("join surfattribdata_group_relation{0} r on r.data_id=s.id join surfattribdata_group{0} g on g.id=r.group_id where g.name=@name",
+                nSurveyID), strGroup, ref lstSurfaceInfo);
+        }
+
+        /// <summary>
+        /// 取组（按组ID）中的表面属性信息
+        /// </summary>
+        public override bool getSurfaceInfo(int nSurveyID, int nGroupID, ref List<gw_surface_info> lstSurfaceInfo)
+        {
+            return getSurfaceInfo(nSurveyID, string.Format("join surfattribdata_group_relation{0} r on r.data_id=s.id where r.group_id={1}", nSurveyID, nGroupID),
+                null, ref lstSurfaceInfo);
+        }
+
+        /// <summary>
+        /// 取一个表面属性的信息
+        /// </summary>
+        public override bool getSurfaceInfo(int nSurveyID, int nSurfaceID, ref gw_surface_info objInfo)
+        {
+            List<gw_surface_info> lstSurfaceInfo = new List<gw_surface_info>();
+            if (!getSurfaceInfo(nSurveyID, "where s.id=" + nSurfaceID, null, ref lstSurfaceInfo))
+            {
+                return false;
+            }
+            objInfo = lstSurfaceInfo[0];
+            return true;
+        }
+
+        /// <summary>
+        /// 按名称取表面属性ID
+        /// </summary>
+        public override bool getSurfaceIdByName(int nSurveyID, string strName, out int nSurfaceID)
+        {
+            List<gw_surface_info> lstSurfaceInfo = new List<gw_surface_info>();
+            bool bResult = getSurfaceInfo(nSurveyID, "where s.name=@name", strName, ref lstSurfaceInfo);
+            nSurfaceID = bResult ? lstSurfaceInfo[0].m_nID : -1;
+            return bResult;
+        }
+
         #region 表面属性组
         public override bool addSurfaceGroup(int nSurveyID, string strGroup, out gw_group_info objInfo)
         {
@@ -485,6 +683,16 @@ namespace GW_Model
         public override bool getSurfaceDefaultGroupInfo(int nSurveyID, ref gw_group_info refDefaultGroupInfo)
         {
             return getDefaultGroupInfo("surfattribdata_group", nSurveyID, ref refDefaultGroupInfo);
+        }
+
+        public override bool getSurfaceGroupID(int nSurveyID, int nSurfaceID, ref List<int> lstGroupID)
+        {
+            List<gw_group_info> lstGroup = new List<gw_group_info>();
+            getGroupInfo(string.Format("select g.id,g.name from surfattribdata_group{0} g join surfattribdata_group_relation{0} r on r.group_id=g.id where r.data_id={1} order by g.id",
+                nSurveyID, nSurfaceID), null, ref lstGroup);
+            lstGroupID.Clear();
+            lstGroupID.AddRange(lstGroup.ConvertAll(x => x.m_nGroupID));
+            return lstGroupID.Count > 0;
         }
         #endregion
     }
