@@ -15,5 +15,7 @@ namespace GW_Util
         public int m_nMaxInLine;
         public int m_nMinXLine;
         public int m_nMaxXLine;
+        public string m_strName;
+        public int m_nGroupID;
     }
 }

@@ -90,4 +90,8 @@ BEGIN
   EXECUTE stmt;
   DEALLOCATE PREPARE stmt;
   CALL ADD_NEW_INTP_GROUP(segyid);
+  SET @s = CONCAT('CREATE TABLE IF NOT EXISTS horizon', segyid, ' (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, groupid INT NOT NULL, name VARCHAR(128) NOT NULL, color INT NOT NULL, min_inline INT NOT NULL, max_inline INT NOT NULL, min_crossline INT NOT NULL, max_crossline INT NOT NULL, inline_step INT NOT NULL DEFAULT 1, crossline_step INT NOT NULL DEFAULT 1, inline_num INT NOT NULL, crossline_num INT NOT NULL, min_value FLOAT NOT NULL, max_value FLOAT NOT NULL, invalid_value FLOAT NOT NULL, datablob LONGBLOB NOT NULL) ENGINE=InnoDB');
+  PREPARE stmt FROM @s;
+  EXECUTE stmt;
+  DEALLOCATE PREPARE stmt;
 END;

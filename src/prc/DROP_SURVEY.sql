@@ -21,6 +21,7 @@ BEGIN
   CALL DELOBJECT(DBName, CONCAT('sps_fileinfo', segyid));
   CALL DELOBJECT(DBName, CONCAT('sps_fielddataschema', segyid));
   CALL DROP_INTP_GROUP(segyid, DBName);
+  CALL DELOBJECT(DBName, CONCAT('horizon', segyid));
   SET @s = CONCAT('DELETE FROM `', DBName, '`.surveys WHERE ID = ', CAST(segyid AS SIGNED));
   PREPARE stmt FROM @s;
   EXECUTE stmt;
