@@ -96,7 +96,7 @@ namespace GW_Model.Tests
             Assert.Equal("F2", lstInfo.Single().m_strFaultName);
         }
 
-        private static byte[] segment(params double[] arrXYZ)
+        internal static byte[] segment(params double[] arrXYZ)
         {
             byte[] arrBlob = new byte[arrXYZ.Length * 8];
             Buffer.BlockCopy(arrXYZ, 0, arrBlob, 0, arrBlob.Length);

@@ -250,6 +250,87 @@ namespace GW_Model
             }
         }
 
+        /// <summary>
+        /// 取已打开项目中工区 nSurveyID 的断层面
+        /// </summary>
+        public override bool getFaultPlaneInfo(int nSurveyID, ref List<gw_fault_plane_info> lstInfo)
+        {
+            return getFaultPlaneInfo(int.Parse(m_strProjectID), nSurveyID, ref lstInfo);
+        }
+
+        /// <summary>
+        /// 取工区 nSurveyID 的解释组（SEISMICINTPGROUP）
+        /// </summary>
+        public override bool getFaultPlaneGroupInfo(int nSurveyID, ref List<gw_pickset_group_info> lstGroupInfo)
+        {
+            if (!m_bConnected || lstGroupInfo == null)
+                return false;
+            lstGroupInfo.Clear();
+            OracleCommand cmd = m_refConn.CreateCommand();
+            cmd.CommandText = "select GROUPID, GROUPNAME, WELL_DATA_SOURCE from SEISMICINTPGROUP" + nSurveyID.ToString();
+            OracleDataReader dr = cmd.ExecuteReader();
+            while (dr.Read())
+            {
+                gw_pickset_group_info objInfo;
+                objInfo.m_nGroupID = dr.GetInt32("GROUPID");
+                objInfo.m_strGroupName = dr.GetString("GROUPNAME");
+                objInfo.m_strWellDataSource = dr.IsDBNull("WELL_DATA_SOURCE") ? "" : dr.GetString("WELL_DATA_SOURCE");
+                lstGroupInfo.Add(objInfo);
+            }
+            dr.Close();
+            return lstGroupInfo.Count > 0;
+        }
+
+        /// <summary>
+        /// 修改断层面的颜色（ARGB十六进制，getFaultPlaneInfo 按此读回）和线宽
+        /// </summary>
+        public override bool updateFaultPlaneInfo(int nProjectID, int nSurveyID, int nPlaneID, System.Drawing.Color objColor, int nLineWeight)
+        {
+            return updateFaultPlane(nProjectID, nSurveyID, nPlaneID, "COLOR=:value, LINE_WEIGHT=" + nLineWeight.ToString(), objColor.ToArgb().ToString("X8"));
+        }
+
+        /// <summary>
+        /// 重命名已打开项目中的断层面
+        /// </summary>
+        public override bool renameFaultPlane(int nSurveyID, int nPlaneID, string strNewName)
+        {
+            return updateFaultPlane(m_strProjectID, nSurveyID, nPlaneID, "FAULT_NAME=:value", strNewName);
+        }
+
+        /// <summary>
+        /// 已打开项目的工区 nSurveyID 中是否有名为 strFaultPlaneName 的断层面
+        /// </summary>
+        public override bool isExistedFaultPlane(int nSurveyID, string strFaultPlaneName)
+        {
+            if (!m_bConnected)
+                return false;
+            OracleCommand cmd = m_refConn.CreateCommand();
+            cmd.CommandText = string.Format("select count(*) from SE_FAULT_PLANE{0}_{1} where FAULT_NAME=:name", m_strProjectID, nSurveyID);
+            cmd.Parameters.Add("name", strFaultPlaneName);
+            return int.Parse(cmd.ExecuteScalar().ToString()) > 0;
+        }
+
+        /// <summary>
+        /// 更新断层面 nPlaneID 的一行：strSet 为 SET 子句，其 :value 取 strValue；返回是否更新到该行
+        /// </summary>
+        private bool updateFaultPlane(object objProjectID, int nSurveyID, int nPlaneID, string strSet, string strValue)
+        {
+            if (!m_bConnected)
+                return false;
+            try
+            {
+                OracleCommand cmd = m_refConn.CreateCommand();
+                cmd.CommandText = string.Format("update SE_FAULT_PLANE{0}_{1} set {2} where PLANEID={3}", objProjectID, nSurveyID, strSet, nPlaneID);
+                cmd.Parameters.Add("value", strValue);
+                return cmd.ExecuteNonQuery() > 0;
+            }
+            catch (Exception e)
+            {
+                string eMsg = e.Message;
+                return false;
+            }
+        }
+
         #region Well Collection
 
         public override void updateSeismicIntpGroup(string sesmicID,string ow_source, string intpGroupID)

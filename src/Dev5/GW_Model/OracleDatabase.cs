@@ -634,5 +634,13 @@ namespace GW_Model
             lstInfo.RemoveAll(objInfo => objInfo.m_nPlaneID != objPlaneInfo.m_nPlaneID);
             return lstInfo.Count > 0;
         }
+
+        /// <summary>
+        /// 按断层面号取其断层段（同按断层面信息取）
+        /// </summary>
+        public override bool getFaultSegmentInfo(int projectID, int surveyID, int planeID, ref List<GW_Util.gw_fault_segment_info> lstInfo)
+        {
+            return getFaultSegmentInfo(projectID, surveyID, new GW_Util.gw_fault_plane_info { m_nPlaneID = planeID }, ref lstInfo);
+        }
     }
 }
