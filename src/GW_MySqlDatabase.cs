@@ -714,22 +714,22 @@ namespace GW_Model
 
         public override bool renameSurvey(int nSurveyID, string strNewName)
         {
-            return updateSurvey(nSurveyID, "NAME=@p0", strNewName);
+            return executeCommand(string.Format("update surveys set NAME=@p0 where id = {0}", nSurveyID), strNewName) > 0;
         }
 
         public override bool updateSurveyNotes(int nSurveyID, string strNotes)
         {
-            return updateSurvey(nSurveyID, "NOTES=@p0", strNotes);
+            return executeCommand(string.Format("update surveys set NOTES=@p0 where id = {0}", nSurveyID), strNotes) > 0;
         }
 
         public override bool updateSurveyActiveStatus(int nSurveyID, bool bActive)
         {
-            return updateSurvey(nSurveyID, "ACTIVE=@p0", bActive);
+            return executeCommand(string.Format("update surveys set ACTIVE=@p0 where id = {0}", nSurveyID), bActive) > 0;
         }
 
         public override bool updateSurveyDatum(int nSurveyID, double fDatum, double fFillVelo)
         {
-            return updateSurvey(nSurveyID, "DATUM_ELEVATION=@p0, REPLACEMENT_VELOCITY=@p1", fDatum, fFillVelo);
+            return executeCommand(string.Format("update surveys set DATUM_ELEVATION=@p0, REPLACEMENT_VELOCITY=@p1 where id = {0}", nSurveyID), fDatum, fFillVelo) > 0;
         }
 
         /// <summary>
@@ -752,31 +752,6 @@ namespace GW_Model
         {
             gw_survey_info objInfo = new gw_survey_info();
             return getActiveSurvey(ref objInfo) ? objInfo.m_nID : -1;
-        }
-
-        /// <summary>
-        /// 更新工区表中的字段，strSet 中的参数为 @p0、@p1...
-        /// </summary>
-        private bool updateSurvey(int nSurveyID, string strSet, params object[] arrValue)
-        {
-            if (!m_bConnected)
-            {
-                return false;
-            }
-            try
-            {
-                MySqlCommand command = m_refConn.CreateCommand();
-                command.CommandText = string.Format("update surveys set {0} where id = {1}", strSet, nSurveyID);
-                for (int i = 0; i < arrValue.Length; i++)
-                {
-                    command.Parameters.AddWithValue("@p" + i, arrValue[i]);
-                }
-                return command.ExecuteNonQuery() > 0;
-            }
-            catch (Exception)
-            {
-                return false;
-            }
         }
     }
 }

@@ -968,7 +968,7 @@ namespace GW_Model
         {
             errMsg = "";
             return removeFromGroup("preseisdata_group", nSurveyID, -1, nSeismicID)
-                && executeGroupCommand(string.Format("delete from binid_preseismicdataset{0} where id={1}", nSurveyID, nSeismicID), null) > 0;
+                && executeCommand(string.Format("delete from binid_preseismicdataset{0} where id={1}", nSurveyID, nSeismicID)) > 0;
         }
 
         // 叠前数据集表也有 id,name 两列，存在与改名用组的方法

@@ -21,7 +21,7 @@ namespace GW_Model
         /// <returns>成功,失败</returns>
         public override bool addNewHorizonGroup(string se_id, string groupdesc, string ow_source, out string errMsg)
         {
-            return executeHorizonCommand(out errMsg, string.Format("insert into seismicintpgroup{0} (groupname,well_data_source) values (@p0,@p1)", se_id), groupdesc, ow_source) == 1;
+            return executeCommand(out errMsg, string.Format("insert into seismicintpgroup{0} (groupname,well_data_source) values (@p0,@p1)", se_id), groupdesc, ow_source) == 1;
         }
 
         public override bool getHorizonGroupInfo(int nSurveyID, ref List<gw_pickset_group_info> lstGroupInfo)
@@ -45,8 +45,8 @@ namespace GW_Model
         /// </summary>
         public override bool deleteHorizonGroup(string se_id, int groupID, out string errMsg)
         {
-            return executeHorizonCommand(out errMsg, string.Format("delete from horizon{0} where groupid={1}", se_id, groupID)) >= 0
-                && executeHorizonCommand(out errMsg, string.Format("delete from seismicintpgroup{0} where groupid={1}", se_id, groupID)) > 0;
+            return executeCommand(out errMsg, string.Format("delete from horizon{0} where groupid={1}", se_id, groupID)) >= 0
+                && executeCommand(out errMsg, string.Format("delete from seismicintpgroup{0} where groupid={1}", se_id, groupID)) > 0;
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace GW_Model
                 "inline_num,crossline_num,min_value,max_value,invalid_value,datablob) values (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13,@p14)", nSurveyID);
 
             List<gw_horizon_info> lstHorizonInfo = new List<gw_horizon_info>();
-            if (executeHorizonCommand(out errMsg, strCommand, objInfo.m_nGroupID, objInfo.m_strName, objInfo.m_refColor.ToArgb(),
+            if (executeCommand(out errMsg, strCommand, objInfo.m_nGroupID, objInfo.m_strName, objInfo.m_refColor.ToArgb(),
                     objInfo.m_nMinInLine, objInfo.m_nMaxInLine, objInfo.m_nMinXLine, objInfo.m_nMaxXLine,
                     (objInfo.m_nMaxInLine - objInfo.m_nMinInLine) / Math.Max(objInfo.m_nGridInLineNum - 1, 1),
                     (objInfo.m_nMaxXLine - objInfo.m_nMinXLine) / Math.Max(objInfo.m_nGridXLineNum - 1, 1),
@@ -196,13 +196,12 @@ namespace GW_Model
         /// </summary>
         public override bool updateHorizonData(int nSurveyID, int nHorizonID, ref float[,] refHorizonData)
         {
-            string strErr;
-            return executeHorizonCommand(out strErr, string.Format("update horizon{0} set datablob=@p0 where id={1}", nSurveyID, nHorizonID), getHorizonBlob(refHorizonData)) > 0;
+            return executeCommand(string.Format("update horizon{0} set datablob=@p0 where id={1}", nSurveyID, nHorizonID), getHorizonBlob(refHorizonData)) > 0;
         }
 
         public override bool deleteHorizon(string se_id, int hrz_id, out string errMsg)
         {
-            return executeHorizonCommand(out errMsg, string.Format("delete from horizon{0} where id={1}", se_id, hrz_id)) > 0;
+            return executeCommand(out errMsg, string.Format("delete from horizon{0} where id={1}", se_id, hrz_id)) > 0;
         }
 
         public override bool isExistedHorizon(int nSurveyID, int nGroupID, string strName)
@@ -219,14 +218,12 @@ namespace GW_Model
 
         public override bool resetHorizonColor(int nSurveyID, int nID, System.Drawing.Color objNewColor)
         {
-            string strErr;
-            return executeHorizonCommand(out strErr, string.Format("update horizon{0} set color=@p0 where id={1}", nSurveyID, nID), objNewColor.ToArgb()) > 0;
+            return executeCommand(string.Format("update horizon{0} set color=@p0 where id={1}", nSurveyID, nID), objNewColor.ToArgb()) > 0;
         }
 
         public override bool renameHorizon(int nSurveyID, int nID, string strNewName)
         {
-            string strErr;
-            return executeHorizonCommand(out strErr, string.Format("update horizon{0} set name=@p0 where id={1}", nSurveyID, nID), strNewName) > 0;
+            return executeCommand(string.Format("update horizon{0} set name=@p0 where id={1}", nSurveyID, nID), strNewName) > 0;
         }
 
         /// <summary>
@@ -280,34 +277,6 @@ namespace GW_Model
             return bytes;
         }
 
-        /// <summary>
-        /// 执行层位的SQL语句，参数依次为 @p0、@p1…
-        /// </summary>
-        /// <returns>影响的记录数，失败为-1</returns>
-        private int executeHorizonCommand(out string errMsg, string strCommand, params object[] arrValue)
-        {
-            errMsg = "";
-            if (!this.m_bConnected)
-            {
-                return -1;
-            }
-
-            try
-            {
-                MySqlCommand command = this.m_refConn.CreateCommand();
-                command.CommandText = strCommand;
-                for (int i = 0; i < arrValue.Length; i++)
-                {
-                    command.Parameters.AddWithValue("@p" + i, arrValue[i]);
-                }
-                return command.ExecuteNonQuery();
-            }
-            catch (Exception ex)
-            {
-                errMsg = ex.Message;
-                return -1;
-            }
-        }
         #endregion
     }
 }

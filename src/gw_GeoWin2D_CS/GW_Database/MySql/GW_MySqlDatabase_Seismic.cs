@@ -299,12 +299,12 @@ namespace GW_Model
 
         public override bool renameSeismic(int nSurveyID, int nID, string strNewName)
         {
-            return executeGroupCommand(string.Format("update seismicdataset{0} set name=@name where id={1}", nSurveyID, nID), strNewName) > 0;
+            return executeCommand(string.Format("update seismicdataset{0} set name=@p0 where id={1}", nSurveyID, nID), strNewName) > 0;
         }
 
         public override bool updateSeismicNotes(int nSurveyID, int nID, string strNotes)
         {
-            return executeGroupCommand(string.Format("update seismicdataset{0} set notes=@name where id={1}", nSurveyID, nID), strNotes) > 0;
+            return executeCommand(string.Format("update seismicdataset{0} set notes=@p0 where id={1}", nSurveyID, nID), strNotes) > 0;
         }
 
         /// <summary>
@@ -313,7 +313,7 @@ namespace GW_Model
         public override bool deleteSeismicInfo(int nSurveyID, int nSeismicID, out string errMsg)
         {
             errMsg = "";
-            if (executeGroupCommand(string.Format("delete from seismicdataset{0} where id={1}", nSurveyID, nSeismicID), null) <= 0)
+            if (executeCommand(string.Format("delete from seismicdataset{0} where id={1}", nSurveyID, nSeismicID)) <= 0)
             {
                 errMsg = "删除地震数据失败！";
                 return false;
@@ -343,15 +343,13 @@ namespace GW_Model
         }
         #endregion
 
-        #region 数据组（叠后、叠前、表面属性共用）
-        // 组表 strGroupTable+工区ID (id,name)，关系表 strGroupTable+"_relation"+工区ID (data_id,group_id)；默认组是建工区时写入的第一行
-
         /// <summary>
-        /// 执行组的SQL语句
+        /// 执行SQL语句，参数依次为 @p0、@p1…
         /// </summary>
         /// <returns>影响的记录数，失败为-1</returns>
-        private int executeGroupCommand(string strCommand, string strName)
+        private int executeCommand(out string errMsg, string strCommand, params object[] arrValue)
         {
+            errMsg = "";
             if (!this.m_bConnected)
             {
                 return -1;
@@ -361,14 +359,27 @@ namespace GW_Model
             {
                 MySqlCommand command = this.m_refConn.CreateCommand();
                 command.CommandText = strCommand;
-                command.Parameters.AddWithValue("@name", strName);
+                for (int i = 0; i < arrValue.Length; i++)
+                {
+                    command.Parameters.AddWithValue("@p" + i, arrValue[i]);
+                }
                 return command.ExecuteNonQuery();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                errMsg = ex.Message;
                 return -1;
             }
         }
+
+        private int executeCommand(string strCommand, params object[] arrValue)
+        {
+            string strErr;
+            return executeCommand(out strErr, strCommand, arrValue);
+        }
+
+        #region 数据组（叠后、叠前、表面属性共用）
+        // 组表 strGroupTable+工区ID (id,name)，关系表 strGroupTable+"_relation"+工区ID (data_id,group_id)；默认组是建工区时写入的第一行
 
         private bool isExistedGroup(string strGroupTable, int nSurveyID, string strGroupName)
         {
@@ -380,7 +391,7 @@ namespace GW_Model
         {
             objInfo.m_nGroupID = -1;
             objInfo.m_strGroupName = strGroup;
-            if (executeGroupCommand(string.Format("insert into {0}{1} (name) values (@name)", strGroupTable, nSurveyID), strGroup) != 1)
+            if (executeCommand(string.Format("insert into {0}{1} (name) values (@p0)", strGroupTable, nSurveyID), strGroup) != 1)
             {
                 return false;
             }
@@ -396,26 +407,26 @@ namespace GW_Model
 
         private bool renameGroup(string strGroupTable, int nSurveyID, int nGroupID, string strGroup)
         {
-            return executeGroupCommand(string.Format("update {0}{1} set name=@name where id={2}", strGroupTable, nSurveyID, nGroupID), strGroup) > 0;
+            return executeCommand(string.Format("update {0}{1} set name=@p0 where id={2}", strGroupTable, nSurveyID, nGroupID), strGroup) > 0;
         }
 
         private bool deleteGroup(string strGroupTable, int nSurveyID, int nGroupID)
         {
             return clearGroup(strGroupTable, nSurveyID, nGroupID)
-                && executeGroupCommand(string.Format("delete from {0}{1} where id={2}", strGroupTable, nSurveyID, nGroupID), null) > 0;
+                && executeCommand(string.Format("delete from {0}{1} where id={2}", strGroupTable, nSurveyID, nGroupID)) > 0;
         }
 
         private bool clearGroup(string strGroupTable, int nSurveyID, int nGroupID)
         {
             List<gw_group_info> lstGroup = new List<gw_group_info>();
             return getGroupInfo(string.Format("select id,name from {0}{1} where id={2}", strGroupTable, nSurveyID, nGroupID), null, ref lstGroup)
-                && executeGroupCommand(string.Format("delete from {0}_relation{1} where group_id={2}", strGroupTable, nSurveyID, nGroupID), null) >= 0;
+                && executeCommand(string.Format("delete from {0}_relation{1} where group_id={2}", strGroupTable, nSurveyID, nGroupID)) >= 0;
         }
 
         private bool addIntoGroup(string strGroupTable, int nSurveyID, int nGroupID, int nDataID)
         {
-            return executeGroupCommand(string.Format("insert ignore into {0}_relation{1} (data_id,group_id) select {3},id from {0}{1} where id={2}",
-                strGroupTable, nSurveyID, nGroupID, nDataID), null) > 0;
+            return executeCommand(string.Format("insert ignore into {0}_relation{1} (data_id,group_id) select {3},id from {0}{1} where id={2}",
+                strGroupTable, nSurveyID, nGroupID, nDataID)) > 0;
         }
 
         /// <summary>
@@ -425,9 +436,9 @@ namespace GW_Model
         {
             if (nGroupID < 0)
             {
-                return executeGroupCommand(string.Format("delete from {0}_relation{1} where data_id={2}", strGroupTable, nSurveyID, nDataID), null) >= 0;
+                return executeCommand(string.Format("delete from {0}_relation{1} where data_id={2}", strGroupTable, nSurveyID, nDataID)) >= 0;
             }
-            return executeGroupCommand(string.Format("delete from {0}_relation{1} where group_id={2} and data_id={3}", strGroupTable, nSurveyID, nGroupID, nDataID), null) > 0;
+            return executeCommand(string.Format("delete from {0}_relation{1} where group_id={2} and data_id={3}", strGroupTable, nSurveyID, nGroupID, nDataID)) > 0;
         }
 
         /// <summary>
