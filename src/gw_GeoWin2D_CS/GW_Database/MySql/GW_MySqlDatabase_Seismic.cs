@@ -172,7 +172,7 @@ namespace GW_Model
             float maxvalidAmp, float minvalidAmp, float muteAmp, int maxBlockSize,
             GSeisLoadParameter pGSeisLoadParameter, byte[] aaaa, string notes, string path)
         {
-            if (!this.m_bConnected || pGSeisLoadParameter == null)
+            if (!this.m_bConnected)
             {
                 return false;
             }
