@@ -704,6 +704,19 @@ namespace GW_Model
         }
 
         /// <summary>
+        /// 当前项目中的二维工区（demision = 2）
+        /// </summary>
+        public override bool get2DSurveyInfo(ref List<gw_survey_info> lstSurveyInfo)
+        {
+            if (!getSurveyInfo(ref lstSurveyInfo))
+            {
+                return false;
+            }
+            lstSurveyInfo.RemoveAll(x => x.m_nDemision != 2);
+            return lstSurveyInfo.Count > 0;
+        }
+
+        /// <summary>
         /// 当前项目中是否已有该名字的工区
         /// </summary>
         public override bool isExistedSurvey(string strName)

@@ -156,6 +156,12 @@ namespace GW_Model.Tests
             GW_DatabaseAdapter objAdapter = TestDatabase.openAdapterProject("gwt21_survey", out nProjectID);
             OracleTestData.addSurvey(objAdapter, nProjectID, 36, "S36", 1);
             OracleTestData.addSurvey(objAdapter, nProjectID, 37, "S37", 1);
+            OracleTestData.addSurvey(objAdapter, nProjectID, 38, "L38", 2);
+            List<gw_survey_info> lstSurvey = new List<gw_survey_info>();
+            Assert.True(objAdapter.get3DSurveyInfo(ref lstSurvey));
+            Assert.Equal(new[] { 36, 37 }, lstSurvey.Select(x => x.m_nID).OrderBy(x => x));
+            Assert.True(objAdapter.get2DSurveyInfo(ref lstSurvey));
+            Assert.Equal(new[] { 38 }, lstSurvey.Select(x => x.m_nID));
             Assert.True(objAdapter.isExistedSurvey("S36"));
             Assert.False(objAdapter.isExistedSurvey("S38"));
             Assert.True(objAdapter.renameSurvey(36, "North"));

@@ -340,7 +340,7 @@ namespace GW_Model
         {
             if (m_refDatabase != null)
             {
-                return m_refDatabase.getSurveyInfo(ref lstSurveyInfo);
+                return m_refDatabase.get3DSurveyInfo(ref lstSurveyInfo);
             }
             return false;
         }
@@ -349,7 +349,7 @@ namespace GW_Model
         {
             if (m_refDatabase != null)
             {
-                return m_refDatabase.getSurveyInfo(ref lstSurveyInfo);
+                return m_refDatabase.get2DSurveyInfo(ref lstSurveyInfo);
             }
             return false;
         }
