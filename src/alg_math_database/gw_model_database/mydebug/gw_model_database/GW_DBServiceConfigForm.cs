@@ -176,8 +176,9 @@ namespace GW_Model
                 string strRet = ExecuteProc("tasklist.exe", "");
                 if (false == strRet.ToLower().Contains("mysqld.exe"))
                 {
-                    string v = ExecuteProc("net.exe", "start mysql");
-                    if ("" != v)
+                    // net start 成功时也有输出，以mysqld.exe是否已在运行判断启动是否成功
+                    ExecuteProc("net.exe", "start mysql");
+                    if (false == ExecuteProc("tasklist.exe", "").ToLower().Contains("mysqld.exe"))
                     {
                         MessageBox.Show("mysql already exist,but start mysql service failure!");
                         return;
@@ -194,7 +195,7 @@ namespace GW_Model
                 string strDataDirName = strMySQLInstallDir + @"\data";
                 WriteMySQLINIFile(strIniFileName, strDataDirName);
 
-                ExecuteProc(strDirname + string.Format(@"\mysql\bin\mysqld.exe"), string.Format("--install MySQL --defaults-file={0}", strIniFileName));
+                ExecuteProc(strDirname + string.Format(@"\mysql\bin\mysqld.exe"), string.Format("--install MySQL --defaults-file=\"{0}\"", strIniFileName));
                 ExecuteProc("net.exe", "start mysql");
             }
 
@@ -240,7 +241,7 @@ namespace GW_Model
             System.IO.StreamReader sReader = proc.StandardOutput;
             string strRet = sReader.ReadLine();
             string strAllText = "";
-            while (false == sReader.EndOfStream)
+            while (null != strRet)
             {
                 strAllText += strRet;
                 strAllText += " ";
