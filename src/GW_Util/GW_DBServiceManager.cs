@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 
@@ -8,7 +9,7 @@ namespace GW_Util
 {
     /// <summary>
     /// 数据库服务管理：保存的服务器连接记录在程序目录下的DBService.dat中，
-    /// 每行一个服务：名称|数据库类型|IP|端口|用户|密码|是否当前
+    /// 每行一个服务：名称|数据库类型|IP|端口|用户|密码|是否当前；密码按当前Windows用户加密（DPAPI）后以Base64保存
     /// </summary>
     public class GW_DBServiceManager
     {
@@ -81,6 +82,14 @@ namespace GW_Util
                 objService.m_strPort = arrPart[3];
                 objService.m_strUser = arrPart[4];
                 objService.m_strPassword = arrPart[5];
+                try
+                {
+                    objService.m_strPassword = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(arrPart[5]), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception)
+                {
+                    // 以前保存的明文密码照原样读取
+                }
                 objService.m_bActive = arrPart[6] == "1";
                 m_lstService.Add(objService);
             }
@@ -92,7 +101,8 @@ namespace GW_Util
             foreach (gw_db_service objService in m_lstService)
             {
                 objText.AppendLine(string.Join("|", objService.m_strServiceName, objService.m_strDBType, objService.m_strIp,
-                    objService.m_strPort, objService.m_strUser, objService.m_strPassword, objService.m_bActive ? "1" : "0"));
+                    objService.m_strPort, objService.m_strUser,
+                    Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(objService.m_strPassword ?? ""), null, DataProtectionScope.CurrentUser)), objService.m_bActive ? "1" : "0"));
             }
             File.WriteAllText(serviceFilePath(), objText.ToString(), Encoding.UTF8);
         }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GW_Model;
 using GW_Util;
@@ -85,7 +87,17 @@ namespace GW_Model.Tests
             Assert.True(lstService.Single(x => x.m_strServiceName == "new").m_bActive);
             Assert.False(lstService.Single(x => x.m_strServiceName == "old").m_bActive);
             Assert.Equal(TestDatabase.Password, lstService.Single(x => x.m_strServiceName == "new").m_strPassword);
+            // 服务文件中不存明文密码
+            Assert.DoesNotContain(TestDatabase.Password, File.ReadAllText(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "DBService.dat")));
             objForm.Dispose();
+        }
+
+        [Fact]
+        public void Service_dialog_command_output_keeps_every_line()
+        {
+            MethodInfo objExecute = typeof(GW_DBServiceConfigForm).GetMethod("ExecuteProc", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal("ok ", objExecute.Invoke(null, new object[] { "echo", "ok" }));
+            Assert.Equal("1 2 ", objExecute.Invoke(null, new object[] { "seq", "2" }));
         }
 
         [Fact]
