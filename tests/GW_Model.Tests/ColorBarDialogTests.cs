@@ -73,6 +73,17 @@ namespace GW_Model.Tests
             // 只改这个显示的色表：系统色表和别的显示不变
             Assert.Equal(0f, GW_ColorBarManager.instance().getColorBarByName("Default").MinValue);
             Assert.Equal(0f, new GW_ColorBar_Parameter_EventArgs().m_refColorBar.MinValue);
+            // 最小值不小于最大值、最大值不大于最小值：提示非法，范围不变
+            objMin.Text = "100";
+            Assert.Equal("输入数据非法！", OracleTestData.closeMessageBoxes(() => pressKey(objMin, Keys.Return)));
+            TextBox objMax = find<TextBox>(objForm, "m_refMaxTextBox");
+            objMax.Text = "10";
+            Assert.Equal("输入数据非法！", OracleTestData.closeMessageBoxes(() => pressKey(objMax, Keys.Return)));
+            Assert.Equal(new[] { 10f, 100f }, new[] { objPara.m_fCurMinValue, objPara.m_fCurMaxValue });
+            // 节点值框清空或只输入负号时不提示，输入的字符保留
+            TextBox objValue = find<TextBox>(objForm, "m_refCurrColorNodeValueTextBoxX");
+            Assert.Equal("", OracleTestData.closeMessageBoxes(() => { objValue.Text = ""; objValue.Text = "-"; }));
+            Assert.Equal("-", objValue.Text);
 
             // 2、选择红色色表：参数得到它的一份拷贝
             ComboBox objCombo = find<ComboBox>(objForm, "m_refDefaultColorBarListComboBox");

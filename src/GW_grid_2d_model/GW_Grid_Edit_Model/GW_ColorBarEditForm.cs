@@ -992,9 +992,10 @@ namespace GW_Model
         private void m_refCurrColorNodeValueTextBoxX_TextChanged(object sender, EventArgs e)
         {
             // 将用户设置的实际值转化为0-1的标化值
-            // 1、如果输入字符非法，则改为当前值
+            // 1、如果输入字符非法，则改为当前值（空、单个负号、未写完的指数等正在输入的数字不算非法）
             float tInputValue = 0.0f;
-            if (!float.TryParse(m_refCurrColorNodeValueTextBoxX.Text, out tInputValue))
+            if (!float.TryParse(m_refCurrColorNodeValueTextBoxX.Text, out tInputValue) &&
+                !float.TryParse(m_refCurrColorNodeValueTextBoxX.Text + "0", out tInputValue))
             {
                 System.Windows.Forms.MessageBox.Show("输入数据非法！");
                 if (m_refCurrentColorBarData != null)
@@ -1535,7 +1536,8 @@ namespace GW_Model
                     m_refParameter as GW_ColorBar_Parameter_EventArgs;
                 float tValue = 0.0f;
                 bool bTrans = float.TryParse(m_refMinTextBox.Text, out tValue);
-                if (bTrans)
+                // 最小值须小于当前最大值，否则按非法输入处理
+                if (bTrans && tValue < tParameter.m_fCurMaxValue)
                 {
                     if (tParameter.m_refColorBar != null)
                     {
@@ -1588,7 +1590,8 @@ namespace GW_Model
                     m_refParameter as GW_ColorBar_Parameter_EventArgs;
                 float tValue = 0.0f;
                 bool bTrans = float.TryParse(m_refMaxTextBox.Text, out tValue);
-                if (bTrans)
+                // 最大值须大于当前最小值，否则按非法输入处理
+                if (bTrans && tValue > tParameter.m_fCurMinValue)
                 {
                     if (tParameter.m_refColorBar != null)
                     {
