@@ -16,6 +16,7 @@ namespace GW_Model
         {
             errMsg = "";
             ObservableCollection<SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow> table = new ObservableCollection<SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
@@ -59,7 +60,7 @@ namespace GW_Model
                     ",G_FIELDRECORDNUMBER" +
                     ",FIELD_GROUP_INDEX from SPS_X" + seismicId+ " where FIELD_GROUP_INDEX=" + SPSFileIndex;
                 }
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     dynamic row = new SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow();
@@ -89,6 +90,11 @@ namespace GW_Model
             {
                 errMsg = e.Message;
                 return null;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return table;
         }

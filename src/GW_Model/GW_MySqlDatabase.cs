@@ -21,8 +21,9 @@ namespace GW_Model {
             MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand();
             cmd.Connection = m_refConn;
             cmd.CommandText = "select MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION from SPS_S" + seismicId + " ";
+            MySql.Data.MySqlClient.MySqlDataReader reader = null;
             try {
-                MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read()) {
                     SPSDataInfo info = new SPSDataInfo();
@@ -37,6 +38,10 @@ namespace GW_Model {
                 errMsg = exp.Message;
                 return null;
             }
+            finally {
+                if (reader != null)
+                    reader.Close();
+            }
             return results;
         }
 
@@ -46,8 +51,9 @@ namespace GW_Model {
             MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand();
             cmd.Connection = m_refConn;
             cmd.CommandText = "select LINENAME,POINTNUMBER, MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION from SPS_R" + seismicId + " ";
+            MySql.Data.MySqlClient.MySqlDataReader reader = null;
             try {
-                MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read()) {
                     SPSDataInfo info = new SPSDataInfo();
@@ -68,6 +74,10 @@ namespace GW_Model {
                 errMsg = exp.Message;
                 return null;
             }
+            finally {
+                if (reader != null)
+                    reader.Close();
+            }
             return results;
         }
         /// <summary>
@@ -81,6 +91,7 @@ namespace GW_Model {
             errMsg = "";
             ObservableCollection<MyDataRow> results = new ObservableCollection<MyDataRow>();
 
+            MySql.Data.MySqlClient.MySqlDataReader reader = null;
             try {
                 MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand();
                 cmd.Connection = m_refConn;
@@ -93,7 +104,7 @@ namespace GW_Model {
                         "select ID,LINENAME,POINTNUMBER,POINTINDEX,POINTCODE,STATICCORRECTION,POINTDEPTH,SEISMICDATUM,UPHOLETIME,WATERDEPTH,MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION,DAYOFYEAR,TIMEHHMMSS from SPS_S" + seismicId + " ";
                 }
                 
-                MySql.Data.MySqlClient.MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read()) {
                     dynamic data = new MyDataRow();
@@ -120,6 +131,10 @@ namespace GW_Model {
             catch (Exception exp) {
                 errMsg = exp.Message;
                 return null;
+            }
+            finally {
+                if (reader != null)
+                    reader.Close();
             }
             return results;
         }

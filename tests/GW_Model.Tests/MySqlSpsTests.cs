@@ -57,9 +57,12 @@ namespace GW_Model.Tests
             List<FileDataSchameInfo> lstRead = objDB.getSegyFileInfo(41, out strErr);
             Assert.Equal(new[] { "a.sgy", "b.sgy" }, lstRead.Select(x => x.FileName).OrderBy(x => x));
             Assert.Equal("/field/b", lstRead.Single(x => x.FileGroupNumber == 2).FilePath);
+            Assert.Equal(120, lstRead.Single(x => x.FileGroupNumber == 1).TotalShowNumber);
             Assert.Equal(5000000000L, Convert.ToInt64(TestDatabase.scalar("select filesize from sps_fielddataschema41 where filename = 'a.sgy'", DB)));
             Assert.True(objDB.deleteSegyInfo(41, out strErr));
             Assert.Empty(objDB.getSegyFileInfo(41, out strErr));
+            Assert.False(objDB.innsertSegyFile(99, lstSchema, out strErr));
+            Assert.NotEqual("", strErr);
             Assert.False(objDB.deleteSegyInfo(99, out strErr));
             Assert.NotEqual("", strErr);
         }
@@ -106,6 +109,40 @@ namespace GW_Model.Tests
             Assert.Equal(20, lstX.Single(x => x.FieldGroup == 2).FieldGroupMinShotId);
 
             Assert.Contains(objDB.getSeismicInfo(), x => x.Id == 41 && x.ProjId == nProjectID);
+        }
+
+        // 坏行（空值、空的仪器代码）使读取失败并报错，连接上不留打开的读取器，其后的查询照常
+        [Fact]
+        public void Sps_readers_fail_on_a_bad_row_and_leave_the_connection_usable()
+        {
+            int nProjectID;
+            GW_Database objDB = openSps(out nProjectID);
+            string strErr = "";
+            TestDatabase.exec("alter table sps_s41 modify mapgrideasting double null, modify field_group_index int null;" +
+                "alter table sps_r41 modify mapgrideasting double null; alter table sps_x41 modify g_fieldrecordnumber int null;" +
+                "alter table sps_segy41 modify tracecount int null; update sps_trace41 set line = NULL where id = 4;" +
+                "insert into sps_s41 (linename, pointnumber, mapgrideasting, field_group_index) values ('S3', '301', NULL, NULL);" +
+                "insert into sps_r41 (linename, pointnumber, mapgrideasting) values ('R3', '3001', NULL);" +
+                "insert into sps_x41 (instrumentcode, linename, pointnumber, linename_r, fromreceiver, toreceiver, g_fieldrecordnumber) values ('', 'S3', '301', 'R3', '3001', '3096', NULL);" +
+                "insert into sps_segy41 (shotid, tracecount) values (3, NULL); insert into sps_fileinfo41 (filename) values ('line3.s')", DB);
+            Func<bool>[] arrRead =
+            {
+                () => objDB.getSPSShotInfo(41, out strErr) == null,
+                () => objDB.getSPSReceiverInfo(41, out strErr) == null,
+                () => objDB.getSPS_S_Info(41, 0, out strErr) == null,
+                () => objDB.getSPS_R_Info(41, -1, out strErr) == null,
+                () => objDB.getSPS_X_Info(41, -1, out strErr) == null,
+                () => objDB.getSPS_FileContent_Info("41", new List<string> { "line3" }, out strErr) == null,
+                () => objDB.getMinShot(41, out strErr) != null && strErr != "",
+                () => objDB.getSegYInfos(41, out strErr) != null && strErr != "",
+                () => objDB.getSPSXInfos(41, out strErr) != null && strErr != "",
+                () => { objDB.upDataTraceAndLine(41, out strErr); return strErr != ""; }
+            };
+            for (int i = 0; i < arrRead.Length; i++)
+            {
+                Assert.True(arrRead[i](), "read " + i);
+                Assert.Equal(2, objDB.getSPSIdByName("line2.x", out strErr));
+            }
         }
 
         [Fact]

@@ -16,6 +16,7 @@ namespace GW_Model
         {
             errMsg = "";
             ObservableCollection<SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow> mySPSRInfos = new ObservableCollection<SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
@@ -28,7 +29,7 @@ namespace GW_Model
                 {
                     cmd.CommandText = "select ID,LINENAME,POINTNUMBER,POINTINDEX,POINTCODE,STATICCORRECTION,POINTDEPTH,SEISMICDATUM,UPHOLETIME,WATERDEPTH,MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION,DAYOFYEAR,TIMEHHMMSS from SPS_R" + seismicId + "  where FIELD_GROUP_INDEX=" + SPSFileIndex;
                 }
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     dynamic spsRInfo = new SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow();
@@ -56,6 +57,11 @@ namespace GW_Model
             {
                 errMsg = e.Message;
                 return null;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return mySPSRInfos;
         }

@@ -15,12 +15,13 @@ namespace GW_Model
         {
             errMsg = "";
             List<SPSShotInfo> listShotInfo = new List<SPSShotInfo>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format("select min(ID) as min, max(ID) as max,FIELD_GROUP_INDEX from SPS_S{0} s group by S.FIELD_GROUP_INDEX", SeismicId);
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     SPSShotInfo info = new SPSShotInfo();
@@ -34,6 +35,12 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+                errMsg = ex.Message;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return listShotInfo;
         }
@@ -45,12 +52,13 @@ namespace GW_Model
         {
             errMsg = "";
             List<SPSSegyInfo> segyInfos = new List<SPSSegyInfo>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format("select SHOTID , TRACECOUNT,SEGYTRACE_IN_FILE,TRACEHASINFOCOUNT ,SEGYFILEIDX from SPS_SEGY{0} ", SeismicId);
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     SPSSegyInfo info = new SPSSegyInfo();
@@ -75,6 +83,12 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+                errMsg = ex.Message;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return segyInfos;
         }
@@ -85,12 +99,13 @@ namespace GW_Model
         {
             errMsg = "";
             List<SPSXInfo> listSpsXInfos = new List<SPSXInfo>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format("select G_FIELDRECORDNUMBER,FIELD_GROUP_INDEX,FIELDRECORDNUMBER from  SPS_X{0}    group by G_FIELDRECORDNUMBER,FIELD_GROUP_INDEX,FIELDRECORDNUMBER", SeismicId);
-                MySqlDataReader reader =cmd.ExecuteReader();
+                reader =cmd.ExecuteReader();
                 Dictionary<int, int> dic = new Dictionary<int, int>();
                 while (reader.Read())
                 {
@@ -114,6 +129,12 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+                errMsg = ex.Message;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return listSpsXInfos;
         }
@@ -151,10 +172,11 @@ namespace GW_Model
                 StringBuilder builder = new StringBuilder();
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
+                MySqlDataReader reader = null;
                 try
                 {
                     cmd.CommandText = string.Format("select LINE from SPS_TRACE{0} GROUP BY LINE ORDER BY LINE ASC", SeismicId);
-                    MySqlDataReader reader = cmd.ExecuteReader();
+                    reader = cmd.ExecuteReader();
                     int lineValue1 = 0;
                     int cdpValue1 = 0;
                     int lineInterval = 0;
@@ -199,6 +221,11 @@ namespace GW_Model
                 {
                     errMsg = ex1.Message;
                 }
+                finally
+                {
+                    if (reader != null)
+                        reader.Close();
+                }
                 cmd.Dispose();
             }
             catch (System.Exception ex)
@@ -214,6 +241,7 @@ namespace GW_Model
         {
             errMsg = "";
             Dictionary<string, byte[]> SPS_FileContents = new Dictionary<string, byte[]>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
@@ -223,7 +251,7 @@ namespace GW_Model
                     cmd.CommandText = string.Format("select  FILENAME,DATA_NUM,CONTENT  from SPS_FILEINFO{0} where FILENAME like @fileName", seismicId);
                     cmd.Parameters.Clear();
                     cmd.Parameters.AddWithValue("@fileName", str + "%");
-                    MySqlDataReader reader = cmd.ExecuteReader();
+                    reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
                         int num = reader.GetInt32(1);
@@ -239,6 +267,11 @@ namespace GW_Model
             {
                 errMsg = ex.Message;
                 return null;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return SPS_FileContents;
         }

@@ -16,12 +16,13 @@ namespace GW_Model
         {
             errMsg = "";
             ObservableCollection<SPSFileInfo> spsList = new ObservableCollection<SPSFileInfo>();
+            MySqlDataReader reader = null;
             try{
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = "select ID,FILENAEM,FILEINDEX from SPS_X_FILENAMES where SURVEYID=@surveyid";
                 cmd.Parameters.AddWithValue("@surveyid", seismicId);
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     SPSFileInfo info = new SPSFileInfo();
@@ -40,6 +41,11 @@ namespace GW_Model
                 errMsg = ex.Message;
                 return null;
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
             return spsList;
         }
 
@@ -48,12 +54,13 @@ namespace GW_Model
         {
             errMsg = "";
             List<SPSFileNameInfos> sfNmaes = new List<SPSFileNameInfos>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText =string.Format( @"select FILENAEM,FILEINDEX from SPS_X_FILENAMES   where SURVEYID='{0}'", seismic);
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     SPSFileNameInfos infos = new SPSFileNameInfos();
@@ -66,8 +73,14 @@ namespace GW_Model
                 reader.Close();
                 cmd.Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                errMsg = ex.Message;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return sfNmaes;
         }
@@ -76,12 +89,13 @@ namespace GW_Model
         {
             errMsg = "";
             List<FileDataSchameInfo> fileSchame = new List<FileDataSchameInfo>();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = new MySqlCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format(@"select FIELDGROUPNUMBER,DATATYPE,FILEPATH,FILENAME,TOTALSHOTNUMBER from SPS_FIELDDATASCHEMA{0}", seismic);
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     FileDataSchameInfo fd = new FileDataSchameInfo();
@@ -89,13 +103,20 @@ namespace GW_Model
                     fd.DataType = reader.GetString(1);
                     fd.FilePath = reader.GetString(2);
                     fd.FileName = reader.GetString(3);
+                    fd.TotalShowNumber = reader.IsDBNull(4) ? 0 : reader.GetInt32(4);
                     fileSchame.Add(fd);
                 }
                 reader.Close();
                 cmd.Dispose();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                errMsg = ex.Message;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return fileSchame;
         }
@@ -123,8 +144,10 @@ namespace GW_Model
                             cmd.Parameters.AddWithValue("@filesize", info.FileSize);
                             cmd.ExecuteNonQuery();
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            errMsg = ex.Message;
+                            return false;
                         }
                     }
                 }
@@ -452,12 +475,13 @@ namespace GW_Model
             }
             lstGroup.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand command = this.m_refConn.CreateCommand();
                 command.CommandText = strCommand;
                 command.Parameters.AddWithValue("@name", strName);
-                MySqlDataReader reader = command.ExecuteReader();
+                reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_group_info objInfo;
@@ -469,6 +493,11 @@ namespace GW_Model
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return lstGroup.Count > 0;
         }
