@@ -85,6 +85,15 @@ namespace GW_Model.Tests
             Assert.True(objAdapter.deleteHorizonGroup("41", nGroupID, out strErr));
             Assert.False(objAdapter.getHorizonGroupInfo(41, ref lstGroup));
             Assert.False(objAdapter.getHorizonInfo(41, ref lstHorizon));
+
+            // 名称为空的组和层位读不出，连接照常可用
+            TestDatabase.exec("alter table seismicintpgroup41 modify groupname varchar(128) null; alter table horizon41 modify name varchar(128) null;" +
+                "insert into seismicintpgroup41 (groupid, groupname) values (9, NULL); insert into horizon41 (groupid, name, color, min_inline, max_inline, " +
+                "min_crossline, max_crossline, inline_num, crossline_num, min_value, max_value, invalid_value, datablob) values (9, NULL, 0, 1, 1, 1, 1, 1, 1, 0, 0, 0, '')", "gwt25_catalogue");
+            Assert.False(objAdapter.getHorizonGroupInfo(41, ref lstGroup));
+            Assert.True(objAdapter.addNewHorizonGroup("41", "Interp B", "", out strErr), strErr);
+            Assert.False(objAdapter.getHorizonInfo(41, ref lstHorizon));
+            Assert.True(objAdapter.addNewHorizonGroup("41", "Interp C", "", out strErr), strErr);
         }
 
         [Fact]

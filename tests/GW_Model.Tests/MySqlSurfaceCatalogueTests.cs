@@ -91,6 +91,12 @@ namespace GW_Model.Tests
             // 不存在的表面属性
             Assert.False(objAdapter.getSurfaceInfo(41, nID, ref objInfo));
             Assert.False(objAdapter.getSurfaceData(41, nID, ref arrX, ref arrY, ref arrZ, ref arrAttr));
+
+            // 名称为空的行读不出，连接照常可用
+            TestDatabase.exec("alter table surfaceattri41 modify name varchar(128) null;" +
+                "insert into surfaceattri41 (surveyid, name, min_inline, max_inline, min_crossline, max_crossline) values (41, NULL, 1, 1, 1, 1)", "gwt24_surface");
+            Assert.False(objAdapter.getSurfaceInfo(41, ref lstInfo));
+            Assert.True(objAdapter.getSurfaceDefaultGroupInfo(41, ref objDefault));
         }
 
         [Fact]

@@ -61,6 +61,17 @@ namespace GW_Model.Tests
             Assert.False(objDB.getPrestackSeismicInfoOfGroup(31, "G1", ref lstInfo));
             Assert.Empty(lstInfo);
             Assert.False(objDB.getPrestackSeismicInfo(99, ref lstInfo));
+
+            // 编号99没有行；名称为空的行读不出，连接照常可用
+            Assert.False(objDB.getPrestackSeismicInfo(31, 99, ref objInfo));
+            TestDatabase.exec("alter table binid_preseismicdataset31 modify name varchar(128) null;" +
+                "insert into binid_preseismicdataset31 (id, name, path, type) values (4, NULL, '/p/4', 3)", "gwt5_prestack");
+            Assert.False(objDB.getPrestackSeismicInfo(31, 3, ref lstInfo));
+            Assert.True(objDB.getPrestackSeismicInfo(31, 2, ref lstInfo));
+            Assert.True(objDB.getPrestackSeismicInfo(31, ref lstInfo));
+            Assert.True(objDB.getPrestackSeismicInfo(31, 2, ref lstInfo));
+            Assert.False(objDB.getPrestackSeismicInfo(31, 4, ref objInfo));
+            Assert.True(objDB.getPrestackSeismicInfo(31, 2, ref lstInfo));
         }
 
         [Fact]
@@ -70,7 +81,7 @@ namespace GW_Model.Tests
             GW_Database objDB = openSurvey("gwt5_surface", 32, out nProjectID);
             // 3条主测线(1..3) × 3条联络测线(10..14，步长2)
             TestDatabase.exec("insert into surfaceattri32 (id, surveyid, name, min_inline, max_inline, min_crossline, max_crossline, inline_step, crossline_step, samplenum) values " +
-                "(1, 32, 'amp', 1, 3, 10, 14, 1, 2, 9), (2, 32, 'bad', 1, 3, 10, 14, 0, 2, 9);" +
+                "(1, 32, 'amp', 1, 3, 10, 14, 1, 2, 9), (2, 32, 'bad', 1, 3, 10, 14, 0, 2, 9), (3, 32, 'no_data', 1, 3, 10, 14, 1, 2, 9);" +
                 "insert into surfattribdata_group32 (name) values ('attrs')", "gwt5_surface");
 
             double[,] arrX = new double[3, 3], arrY = new double[3, 3], arrZ = new double[3, 3];
@@ -96,6 +107,8 @@ namespace GW_Model.Tests
             Assert.Equal(arrAttr, arrRead);
             Assert.False(objDB.getSurfaceData(32, 2, ref arrRead));
             Assert.False(objDB.getSurfaceData(32, 99, ref arrRead));
+            // 没有数据块的行读不出，连接照常可用
+            Assert.False(objDB.getSurfaceData(32, 3, ref arrRead));
 
             Assert.True(objDB.isExistedSurface(32, "amp"));
             Assert.True(objDB.isExistedSurfaceGroup(32, "attrs"));

@@ -23,12 +23,13 @@ namespace GW_Model
             }
             lstSeismicInfo.Clear();
 
+            MySqlDataReader aReader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strSql = "select * from binid_preseismicdataset" + nSurveyID.ToString();
                 cmd.CommandText = strSql;
-                MySqlDataReader aReader = cmd.ExecuteReader();
+                aReader = cmd.ExecuteReader();
                 gw_prestack_seismic_info stPrestackInfo = new gw_prestack_seismic_info();
                 while (aReader.Read())
                 {
@@ -302,6 +303,11 @@ namespace GW_Model
             catch (System.Exception ex)
             {
                 System.Diagnostics.Debug.WriteLine("Open prestack data failed!   :" + ex.Message);
+            }
+            finally
+            {
+                if (aReader != null)
+                    aReader.Close();
             }
             return lstSeismicInfo.Count > 0;
         }
@@ -319,13 +325,14 @@ namespace GW_Model
             }
             lstSeismicInfo.Clear();
 
+            MySqlDataReader aReader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
 
                 string strSql = string.Format("select * from binid_preseismicdataset{0} where type={1}", nSurveyID, nDataType);
                 cmd.CommandText = strSql;
-                MySqlDataReader aReader = cmd.ExecuteReader();
+                aReader = cmd.ExecuteReader();
                 gw_prestack_seismic_info stPrestackInfo = new gw_prestack_seismic_info();
                 while (aReader.Read())
                 {
@@ -600,6 +607,11 @@ namespace GW_Model
             {
                 System.Diagnostics.Debug.WriteLine("Open prestack data failed!   :" + ex.Message);
             }
+            finally
+            {
+                if (aReader != null)
+                    aReader.Close();
+            }
             return lstSeismicInfo.Count > 0;
         }
 
@@ -610,6 +622,8 @@ namespace GW_Model
                 return false;
             }
 
+            bool bResult = false;
+            MySqlDataReader aReader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
@@ -617,7 +631,7 @@ namespace GW_Model
                 string strSql = string.Format("select * from binid_preseismicdataset{0} where id={1}",
                     nSurveyID, nSeismicID);
                 cmd.CommandText = strSql;
-                MySqlDataReader aReader = cmd.ExecuteReader();
+                aReader = cmd.ExecuteReader();
                 while (aReader.Read())
                 {
                     objInfo.m_nID = aReader.GetInt32("id");
@@ -883,6 +897,7 @@ namespace GW_Model
                     {
                         objInfo.m_nStatus = aReader.GetInt32("status");
                     }
+                    bResult = true;
                 }
                 aReader.Close();
             }
@@ -890,7 +905,12 @@ namespace GW_Model
             {
                 System.Diagnostics.Debug.WriteLine("Open prestack data failed!   :" + ex.Message);
             }
-            return true;
+            finally
+            {
+                if (aReader != null)
+                    aReader.Close();
+            }
+            return bResult;
         }
 
         public override bool getPrestackSeismicInfoOfGroup(int nSurveyID, string strGroup, ref List<gw_prestack_seismic_info> lstSeismicInfo)

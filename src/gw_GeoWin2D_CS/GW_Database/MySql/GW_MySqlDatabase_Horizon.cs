@@ -60,11 +60,12 @@ namespace GW_Model
             }
             lstGroupInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand command = this.m_refConn.CreateCommand();
                 command.CommandText = string.Format("select groupid,groupname,well_data_source from seismicintpgroup{0} where {1} order by groupid", nSurveyID, strWhere);
-                MySqlDataReader reader = command.ExecuteReader();
+                reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_pickset_group_info objInfo = new gw_pickset_group_info();
@@ -75,8 +76,15 @@ namespace GW_Model
                 }
                 reader.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_strError = ex.Message;
+                return false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return lstGroupInfo.Count > 0;
         }
@@ -237,13 +245,14 @@ namespace GW_Model
             }
             lstHorizonInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand command = this.m_refConn.CreateCommand();
                 command.CommandText = string.Format("select id,groupid,name,color,min_inline,max_inline,min_crossline,max_crossline,inline_num,crossline_num,min_value,max_value,invalid_value " +
                     "from horizon{0} where {1} order by id", nSurveyID, strWhere);
                 command.Parameters.AddWithValue("@name", strName);
-                MySqlDataReader reader = command.ExecuteReader();
+                reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_horizon_info objInfo = new gw_horizon_info();
@@ -264,8 +273,15 @@ namespace GW_Model
                 }
                 reader.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_strError = ex.Message;
+                return false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return lstHorizonInfo.Count > 0;
         }

@@ -27,6 +27,7 @@ namespace GW_Model
 
             bool bResult = false;
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand command = this.m_refConn.CreateCommand();
@@ -34,7 +35,7 @@ namespace GW_Model
                 string strCommand = string.Format("select * from surfaceattri{0} where id={1}", nSurveyID, nSurfaceID);
                 command.CommandText = strCommand;
 
-                MySqlDataReader reader = command.ExecuteReader();
+                reader = command.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -139,6 +140,11 @@ namespace GW_Model
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return bResult;
@@ -551,13 +557,14 @@ namespace GW_Model
             }
             lstSurfaceInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand command = this.m_refConn.CreateCommand();
                 command.CommandText = string.Format("select s.id,s.surveyid,s.name,s.min_inline,s.max_inline,s.min_crossline,s.max_crossline,s.inline_step,s.crossline_step,"
                     + "s.min_value,s.max_value,s.invalid_value from surfaceattri{0} s {1} order by s.id", nSurveyID, strCondition);
                 command.Parameters.AddWithValue("@name", strName);
-                MySqlDataReader reader = command.ExecuteReader();
+                reader = command.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_surface_info objInfo = new gw_surface_info();
@@ -579,6 +586,11 @@ namespace GW_Model
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return lstSurfaceInfo.Count > 0;
         }
