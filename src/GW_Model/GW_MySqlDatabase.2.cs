@@ -23,14 +23,15 @@ namespace GW_Model
                 return false;
             }
             lstData.Clear();
-            bool bSuccessed = true;
+            bool bSuccessed = false;
+            MySqlDataReader _read = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strCMD = "select * from WAVELET" + m_strProjectID + " where " +
                     "id = " + nWaveletID.ToString();
                 cmd.CommandText = strCMD;
-                MySqlDataReader _read = cmd.ExecuteReader();
+                _read = cmd.ExecuteReader();
                 while (_read.Read())
                 {
                     if (_read.IsDBNull(_read.GetOrdinal("surveyid")))
@@ -134,7 +135,12 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
-
+                return false;
+            }
+            finally
+            {
+                if (_read != null)
+                    _read.Close();
             }
             return bSuccessed;
         }
@@ -230,7 +236,7 @@ namespace GW_Model
                     return false;
                 }
             }
-            return true;
+            return nID != -1;
         }
 
         public override bool deleteWavelet(int nWaveletID)
@@ -826,9 +832,10 @@ namespace GW_Model
                 }
                 catch (System.Exception)
                 {
+                    return false;
                 }
             }
-            return true;
+            return nFaultID != -1;
         }
     }
 }

@@ -552,9 +552,31 @@ namespace GW_Model
         }
         public override bool modifyCrossPlotPolygon(gw_cross_polygon refPolygon)
         {
-            deleteCrossPlotPolygon(refPolygon.m_nPolygonID);
-            int nRet = addCrossPlotPolygon(refPolygon);
-            return nRet != -1;
+            MySqlTransaction myTrans = null;
+            try
+            {
+                myTrans = m_refConn.BeginTransaction();
+                int nID = refPolygon.m_nPolygonID;
+                deleteCrossPlotPolygon(refPolygon.m_nPolygonID);
+                int nRet = addCrossPlotPolygon(refPolygon);
+                if (nRet == -1)
+                {
+                    //插入失败：回滚删除，多边形保留原ID
+                    myTrans.Rollback();
+                    refPolygon.m_nPolygonID = nID;
+                    return false;
+                }
+                myTrans.Commit();
+                return true;
+            }
+            catch (System.Exception)
+            {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
+                return false;
+            }
         }
         public override bool getCrossPlotPolygon(ref List<gw_cross_polygon> lstPolygon)
         {
@@ -564,6 +586,7 @@ namespace GW_Model
             if (lstPolygon == null)
                 return false;
 
+            MySqlDataReader reader = null;
             try
             {
                 string strTable = "crossplotpolygon" + m_strProjectID;
@@ -571,7 +594,7 @@ namespace GW_Model
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 String strSQL = "select * from " + strTable;
                 cmd.CommandText = strSQL;
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -689,6 +712,11 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return lstPolygon.Count > 0;
         }

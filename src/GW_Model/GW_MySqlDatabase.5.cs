@@ -57,6 +57,7 @@ namespace GW_Model
 
             lstData.Clear();
             bool bRet = true;
+            MySqlDataReader dr = null;
 
             try
             {
@@ -64,7 +65,7 @@ namespace GW_Model
                 string strQuery = "";
                 strQuery = string.Format("select nodes from randomline{0}", m_strProjectID) + " where id=" + nPathID.ToString();
                 cmd.CommandText = strQuery;
-                MySqlDataReader dr = cmd.ExecuteReader();
+                dr = cmd.ExecuteReader();
                 while (dr.Read())
                 {
                     byte[] arrData = (byte[])(dr["nodes"]);
@@ -89,7 +90,12 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
-
+                return false;
+            }
+            finally
+            {
+                if (dr != null)
+                    dr.Close();
             }
 
             return bRet;
@@ -170,11 +176,11 @@ namespace GW_Model
                 }
                 catch (Exception ex)
                 {
-
+                    return false;
                 }
             }
 
-            return true;
+            return nID != -1;
         }
 
         public override bool deletePathLine(int nID)

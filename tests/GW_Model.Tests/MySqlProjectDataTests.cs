@@ -81,6 +81,10 @@ namespace GW_Model.Tests
             Assert.True(objDB.deleteWavelet(objSpike.m_nID));
             Assert.True(objDB.getWaveletInfo(7, ref lstInfo));
             Assert.Equal("R30b", lstInfo.Single().m_strName);
+            // 无此ID读不到子波；表不在时取不到下一ID，不写入
+            Assert.False(objDB.getWavelet(objRicker.m_nID + 100, ref objRead, ref lstData));
+            TestDatabase.exec("DROP TABLE wavelet" + nProjectID, "gwt5_wavelet");
+            Assert.False(objDB.addWavelet(ref objSpike, ref lstSpike));
         }
 
         [Fact]
@@ -131,6 +135,15 @@ namespace GW_Model.Tests
             Assert.True(objDB.isExistedPathLine("CD"));
             Assert.True(objDB.deletePathLine(nAB));
             Assert.False(objDB.getPathLineInfo(ref lstInfo));
+            // 名称为空插入失败；nodes为空的行读取失败，之后连接仍可用；表不在时取不到下一ID
+            objInfo.m_strName = null;
+            Assert.False(objDB.addPathLine(objInfo, MySqlSurveyDataTests.points(1, 2, 3, 4), out nAB));
+            TestDatabase.exec("insert into randomline" + nProjectID + "(id, name) values(900, 'N')", "gwt5_path");
+            Assert.False(objDB.getPathLineData(900, ref lstData));
+            Assert.True(objDB.isExistedPathLine("N"));
+            TestDatabase.exec("DROP TABLE randomline" + nProjectID, "gwt5_path");
+            objInfo.m_strName = "EF";
+            Assert.False(objDB.addPathLine(objInfo, MySqlSurveyDataTests.points(1, 2, 3, 4), out nAB));
         }
 
         private static gw_cross_polygon crossPolygon(string strGroup, string strName, params float[] arrXY)
@@ -184,11 +197,21 @@ namespace GW_Model.Tests
             Assert.True(objDB.getCrossPlotPolygon("GR-DT", ref lstPolygon));
             Assert.Equal(nSand, lstPolygon.Single().m_nPolygonID);
             Assert.Equal(4, lstPolygon.Single().m_refPolygonData.Count);
+            // 插入失败（名称过长）时回滚删除，多边形和ID保留
+            objRead.m_strPolygonName = new string('x', 200);
+            Assert.False(objDB.modifyCrossPlotPolygon(objRead));
+            Assert.Equal(nSand, objRead.m_nPolygonID);
+            Assert.True(objDB.getCrossPlotPolygon("GR-DT", ref lstPolygon));
+            Assert.Equal("sand", lstPolygon.Single().m_strPolygonName);
 
             Assert.True(objDB.deleteCrossPlotPolygon(nSand));
             Assert.False(objDB.getCrossPlotPolygon("GR-DT", ref lstPolygon));
             Assert.True(objDB.getCrossPlotPolygonGroup(ref lstGroup));
             Assert.Equal("RHOB-NPHI", lstGroup.Single());
+            // 颜色串无效的行读取中断后连接仍可用
+            TestDatabase.exec("insert into crossplotpolygon" + nProjectID + "(polygon_id, datablob, line_color) values(900, x'0000000000000000', 'zz')", "gwt5_cross");
+            objDB.getCrossPlotPolygon(ref lstPolygon);
+            Assert.True(objDB.deleteCrossPlotPolygon(900));
         }
 
         private static gw_deeplearn_model_info model(string strName, string strCategory, string strSource)

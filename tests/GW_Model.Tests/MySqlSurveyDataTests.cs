@@ -201,6 +201,14 @@ namespace GW_Model.Tests
             Assert.True(objDB.modifyFaultPolygon(objStyled, points(11, 12, 13, 14)));
             Assert.True(objDB.getFaultPolygonData(33, nF1, ref lstData));
             Assert.Equal(points(11, 12, 13, 14), lstData);
+            // 插入失败（名称为空）时替换回滚，原多边形保留；工区无断层面表时取不到ID，不写入
+            Assert.False(objDB.addFaultPolygon(polygon(33, "faults", null, 2), points(1, 2, 3, 4), out nNone));
+            objStyled.m_strFaultName = null;
+            Assert.False(objDB.modifyFaultPolygon(objStyled, points(1, 2, 3, 4)));
+            Assert.True(objDB.getFaultPolygonData(33, nF1, ref lstData));
+            Assert.Equal(points(11, 12, 13, 14), lstData);
+            Assert.False(objDB.addFaultPolygon(polygon(9933, "faults", "F9", 2), points(1, 2, 3, 4), out nNone));
+            Assert.Equal(-1, nNone);
 
             Assert.True(objDB.isExistedFaultPolygon(33, "faults", "F1"));
             Assert.False(objDB.isExistedFaultPolygon(33, "picked", "F1"));
@@ -249,6 +257,9 @@ namespace GW_Model.Tests
             Assert.True(objDB.getCulturePolygonInfo(34, "roads", ref lstInfo));
             Assert.Equal(Color.Green.ToArgb(), lstInfo.Single().m_refPolygonLineColor.ToArgb());
             Assert.Equal(5, lstInfo.Single().m_nPolygonLineWidth);
+            // 插入失败或工区无表取不到ID时报告失败
+            Assert.False(objDB.addCulturePolygon(polygon(34, "lakes", new string('c', 200), 2), points(1, 2, 3, 4), out nC1));
+            Assert.False(objDB.addCulturePolygon(polygon(9934, "lakes", "C9", 2), points(1, 2, 3, 4), out nC1));
         }
 
         [Fact]

@@ -47,7 +47,7 @@ namespace GW_Model
                     int nID = -1;
                     string strID = getNextID("FAULTPOLYGON" + fp[i].SurveyId.ToString(), out errMsg);
 
-                    if (strID != null && !int.TryParse(strID, out nID))
+                    if (strID == null || !int.TryParse(strID, out nID))
                     {
                         // 获取服务器端ID失败。
                         continue;
@@ -148,13 +148,32 @@ namespace GW_Model
         public override bool modifyFaultPolygon(gw_fault_polygon_info objInfo, List<gw_2d_point> lstData)
         {
             //先删除，然后增加。
+            MySqlTransaction myTrans = null;
+            try
+            {
+                myTrans = m_refConn.BeginTransaction();
 
-            // 删除
-            deleteFaultPolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
+                // 删除
+                deleteFaultPolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
 
-            // 增加
-            int nFaultID = -1;
-            return addFaultPolygon(objInfo, lstData, out nFaultID);
+                // 增加
+                int nFaultID = -1;
+                if (!addFaultPolygon(objInfo, lstData, out nFaultID))
+                {
+                    myTrans.Rollback();
+                    return false;
+                }
+                myTrans.Commit();
+                return true;
+            }
+            catch (System.Exception)
+            {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
+                return false;
+            }
         }
 
         /// <summary>
@@ -895,10 +914,11 @@ namespace GW_Model
                 }
                 catch (System.Exception)
                 {
+                    return false;
                 }
             }
 
-            return true;
+            return nFaultID != -1;
         }
 
         public override bool getCulturePolygonData(int nSurveyID, int nFaultID, ref List<gw_2d_point> lstData)
