@@ -324,13 +324,14 @@ namespace GW_Model
                 return false;
             }
             lstInfo.Clear();
+            MySqlDataReader _read = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strCMD = string.Format("select * from FAULTPOLYGON{0} where surveyid=", nSurveyID)
                     + nSurveyID.ToString();
                 cmd.CommandText = strCMD;
-                MySqlDataReader _read = cmd.ExecuteReader();
+                _read = cmd.ExecuteReader();
                 while (_read.Read())
                 {
                     gw_fault_polygon_info objInfo;
@@ -455,6 +456,11 @@ namespace GW_Model
             catch (System.Exception)
             {
 
+            }
+            finally
+            {
+                if (_read != null)
+                    _read.Close();
             }
             return lstInfo.Count > 0;
         }
@@ -470,6 +476,7 @@ namespace GW_Model
                 return false;
             }
             lstInfo.Clear();
+            MySqlDataReader _read = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
@@ -477,7 +484,7 @@ namespace GW_Model
                     + nSurveyID.ToString() + " and groupname=@groupname";
                 cmd.CommandText = strCMD;
                 cmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName ?? ""));
-                MySqlDataReader _read = cmd.ExecuteReader();
+                _read = cmd.ExecuteReader();
                 while (_read.Read())
                 {
                     gw_fault_polygon_info objInfo;
@@ -603,6 +610,11 @@ namespace GW_Model
             catch (System.Exception)
             {
 
+            }
+            finally
+            {
+                if (_read != null)
+                    _read.Close();
             }
             return lstInfo.Count > 0;
         }
@@ -648,7 +660,7 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
-
+                return false;
             }
             return bSuccessed;
         }

@@ -72,12 +72,13 @@ namespace GW_Model
                 return false;
 
             lstCategory.Clear();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 String strSQL = String.Format("select distinct category from dl_model{0}", m_strProjectID);
                 cmd.CommandText = strSQL;
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -94,6 +95,11 @@ namespace GW_Model
             catch (System.Exception ex)
             {
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
 
             return lstCategory.Count > 0;
         }
@@ -108,13 +114,14 @@ namespace GW_Model
                 return false;
 
             lstSource.Clear();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 String strSQL = String.Format("select distinct source from dl_model{0} where category=@category", m_strProjectID);
                 cmd.CommandText = strSQL;
                 cmd.Parameters.Add(new MySqlParameter("@category", strCategory));
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -130,6 +137,11 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstSource.Count > 0;

@@ -268,6 +268,11 @@ namespace GW_Model.Tests
             Assert.True(objDB.deleteDeepLearnModel(objFault.m_nModelID));
             Assert.True(objDB.getDeppLearnModelCategory(ref lstName));
             Assert.Equal("facies", lstName.Single());
+            // 无类别的模型：读类别中断后连接仍可用
+            gw_deeplearn_model_info objNone = model("bare", null, null);
+            Assert.True(objDB.addDeepLearnModel(ref objNone));
+            objDB.getDeppLearnModelCategory(ref lstName);
+            Assert.True(objDB.isExistedDeepLearnModel("bare"));
         }
 
         [Fact]

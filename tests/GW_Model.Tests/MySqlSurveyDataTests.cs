@@ -209,6 +209,10 @@ namespace GW_Model.Tests
             Assert.Equal(points(11, 12, 13, 14), lstData);
             Assert.False(objDB.addFaultPolygon(polygon(9933, "faults", "F9", 2), points(1, 2, 3, 4), out nNone));
             Assert.Equal(-1, nNone);
+            // 颜色串无效的行：读取中断后连接仍可用
+            TestDatabase.exec("insert into faultpolygon33(surveyid, faultname, datablob, linecolor) values(33, 'bad', x'00', 'zz')", "gwt5_fault");
+            objDB.getFaultPolygonInfo(33, ref lstInfo);
+            Assert.True(objDB.isExistedFaultPolygon(33, "faults", "F1"));
 
             Assert.True(objDB.isExistedFaultPolygon(33, "faults", "F1"));
             Assert.False(objDB.isExistedFaultPolygon(33, "picked", "F1"));
@@ -260,6 +264,10 @@ namespace GW_Model.Tests
             // 插入失败或工区无表取不到ID时报告失败
             Assert.False(objDB.addCulturePolygon(polygon(34, "lakes", new string('c', 200), 2), points(1, 2, 3, 4), out nC1));
             Assert.False(objDB.addCulturePolygon(polygon(9934, "lakes", "C9", 2), points(1, 2, 3, 4), out nC1));
+            // 无组名的多边形：读组名中断后连接仍可用
+            Assert.True(objDB.addCulturePolygon(polygon(34, null, "C3", 2), points(1, 2, 3, 4), out nC1));
+            objDB.getCulturePolygonGroupInfo(34, ref lstGroup);
+            Assert.True(objDB.isExistedCulturePolygon(34, "lakes", "C1"));
         }
 
         [Fact]

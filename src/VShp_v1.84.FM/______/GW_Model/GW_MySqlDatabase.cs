@@ -285,13 +285,14 @@ namespace GW_Model
 
             lstGroup.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select distinct groupname from culturepolygon{0} where surveyid=", nSurveyID) +
                                 nSurveyID.ToString();
                 refCmd.CommandText = strSql;
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     string strGroup = reader.GetString("groupname");
@@ -301,6 +302,11 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstGroup.Count > 0;
@@ -318,13 +324,14 @@ namespace GW_Model
 
             lstInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select * from culturepolygon{0} where surveyid=", nSurveyID) +
                                 nSurveyID.ToString();
                 refCmd.CommandText = strSql;
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_culture_polygon_info objInfo = new gw_culture_polygon_info();
@@ -478,6 +485,11 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstInfo.Count > 0;
@@ -495,13 +507,14 @@ namespace GW_Model
 
             lstInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select * from culturepolygon{0} where SURVEYID={1} and GROUPNAME=@groupname", nSurveyID, nSurveyID);
                 refCmd.CommandText = strSql;
                 refCmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName));
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_culture_polygon_info objInfo = new gw_culture_polygon_info();
@@ -655,6 +668,11 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstInfo.Count > 0;
@@ -673,13 +691,14 @@ namespace GW_Model
 
             lstInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select * from culturepolygon{0} where SURVEYID={1} and GROUPNAME=@groupname", nSurveyID, nSurveyID);
                 refCmd.CommandText = strSql;
                 refCmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName));
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_fault_polygon_info objInfo = new gw_fault_polygon_info();
@@ -827,6 +846,11 @@ namespace GW_Model
             catch (System.Exception)
             {
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
 
             return lstInfo.Count > 0;
         }
@@ -969,6 +993,7 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+                return false;
             }
 
             return bLoad;
