@@ -23,14 +23,15 @@ namespace GW_Model
                 return false;
             }
             lstData.Clear();
-            bool bSuccessed = true;
+            bool bSuccessed = false;
+            MySqlDataReader _read = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strCMD = "select * from WAVELET" + m_strProjectID + " where " +
                     "id = " + nWaveletID.ToString();
                 cmd.CommandText = strCMD;
-                MySqlDataReader _read = cmd.ExecuteReader();
+                _read = cmd.ExecuteReader();
                 while (_read.Read())
                 {
                     if (_read.IsDBNull(_read.GetOrdinal("surveyid")))
@@ -134,7 +135,12 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
-
+                return false;
+            }
+            finally
+            {
+                if (_read != null)
+                    _read.Close();
             }
             return bSuccessed;
         }
@@ -230,7 +236,7 @@ namespace GW_Model
                     return false;
                 }
             }
-            return true;
+            return nID != -1;
         }
 
         public override bool deleteWavelet(int nWaveletID)
@@ -318,13 +324,14 @@ namespace GW_Model
                 return false;
             }
             lstInfo.Clear();
+            MySqlDataReader _read = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strCMD = string.Format("select * from FAULTPOLYGON{0} where surveyid=", nSurveyID)
                     + nSurveyID.ToString();
                 cmd.CommandText = strCMD;
-                MySqlDataReader _read = cmd.ExecuteReader();
+                _read = cmd.ExecuteReader();
                 while (_read.Read())
                 {
                     gw_fault_polygon_info objInfo;
@@ -449,6 +456,11 @@ namespace GW_Model
             catch (System.Exception)
             {
 
+            }
+            finally
+            {
+                if (_read != null)
+                    _read.Close();
             }
             return lstInfo.Count > 0;
         }
@@ -464,6 +476,7 @@ namespace GW_Model
                 return false;
             }
             lstInfo.Clear();
+            MySqlDataReader _read = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
@@ -471,7 +484,7 @@ namespace GW_Model
                     + nSurveyID.ToString() + " and groupname=@groupname";
                 cmd.CommandText = strCMD;
                 cmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName ?? ""));
-                MySqlDataReader _read = cmd.ExecuteReader();
+                _read = cmd.ExecuteReader();
                 while (_read.Read())
                 {
                     gw_fault_polygon_info objInfo;
@@ -597,6 +610,11 @@ namespace GW_Model
             catch (System.Exception)
             {
 
+            }
+            finally
+            {
+                if (_read != null)
+                    _read.Close();
             }
             return lstInfo.Count > 0;
         }
@@ -642,7 +660,7 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
-
+                return false;
             }
             return bSuccessed;
         }
@@ -826,9 +844,10 @@ namespace GW_Model
                 }
                 catch (System.Exception)
                 {
+                    return false;
                 }
             }
-            return true;
+            return nFaultID != -1;
         }
     }
 }

@@ -72,12 +72,13 @@ namespace GW_Model
                 return false;
 
             lstCategory.Clear();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 String strSQL = String.Format("select distinct category from dl_model{0}", m_strProjectID);
                 cmd.CommandText = strSQL;
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -94,6 +95,11 @@ namespace GW_Model
             catch (System.Exception ex)
             {
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
 
             return lstCategory.Count > 0;
         }
@@ -108,13 +114,14 @@ namespace GW_Model
                 return false;
 
             lstSource.Clear();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 String strSQL = String.Format("select distinct source from dl_model{0} where category=@category", m_strProjectID);
                 cmd.CommandText = strSQL;
                 cmd.Parameters.Add(new MySqlParameter("@category", strCategory));
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -130,6 +137,11 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstSource.Count > 0;
@@ -552,9 +564,31 @@ namespace GW_Model
         }
         public override bool modifyCrossPlotPolygon(gw_cross_polygon refPolygon)
         {
-            deleteCrossPlotPolygon(refPolygon.m_nPolygonID);
-            int nRet = addCrossPlotPolygon(refPolygon);
-            return nRet != -1;
+            MySqlTransaction myTrans = null;
+            try
+            {
+                myTrans = m_refConn.BeginTransaction();
+                int nID = refPolygon.m_nPolygonID;
+                deleteCrossPlotPolygon(refPolygon.m_nPolygonID);
+                int nRet = addCrossPlotPolygon(refPolygon);
+                if (nRet == -1)
+                {
+                    //插入失败：回滚删除，多边形保留原ID
+                    myTrans.Rollback();
+                    refPolygon.m_nPolygonID = nID;
+                    return false;
+                }
+                myTrans.Commit();
+                return true;
+            }
+            catch (System.Exception)
+            {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
+                return false;
+            }
         }
         public override bool getCrossPlotPolygon(ref List<gw_cross_polygon> lstPolygon)
         {
@@ -564,6 +598,7 @@ namespace GW_Model
             if (lstPolygon == null)
                 return false;
 
+            MySqlDataReader reader = null;
             try
             {
                 string strTable = "crossplotpolygon" + m_strProjectID;
@@ -571,7 +606,7 @@ namespace GW_Model
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 String strSQL = "select * from " + strTable;
                 cmd.CommandText = strSQL;
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -689,6 +724,11 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return lstPolygon.Count > 0;
         }

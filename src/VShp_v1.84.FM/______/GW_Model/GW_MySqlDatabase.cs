@@ -47,7 +47,7 @@ namespace GW_Model
                     int nID = -1;
                     string strID = getNextID("FAULTPOLYGON" + fp[i].SurveyId.ToString(), out errMsg);
 
-                    if (strID != null && !int.TryParse(strID, out nID))
+                    if (strID == null || !int.TryParse(strID, out nID))
                     {
                         // 获取服务器端ID失败。
                         continue;
@@ -148,13 +148,32 @@ namespace GW_Model
         public override bool modifyFaultPolygon(gw_fault_polygon_info objInfo, List<gw_2d_point> lstData)
         {
             //先删除，然后增加。
+            MySqlTransaction myTrans = null;
+            try
+            {
+                myTrans = m_refConn.BeginTransaction();
 
-            // 删除
-            deleteFaultPolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
+                // 删除
+                deleteFaultPolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
 
-            // 增加
-            int nFaultID = -1;
-            return addFaultPolygon(objInfo, lstData, out nFaultID);
+                // 增加
+                int nFaultID = -1;
+                if (!addFaultPolygon(objInfo, lstData, out nFaultID))
+                {
+                    myTrans.Rollback();
+                    return false;
+                }
+                myTrans.Commit();
+                return true;
+            }
+            catch (System.Exception)
+            {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
+                return false;
+            }
         }
 
         /// <summary>
@@ -266,13 +285,14 @@ namespace GW_Model
 
             lstGroup.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select distinct groupname from culturepolygon{0} where surveyid=", nSurveyID) +
                                 nSurveyID.ToString();
                 refCmd.CommandText = strSql;
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     string strGroup = reader.GetString("groupname");
@@ -282,6 +302,11 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstGroup.Count > 0;
@@ -299,13 +324,14 @@ namespace GW_Model
 
             lstInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select * from culturepolygon{0} where surveyid=", nSurveyID) +
                                 nSurveyID.ToString();
                 refCmd.CommandText = strSql;
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_culture_polygon_info objInfo = new gw_culture_polygon_info();
@@ -459,6 +485,11 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstInfo.Count > 0;
@@ -476,13 +507,14 @@ namespace GW_Model
 
             lstInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select * from culturepolygon{0} where SURVEYID={1} and GROUPNAME=@groupname", nSurveyID, nSurveyID);
                 refCmd.CommandText = strSql;
                 refCmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName));
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_culture_polygon_info objInfo = new gw_culture_polygon_info();
@@ -636,6 +668,11 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return lstInfo.Count > 0;
@@ -654,13 +691,14 @@ namespace GW_Model
 
             lstInfo.Clear();
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand refCmd = m_refConn.CreateCommand();
                 string strSql = string.Format("select * from culturepolygon{0} where SURVEYID={1} and GROUPNAME=@groupname", nSurveyID, nSurveyID);
                 refCmd.CommandText = strSql;
                 refCmd.Parameters.Add(new MySqlParameter("@groupname", strGroupName));
-                MySqlDataReader reader = refCmd.ExecuteReader();
+                reader = refCmd.ExecuteReader();
                 while (reader.Read())
                 {
                     gw_fault_polygon_info objInfo = new gw_fault_polygon_info();
@@ -808,6 +846,11 @@ namespace GW_Model
             catch (System.Exception)
             {
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
 
             return lstInfo.Count > 0;
         }
@@ -895,10 +938,11 @@ namespace GW_Model
                 }
                 catch (System.Exception)
                 {
+                    return false;
                 }
             }
 
-            return true;
+            return nFaultID != -1;
         }
 
         public override bool getCulturePolygonData(int nSurveyID, int nFaultID, ref List<gw_2d_point> lstData)
@@ -949,6 +993,7 @@ namespace GW_Model
             }
             catch (System.Exception)
             {
+                return false;
             }
 
             return bLoad;
