@@ -70,6 +70,13 @@ namespace GW_Model.Tests
             Assert.False(objAdapter.isExistedFaultPolygon(64201, "G", "F2"));
             ObservableCollection<FaultPolygonInfo> lstAll = objAdapter.getFaultPolygonData(64201);
             Assert.Equal(3, lstAll.Single(x => x.FaultName == "F2").PointData.Count);
+            // 坐标不为正的点不写入，也不留空位
+            lstImport = objAdapter.addFaultPolygon(new List<FaultPolygonInfo> { new FaultPolygonInfo { SurveyId = 64201, FaultName = "F3", PointNums = 3, GroupName = "H",
+                FaultPolygonType = "polygon", PointData = new List<PointInfo> { new PointInfo { X = 1, Y = 1 }, new PointInfo { X = 0, Y = 5 }, new PointInfo { X = 5, Y = 5 } } } }, out strErr);
+            FaultPolygonInfo objF3 = objAdapter.getFaultPolygonData(64201).Single(x => x.FaultName == "F3");
+            Assert.Equal(2, objF3.PointNums);
+            Assert.Equal(new[] { 1.0, 5.0 }, objF3.PointData.Select(x => x.X));
+            Assert.True(objAdapter.deleteFaultPolygon(64201, lstImport[0].FaultId));
 
             // 模型类按列出的信息读点，判断点是否在多边形内
             GW_FaultPolygon objFault = new GW_FaultPolygon();
@@ -144,6 +151,16 @@ namespace GW_Model.Tests
             Assert.Equal("FP2", lstPlane.Single().m_strName);
             objPlane.readFaultData();
             Assert.Empty(objPlane.FaultData);
+
+            // 断层段已删完的断层面也能删除；没有的断层面返回 false
+            gw_fault_plane_info objFP2 = lstPlane.Single();
+            Assert.True(objAdapter.getFaultSegmentInfo(643, 64301, ref lstSegment));
+            Assert.True(objAdapter.deleteFaultSegment("643", 64301, lstSegment.Single().m_nSegmentID, out strErr));
+            Assert.True(objAdapter.deleteFaultPlane("643", 64301, objFP2.m_nPlaneID, out strErr));
+            Assert.False(objAdapter.getFaultPlaneInfo(643, 64301, ref lstPlane));
+            Assert.False(objAdapter.deleteFaultPlane("643", 64301, objFP2.m_nPlaneID, out strErr));
+            Assert.True(objAdapter.addFaultSegmentBlob(643, 64301, 0, 'I', 140, 1, segment(1, 1, 800), 3, "FP3"));
+            Assert.True(objAdapter.getFaultPlaneInfo(643, 64301, ref lstPlane));
         }
     }
 }

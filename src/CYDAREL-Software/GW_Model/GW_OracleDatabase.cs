@@ -220,18 +220,18 @@ namespace GW_Model
             {
                 return false;
             }
+            OracleTransaction transaction = null;
             try
             {
                 OracleCommand cmd = m_refConn.CreateCommand();
+                transaction = m_refConn.BeginTransaction();
+                cmd.Transaction = transaction;
 
+                // 还没有断层段的断层面也要删除
                 string strCmdText = string.Format("delete from SE_FAULTSEGMENT{0}_{1} where planeid={2}",
                         projectID, surveyID, planeid);
                 cmd.CommandText = strCmdText;
                 int nDeletedRows = cmd.ExecuteNonQuery();
-                if(nDeletedRows==0)
-                {
-                    return false;
-                }
 
                 strCmdText = string.Format("delete from SE_FAULT_PLANE{0}_{1} where planeid={2}",
                        projectID, surveyID, planeid);
@@ -239,12 +239,18 @@ namespace GW_Model
                 nDeletedRows = cmd.ExecuteNonQuery();
                 if (nDeletedRows == 0)
                 {
+                    transaction.Rollback();
                     return false;
                 }
+                transaction.Commit();
                 return true;
             }
             catch (Exception e)
             {
+                if (transaction != null)
+                {
+                    transaction.Rollback();
+                }
                 errMsg = e.Message;
                 return false;
             }

@@ -189,7 +189,7 @@ namespace GW_Model
                 return false;
             lstInfo.Clear();
             OracleCommand cmdSelect = m_refConn.CreateCommand();
-            string strSQL = string.Format("select surveyid,faultid,faultname,pointnum,pickid,groupname,CREATEDATE,MODIFYDATE from FAULTPOLYGON{0} where surveyid={1}", nSurveyID, nSurveyID);
+            string strSQL = string.Format("select surveyid,faultid,faultname,pointnum,pickid,groupname,CREATEDATE,MODIFYDATE from FAULTPOLYGON where surveyid={0}", nSurveyID);
             cmdSelect.CommandText = strSQL;
             OracleDataReader drSelect = cmdSelect.ExecuteReader();
             while (drSelect.Read())
@@ -235,7 +235,7 @@ namespace GW_Model
                 return false;
             lstInfo.Clear();
             OracleCommand cmdSelect = m_refConn.CreateCommand();
-            string strSQL = string.Format("select surveyid,faultid,faultname,pointnum,pickid,groupname,CREATEDATE,MODIFYDATE from FAULTPOLYGON{0} where surveyid={1} and groupname=:groupname", nSurveyID, nSurveyID);
+            string strSQL = string.Format("select surveyid,faultid,faultname,pointnum,pickid,groupname,CREATEDATE,MODIFYDATE from FAULTPOLYGON where surveyid={0} and groupname=:groupname", nSurveyID);
             cmdSelect.CommandText = strSQL;
             cmdSelect.Parameters.Add(new OracleParameter(":groupname", strGroupName ?? ""));
             OracleDataReader drSelect = cmdSelect.ExecuteReader();
@@ -480,6 +480,7 @@ namespace GW_Model
 
                     byte[] buf = new byte[fp[i].PointNums * 16];
                     int j = 0;
+                    int nCnt = 0;
                     for (j = 0; j < fp[i].PointData.Count; j++)
                     {
                         if (fp[i].PointData[j].X <= 0 || fp[i].PointData[j].Y <= 0)
@@ -487,9 +488,12 @@ namespace GW_Model
                             fp[i].PointNums -= 1;
                             continue;
                         }
-                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].X), 0, buf, j * 16, 8);
-                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].Y), 0, buf, j * 16 + 8, 8);
+                        // 跳过的点不留空位
+                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].X), 0, buf, nCnt * 16, 8);
+                        Array.Copy(BitConverter.GetBytes(fp[i].PointData[j].Y), 0, buf, nCnt * 16 + 8, 8);
+                        nCnt++;
                     }
+                    Array.Resize(ref buf, fp[i].PointNums * 16);
 
 
                     OracleLob lobWrite = new OracleLob(m_refConn, OracleDbType.Blob);
@@ -521,7 +525,7 @@ namespace GW_Model
             string strSQL;
             OracleCommand cmdDelete = m_refConn.CreateCommand();
              
-            strSQL = string.Format("delete from FAULTPOLYGON{0} where surveyid={1} and faultid={2}", nSurveyID, nSurveyID, nFaultID);
+            strSQL = string.Format("delete from FAULTPOLYGON where surveyid={0} and faultid={1}", nSurveyID, nFaultID);
             cmdDelete.CommandText = strSQL;
             try
             {
