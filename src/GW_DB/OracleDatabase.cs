@@ -452,6 +452,7 @@ namespace GW_Model
                 {
                     nNewClassID = dataReader.GetInt32(0);
                 }
+                dataReader.Close();
                 nID = nNewClassID;//新编号取得
             }
             else
@@ -502,9 +503,10 @@ namespace GW_Model
                 catch (System.Exception ee)
                 {
                     MessageBox.Show(ee.Message);
+                    return false;
                 }
             }
-            return true;
+            return nID != -1;//未取得编号时没有写入
         }
 
         public override bool deleteTimeDepth(gw_time_depth_info objInfo)

@@ -121,6 +121,15 @@ namespace GW_Model.Tests
             GW_Histogram objHistogram = objLog.getHistogramData();
             Assert.True(GW_ComputeHistogram.computeHistogram(objLog.getWellLog().ToArray(), 4, 10, 40, -9999, 200, ref objHistogram));
             Assert.Equal(4f, objHistogram.CountData.Sum());
+
+            // 外部写入的曲线：数据号 LOG_CURVE_VID 与曲线号不同，按数据号取数据
+            OracleTestData.exec("INSERT INTO LOG_CURVE633 (LOG_CURVE_ID, WELL_ID, LOG_CURVE_VID, LOG_CURVE_NAME, TOP_DEPTH, BASE_DEPTH, MIN_VALUE, MAX_VALUE, TOTAL_SAMPLES)"
+                + " VALUES (900, 1, 901, 'SP', 1000, 1000.5, 7, 8, 2); INSERT INTO LOG_CURVE_DATA633 (VID, BYTES_USED, BLOB_DATA) VALUES (901, 8, x'0000E04000000041')");
+            Assert.True(objAdapter.getWellLogInfo(633, 1, ref lstInfo));
+            Assert.True(objAdapter.getWellLogData(633, lstInfo.Single(x => x.m_strName == "SP").m_nVID, ref lstData));
+            Assert.Equal(new float[] { 7, 8 }, lstData);
+            Assert.True(objAdapter.getWellLogInfo(1, ref lstInfo));
+            Assert.Equal(901, lstInfo.Single(x => x.m_strName == "SP").m_nVID);
         }
 
         [Fact]
@@ -194,6 +203,13 @@ namespace GW_Model.Tests
             int nID;
             Assert.True(objAdapter.addTimeDepth(objInfo, lstData, out nID));
             Assert.True(nID > 0);
+            // 同一编号再写入失败（消息框）：返回 false
+            gw_time_depth_info objSame = objInfo;
+            objSame.m_nID = nID;
+            bool bSame = true;
+            int nSameID;
+            Assert.NotEqual("", OracleTestData.closeMessageBoxes(() => bSame = objAdapter.addTimeDepth(objSame, lstData, out nSameID)));
+            Assert.False(bSame);
             Assert.True(objAdapter.isExistedTimeDepth(1, "TD1"));
             Assert.False(objAdapter.isExistedTimeDepth(1, "TD2"));
 

@@ -53,6 +53,17 @@ namespace GW_Model.Tests
             Assert.Equal(3000, objHead.StopDept);
             Assert.Null(objAdapter.getWellHeadInfo(-611, out strErr));
             Assert.NotEqual("", strErr);
+
+            // 井符号代码在井类别表中没有：类别号为 -1
+            OracleTestData.exec("INSERT INTO WELL_MASTER611 (WELL_ID, WELL_UWI, WELL_SYMBOL_CODE) VALUES (3, 'W3', 99)");
+            Assert.True(objAdapter.getWells(611, ref lstWell));
+            Assert.Equal(-1, lstWell.Single(x => x.m_strName == "W3").m_nCategoryID);
+            Assert.True(objAdapter.getWells(ref lstWell));
+            Assert.Equal(3, lstWell.Count);
+            Assert.True(objAdapter.getWellInfo(611, 3, ref objWell));
+            Assert.Equal(-1, objWell.m_nCategoryID);
+            Assert.True(objAdapter.getWellInfo(3, ref objWell));
+            Assert.Equal("W3", objWell.m_strName);
         }
 
         [Fact]

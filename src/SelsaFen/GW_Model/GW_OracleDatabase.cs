@@ -88,7 +88,15 @@ namespace GW_Model
                     item.m_fDatum = reader.GetFloat("depth_datum");
                 }
 
-                item.m_nCategoryID = reader.GetInt32("c_id");
+                // c_id is null when no well category matches the well symbol code
+                if (reader.IsDBNull("c_id"))
+                {
+                    item.m_nCategoryID = -1;
+                }
+                else
+                {
+                    item.m_nCategoryID = reader.GetInt32("c_id");
+                }
 
                 lstWellInfo.Add(item);
             }
@@ -172,7 +180,15 @@ namespace GW_Model
                     item.m_fDatum = reader.GetFloat("depth_datum");
                 }
                 item.m_nUnitID = 3;
-                item.m_nCategoryID = reader.GetInt32("c_id");
+                // c_id is null when no well category matches the well symbol code
+                if (reader.IsDBNull("c_id"))
+                {
+                    item.m_nCategoryID = -1;
+                }
+                else
+                {
+                    item.m_nCategoryID = reader.GetInt32("c_id");
+                }
 
                 lstWellInfo.Add(item);
             }
@@ -406,7 +422,15 @@ namespace GW_Model
                     objInfo.m_fDatum = reader.GetFloat("depth_datum");
                 }
 
-                objInfo.m_nCategoryID = reader.GetInt32("c_id");
+                // c_id is null when no well category matches the well symbol code
+                if (reader.IsDBNull("c_id"))
+                {
+                    objInfo.m_nCategoryID = -1;
+                }
+                else
+                {
+                    objInfo.m_nCategoryID = reader.GetInt32("c_id");
+                }
                 bRet = true;
                 break;
             }
@@ -471,7 +495,15 @@ namespace GW_Model
                 {
                     objInfo.m_fDatum = reader.GetFloat("depth_datum");
                 }
-                objInfo.m_nCategoryID = reader.GetInt32("c_id");
+                // c_id is null when no well category matches the well symbol code
+                if (reader.IsDBNull("c_id"))
+                {
+                    objInfo.m_nCategoryID = -1;
+                }
+                else
+                {
+                    objInfo.m_nCategoryID = reader.GetInt32("c_id");
+                }
 
                 bRet = true;
                 break;
@@ -521,12 +553,12 @@ namespace GW_Model
                 else
                     item.m_nWellID = reader.GetInt32("well_id");
 
-                if (reader.IsDBNull("log_curve_id"))
+                if (reader.IsDBNull("log_curve_vid"))
                 {
                     item.m_nVID = -1;
                 }
                 else
-                    item.m_nVID = reader.GetInt32("log_curve_id");
+                    item.m_nVID = reader.GetInt32("log_curve_vid");
                 
                 item.m_strName = reader.GetString("log_curve_name");
 
@@ -683,12 +715,12 @@ namespace GW_Model
                 else
                     item.m_nWellID = reader.GetInt32("well_id");
 
-                if (reader.IsDBNull("log_curve_id"))
+                if (reader.IsDBNull("log_curve_vid"))
                 {
                     item.m_nVID = -1;
                 }
                 else
-                    item.m_nVID = reader.GetInt32("log_curve_id");
+                    item.m_nVID = reader.GetInt32("log_curve_vid");
                 
                 item.m_strName = reader.GetString("log_curve_name");
 
