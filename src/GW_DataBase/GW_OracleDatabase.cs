@@ -13,12 +13,14 @@ namespace GW_Model
         {
             errMsg = "";
             List<SEWPF.DataManager.Info.SPSDataInfo > dataInfo = new List<DataManager.Info.SPSDataInfo>();
+            Devart.Data.Oracle.OracleCommand comm = null;
+            Devart.Data.Oracle.OracleDataReader read = null;
             try
             {
-                Devart.Data.Oracle.OracleCommand comm = new Devart.Data.Oracle.OracleCommand();
+                comm = new Devart.Data.Oracle.OracleCommand();
                 comm.Connection = m_refConn;
                 comm.CommandText = "select MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION from SPS_S" + seismicId.ToString() + " ";
-                Devart.Data.Oracle.OracleDataReader read = comm.ExecuteReader();
+                read = comm.ExecuteReader();
                 while(read.Read())
                 {
                     Info.SPSDataInfo info = new DataManager.Info.SPSDataInfo();
@@ -33,6 +35,13 @@ namespace GW_Model
                 errMsg = e.Message;
                 return null;
             }
+            finally
+            {
+                if (read != null)
+                    read.Close();
+                if (comm != null)
+                    comm.Dispose();
+            }
            
             return dataInfo;
         }
@@ -40,12 +49,14 @@ namespace GW_Model
         {
             errMsg = "";
             Dictionary<string, List<DataManager.Info.SPSDataInfo>> rece = new Dictionary<string, List<DataManager.Info.SPSDataInfo>>();
+            Devart.Data.Oracle.OracleCommand comm = null;
+            Devart.Data.Oracle.OracleDataReader read = null;
             try
             {
-                Devart.Data.Oracle.OracleCommand comm = new Devart.Data.Oracle.OracleCommand();
+                comm = new Devart.Data.Oracle.OracleCommand();
                 comm.Connection = m_refConn;
                 comm.CommandText = "select LINENAME,POINTNUMBER, MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION from SPS_R" + seismicId.ToString() + " ";
-                Devart.Data.Oracle.OracleDataReader read = comm.ExecuteReader();
+                read = comm.ExecuteReader();
                 while (read.Read())
                 {
                     Info.SPSDataInfo info = new DataManager.Info.SPSDataInfo();
@@ -70,6 +81,13 @@ namespace GW_Model
                 errMsg = e.Message;
                 return null;
             }
+            finally
+            {
+                if (read != null)
+                    read.Close();
+                if (comm != null)
+                    comm.Dispose();
+            }
             return rece;
         }
         public override System.Collections.ObjectModel.ObservableCollection<DataManager.Info.SPSPagedCollectionView.MyDataRow> getSPS_S_Info(int seismicId, int SPSFileIndex, out string errMsg)
@@ -77,16 +95,18 @@ namespace GW_Model
             errMsg = "";
             System.Collections.ObjectModel.ObservableCollection<DataManager.Info.SPSPagedCollectionView.MyDataRow> dataInfo =
                  new System.Collections.ObjectModel.ObservableCollection<DataManager.Info.SPSPagedCollectionView.MyDataRow>();
+            Devart.Data.Oracle.OracleCommand comm = null;
+            Devart.Data.Oracle.OracleDataReader read = null;
             try
             {
-                Devart.Data.Oracle.OracleCommand comm = new Devart.Data.Oracle.OracleCommand();
+                comm = new Devart.Data.Oracle.OracleCommand();
                 comm.Connection = m_refConn;
                 if(SPSFileIndex>0)
                     comm.CommandText = "select ID,LINENAME,POINTNUMBER,POINTINDEX,POINTCODE,STATICCORRECTION,POINTDEPTH,SEISMICDATUM,UPHOLETIME,WATERDEPTH,MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION,DAYOFYEAR,TIMEHHMMSS from SPS_S" + seismicId.ToString() + "  where FIELD_GROUP_INDEX=" + SPSFileIndex;
                 else
                     comm.CommandText = "select ID,LINENAME,POINTNUMBER,POINTINDEX,POINTCODE,STATICCORRECTION,POINTDEPTH,SEISMICDATUM,UPHOLETIME,WATERDEPTH,MAPGRIDEASTING,MAPGRIDNORTHING,SURFACEELEVATION,DAYOFYEAR,TIMEHHMMSS from SPS_S" + seismicId.ToString() + " ";
                 
-                Devart.Data.Oracle.OracleDataReader read = comm.ExecuteReader();
+                read = comm.ExecuteReader();
                 while (read.Read())
                 {
                     dynamic info = new DataManager.Info.SPSPagedCollectionView.MyDataRow();
@@ -116,6 +136,13 @@ namespace GW_Model
                 errMsg = e.Message;
                 return null;
             }
+            finally
+            {
+                if (read != null)
+                    read.Close();
+                if (comm != null)
+                    comm.Dispose();
+            }
            
             return dataInfo;
         }
@@ -124,12 +151,14 @@ namespace GW_Model
         public override System.Collections.ObjectModel.ObservableCollection<DataManager.Info.SeimicInfo> getSeismicInfo()
         {
             System.Collections.ObjectModel.ObservableCollection<DataManager.Info.SeimicInfo> si = new System.Collections.ObjectModel.ObservableCollection<DataManager.Info.SeimicInfo>();
+            Devart.Data.Oracle.OracleCommand comm = null;
+            Devart.Data.Oracle.OracleDataReader read = null;
             try
             {
-                Devart.Data.Oracle.OracleCommand comm = new Devart.Data.Oracle.OracleCommand();
+                comm = new Devart.Data.Oracle.OracleCommand();
                 comm.Connection = m_refConn;
                 comm.CommandText = "select ID,PROJECTID,NAME from SURVEYS";
-                Devart.Data.Oracle.OracleDataReader read = comm.ExecuteReader();
+                read = comm.ExecuteReader();
                 while (read.Read())
                 {
                     DataManager.Info.SeimicInfo info = new DataManager.Info.SeimicInfo();
@@ -144,6 +173,13 @@ namespace GW_Model
             {
                 string error = e.Message;
                 return null;
+            }
+            finally
+            {
+                if (read != null)
+                    read.Close();
+                if (comm != null)
+                    comm.Dispose();
             }
             return si;
         }

@@ -57,6 +57,8 @@ namespace GW_Model.Tests
             List<SPSXInfo> lstX = objAdapter.getSPSXInfos(62101, out strErr);
             Assert.All(lstX.Where(x => x.FieldGroup == 0), x => Assert.Equal(5, x.FieldGroupMinShotId));
             Assert.Equal(9, lstX.Single(x => x.FieldGroup == 1).FieldGroupMinShotId);
+            Assert.Empty(objAdapter.getSPSXInfos(62199, out strErr));
+            Assert.NotEqual("", strErr);
 
             Assert.Contains(objAdapter.getSeismicInfo(), x => x.Id == 62101 && x.ProjId == 621);
         }
@@ -72,6 +74,8 @@ namespace GW_Model.Tests
             List<SPSSegyInfo> lstSegy = objAdapter.getSegYInfos(62201, out strErr).OrderBy(x => x.ShotId).ToList();
             Assert.Equal(-1, lstSegy[0].SegYTraceInFile);
             Assert.Equal(90, lstSegy[1].TraceHasInfoCount);
+            Assert.Empty(objAdapter.getSegYInfos(62299, out strErr));
+            Assert.NotEqual("", strErr);
 
             lstSegy[0].SegYTraceInFile = 192;
             lstSegy[0].TraceHasInfoCount = 96;

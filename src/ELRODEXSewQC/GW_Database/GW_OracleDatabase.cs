@@ -17,9 +17,11 @@ namespace GW_Model
         {
             errMsg = "";
             ObservableCollection<SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow> collection = new ObservableCollection<SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow>();
+            OracleCommand cmd = null;
+            OracleDataReader reader = null;
             try
             {
-                OracleCommand cmd = new OracleCommand();
+                cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 if (SPSFileIndex < 0)
                 {
@@ -33,7 +35,7 @@ namespace GW_Model
                     "POINTDEPTH,SEISMICDATUM,UPHOLETIME,WATERDEPTH,MAPGRIDEASTING,MAPGRIDNORTHING," +
                     "SURFACEELEVATION,DAYOFYEAR,TIMEHHMMSS from SPS_R" + seismicId + "  where FIELD_GROUP_INDEX=" + SPSFileIndex;
                 }
-                OracleDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     dynamic sps = new SEWPF.DataManager.Info.SPSPagedCollectionView.MyDataRow();
@@ -63,6 +65,13 @@ namespace GW_Model
             {
                 errMsg = ex.Message;
                 return null;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
         }
 

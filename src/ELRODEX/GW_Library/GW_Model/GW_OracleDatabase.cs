@@ -36,9 +36,11 @@ namespace GW_Model
             errMsg = "";
             // 列表
             ObservableCollection<SPSPagedCollectionView.MyDataRow> items = new ObservableCollection<SPSPagedCollectionView.MyDataRow>();
+            OracleCommand sqlCmd = null;
+            OracleDataReader sqlReader = null;
             try
             {
-                OracleCommand sqlCmd = new OracleCommand();
+                sqlCmd = new OracleCommand();
                 sqlCmd.Connection = m_refConn;
                 //连接数据库需要，主要是查找数据库
                 //SPS_X中规约字段说明ID 编号 FIELDTAPENUMBER 磁带号 FIELDRECORDINCREMENT 野外记录号增量 INSTRUMENTCODE 仪器记录类型代码 LINENAME 线束号 POINTNUMBER (FLDSP14-016) 炮点号 FROMCHANNEL 起始道接收道编号 TOCHANNEL 终止道接收道编号 LINENAME_R 与此炮对应的接收线束号 FIELDRECORDNUMBER 野外记录号 FIELD_GROUP_INDEX //野外施工文件索引
@@ -61,7 +63,7 @@ namespace GW_Model
                 }
 
 
-                OracleDataReader sqlReader = sqlCmd.ExecuteReader();
+                sqlReader = sqlCmd.ExecuteReader();
                 while (sqlReader.Read())
                 {
                     dynamic row = new SPSPagedCollectionView.MyDataRow(); //新建一行数据
@@ -110,6 +112,13 @@ namespace GW_Model
                 errMsg = e.Message;
                 return null;
 
+            }
+            finally
+            {
+                if (sqlReader != null)
+                    sqlReader.Close();
+                if (sqlCmd != null)
+                    sqlCmd.Dispose();
             }
             return items; //返回存储连连接数据的列表
         } //getSPS_X_Info

@@ -48,8 +48,9 @@ namespace GW_Model
                 }
                 cmd.Dispose();
             }
-            catch
+            catch (Exception e)
             {
+                errMsg = e.Message;
             }
             return segyInfo;
         }
@@ -84,8 +85,9 @@ namespace GW_Model
                 List.ForEach(x => x.FieldGroupMinShotId = dic[x.FieldGroup]);
                 cmd.Dispose();
             }
-            catch
+            catch (Exception e)
             {
+                errMsg = e.Message;
             }
             return List;
         }
