@@ -27,6 +27,12 @@ namespace GW_Model.Tests
             objWavelet.setWaveletData(new List<float> { 0.5f, -0.5f });
             Assert.True(objWavelet.saveToDatabase());
             Assert.NotEqual(objInfo.m_nID, objWavelet.getWaveletInfo().m_nID);
+            // 写入失败（没有名字，消息框）返回 false
+            gw_wavelet_info objNoName = new gw_wavelet_info { m_nSurveyID = 64101, m_strGroupName = "G", m_nSampleNum = 1 };
+            List<float> lstOne = new List<float> { 1f };
+            bool bAdded = true;
+            Assert.NotEqual("", OracleTestData.closeMessageBoxes(() => bAdded = objAdapter.addWavelet(ref objNoName, ref lstOne)));
+            Assert.False(bAdded);
 
             List<gw_wavelet_info> lstInfo = new List<gw_wavelet_info>();
             Assert.True(objAdapter.getWaveletInfo(ref lstInfo));
@@ -88,8 +94,12 @@ namespace GW_Model.Tests
             Assert.True(objFault.contains(150, 150));
             Assert.False(objFault.contains(250, 150));
 
-            // 替换保留编号
+            // 替换保留编号；以已有编号再加入失败（消息框）返回 false
             objInfo.m_nFaultID = nF1;
+            bool bAdded = true;
+            int nSame;
+            Assert.NotEqual("", OracleTestData.closeMessageBoxes(() => bAdded = objAdapter.addFaultPolygon(objInfo, MySqlSurveyDataTests.points(1, 1, 2, 2), out nSame)));
+            Assert.False(bAdded);
             Assert.True(objAdapter.modifyFaultPolygon(objInfo, MySqlSurveyDataTests.points(100, 100, 200, 100, 150, 200)));
             List<gw_2d_point> lstData = new List<gw_2d_point>();
             Assert.True(objAdapter.getFaultPolygonData(64201, nF1, ref lstData));

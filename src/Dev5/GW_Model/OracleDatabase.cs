@@ -122,6 +122,7 @@ namespace GW_Model
             int nActivityID = -1;
             if (drSequence.Read())
                 nActivityID = drSequence.GetInt32(0);
+            drSequence.Close();
 
             if (nActivityID != -1)
             {
@@ -156,6 +157,7 @@ namespace GW_Model
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    return false;
                 }
             }
 
@@ -392,6 +394,7 @@ namespace GW_Model
                 int nActivityID = -1;
                 if (drSequence.Read())
                     nActivityID = drSequence.GetInt32(0);
+                drSequence.Close();
                 nFaultID = nActivityID;
             }
             else
@@ -436,6 +439,7 @@ namespace GW_Model
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.Message);
+                    return false;
                 }
             }
 
