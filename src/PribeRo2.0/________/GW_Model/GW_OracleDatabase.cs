@@ -19,13 +19,15 @@ namespace GW_Model
         {
             errMsg = "";
             List<SPSSegyInfo> segyInfo = new List<SPSSegyInfo>();
+            OracleCommand cmd = null;
+            OracleDataReader _ref = null;
             try
             {
-                OracleCommand cmd = new OracleCommand();
+                cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format(@"select SHOTID , TRACECOUNT,SEGYTRACE_IN_FILE,TRACEHASINFOCOUNT ,SEGYFILEIDX from SPS_SEGY{0} "
                     , SeismicId);
-                OracleDataReader _ref = cmd.ExecuteReader();
+                _ref = cmd.ExecuteReader();
                 while (_ref.Read())
                 {
                  
@@ -52,18 +54,27 @@ namespace GW_Model
             {
                 errMsg = e.Message;
             }
+            finally
+            {
+                if (_ref != null)
+                    _ref.Close();
+                if (cmd != null)
+                    cmd.Dispose();
+            }
             return segyInfo;
         }
         public override List<SPSXInfo> getSPSXInfos(int SeismicId, out string errMsg)
         {
             errMsg = "";
             List<SPSXInfo> List = new List<SPSXInfo>();
+            OracleCommand cmd = null;
+            OracleDataReader _ref = null;
             try
             {
-                OracleCommand cmd = new OracleCommand();
+                cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format(@"select G_FIELDRECORDNUMBER,FIELD_GROUP_INDEX,FIELDRECORDNUMBER from  SPS_X{0}    group by G_FIELDRECORDNUMBER,FIELD_GROUP_INDEX,FIELDRECORDNUMBER", SeismicId);
-                OracleDataReader _ref = cmd.ExecuteReader();
+                _ref = cmd.ExecuteReader();
                 Dictionary<int, int> dic = new Dictionary<int, int>();
                 while (_ref.Read())
                 {
@@ -88,6 +99,13 @@ namespace GW_Model
             catch (Exception e)
             {
                 errMsg = e.Message;
+            }
+            finally
+            {
+                if (_ref != null)
+                    _ref.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             return List;
         }
@@ -196,9 +214,11 @@ namespace GW_Model
         {
             errMsg = "";
             Dictionary<string, byte[]> d = new Dictionary<string, byte[]>();
+            OracleCommand cmd = null;
+            OracleDataReader _ref = null;
             try
             {
-                OracleCommand cmd = new OracleCommand();
+                cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 foreach (string name in fileNames)
                 {
@@ -206,7 +226,7 @@ namespace GW_Model
                         , seismicId);
                     cmd.Parameters.Clear();
                     cmd.Parameters.Add("FileName", name + "%");
-                    OracleDataReader _ref = cmd.ExecuteReader();
+                    _ref = cmd.ExecuteReader();
                     while (_ref.Read())
                     {
                         int length = _ref.GetInt32(1);
@@ -220,6 +240,7 @@ namespace GW_Model
                         catch 
                         { }
                     }
+                    _ref.Close();
                 }
                 cmd.Dispose();
             }
@@ -228,6 +249,13 @@ namespace GW_Model
                 errMsg = e.Message;
                 return null;
             }
+            finally
+            {
+                if (_ref != null)
+                    _ref.Close();
+                if (cmd != null)
+                    cmd.Dispose();
+            }
             return d;
         }
 
@@ -235,12 +263,14 @@ namespace GW_Model
         {
             errMsg = "";
             List<WellLoaderInfo> listWellLoader = new List<WellLoaderInfo>();
+            OracleCommand cmd = null;
+            OracleDataReader _ref = null;
             try
             {
-                OracleCommand cmd = new OracleCommand();
+                cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = @"select WELL_ID,WELL_UWI,PREFERRED_X_COORD_SURF,PREFERRED_Y_COORD_SURF,DEPTH_DATUM,TOP_DEPTH,BOTTOM_DEPTH from WELL_MASTER" + projId + @" ";
-                OracleDataReader _ref = cmd.ExecuteReader();
+                _ref = cmd.ExecuteReader();
                 while (_ref.Read())
                 {
                     WellLoaderInfo Info = new WellLoaderInfo();
@@ -259,6 +289,13 @@ namespace GW_Model
             {
                 errMsg = e.Message;
                 return null;
+            }
+            finally
+            {
+                if (_ref != null)
+                    _ref.Close();
+                if (cmd != null)
+                    cmd.Dispose();
             }
             return listWellLoader;
         }
