@@ -27,6 +27,12 @@ namespace GW_Model.Tests
             objWavelet.setWaveletData(new List<float> { 0.5f, -0.5f });
             Assert.True(objWavelet.saveToDatabase());
             Assert.NotEqual(objInfo.m_nID, objWavelet.getWaveletInfo().m_nID);
+            // 写入失败（没有名字，消息框）返回 false
+            gw_wavelet_info objNoName = new gw_wavelet_info { m_nSurveyID = 64101, m_strGroupName = "G", m_nSampleNum = 1 };
+            List<float> lstOne = new List<float> { 1f };
+            bool bAdded = true;
+            Assert.NotEqual("", OracleTestData.closeMessageBoxes(() => bAdded = objAdapter.addWavelet(ref objNoName, ref lstOne)));
+            Assert.False(bAdded);
 
             List<gw_wavelet_info> lstInfo = new List<gw_wavelet_info>();
             Assert.True(objAdapter.getWaveletInfo(ref lstInfo));
@@ -70,6 +76,13 @@ namespace GW_Model.Tests
             Assert.False(objAdapter.isExistedFaultPolygon(64201, "G", "F2"));
             ObservableCollection<FaultPolygonInfo> lstAll = objAdapter.getFaultPolygonData(64201);
             Assert.Equal(3, lstAll.Single(x => x.FaultName == "F2").PointData.Count);
+            // 坐标不为正的点不写入，也不留空位
+            lstImport = objAdapter.addFaultPolygon(new List<FaultPolygonInfo> { new FaultPolygonInfo { SurveyId = 64201, FaultName = "F3", PointNums = 3, GroupName = "H",
+                FaultPolygonType = "polygon", PointData = new List<PointInfo> { new PointInfo { X = 1, Y = 1 }, new PointInfo { X = 0, Y = 5 }, new PointInfo { X = 5, Y = 5 } } } }, out strErr);
+            FaultPolygonInfo objF3 = objAdapter.getFaultPolygonData(64201).Single(x => x.FaultName == "F3");
+            Assert.Equal(2, objF3.PointNums);
+            Assert.Equal(new[] { 1.0, 5.0 }, objF3.PointData.Select(x => x.X));
+            Assert.True(objAdapter.deleteFaultPolygon(64201, lstImport[0].FaultId));
 
             // 模型类按列出的信息读点，判断点是否在多边形内
             GW_FaultPolygon objFault = new GW_FaultPolygon();
@@ -81,8 +94,12 @@ namespace GW_Model.Tests
             Assert.True(objFault.contains(150, 150));
             Assert.False(objFault.contains(250, 150));
 
-            // 替换保留编号
+            // 替换保留编号；以已有编号再加入失败（消息框）返回 false
             objInfo.m_nFaultID = nF1;
+            bool bAdded = true;
+            int nSame;
+            Assert.NotEqual("", OracleTestData.closeMessageBoxes(() => bAdded = objAdapter.addFaultPolygon(objInfo, MySqlSurveyDataTests.points(1, 1, 2, 2), out nSame)));
+            Assert.False(bAdded);
             Assert.True(objAdapter.modifyFaultPolygon(objInfo, MySqlSurveyDataTests.points(100, 100, 200, 100, 150, 200)));
             List<gw_2d_point> lstData = new List<gw_2d_point>();
             Assert.True(objAdapter.getFaultPolygonData(64201, nF1, ref lstData));
@@ -144,6 +161,16 @@ namespace GW_Model.Tests
             Assert.Equal("FP2", lstPlane.Single().m_strName);
             objPlane.readFaultData();
             Assert.Empty(objPlane.FaultData);
+
+            // 断层段已删完的断层面也能删除；没有的断层面返回 false
+            gw_fault_plane_info objFP2 = lstPlane.Single();
+            Assert.True(objAdapter.getFaultSegmentInfo(643, 64301, ref lstSegment));
+            Assert.True(objAdapter.deleteFaultSegment("643", 64301, lstSegment.Single().m_nSegmentID, out strErr));
+            Assert.True(objAdapter.deleteFaultPlane("643", 64301, objFP2.m_nPlaneID, out strErr));
+            Assert.False(objAdapter.getFaultPlaneInfo(643, 64301, ref lstPlane));
+            Assert.False(objAdapter.deleteFaultPlane("643", 64301, objFP2.m_nPlaneID, out strErr));
+            Assert.True(objAdapter.addFaultSegmentBlob(643, 64301, 0, 'I', 140, 1, segment(1, 1, 800), 3, "FP3"));
+            Assert.True(objAdapter.getFaultPlaneInfo(643, 64301, ref lstPlane));
         }
     }
 }
