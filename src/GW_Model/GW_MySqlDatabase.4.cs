@@ -23,6 +23,7 @@ namespace GW_Model
             {
                 return false;
             }
+            MySqlDataReader re = null;
             try
             {
                 string strTable = "crossplotpolygon" + m_strProjectID;
@@ -32,7 +33,7 @@ namespace GW_Model
                 string strSql = string.Format("select * from {0} where POLYGON_GROUPNAME=@GROUPNAME", strTable);
                 refCommand.CommandText = strSql;
                 refCommand.Parameters.Add("@GROUPNAME", strGroup);
-                MySqlDataReader re = refCommand.ExecuteReader();
+                re = refCommand.ExecuteReader();
                 while (re.Read())
                 {
                     gw_cross_polygon polyTmp = new gw_cross_polygon();
@@ -164,6 +165,11 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+            }
+            finally
+            {
+                if (re != null)
+                    re.Close();
             }
             return lstPolygon.Count > 0;
         }
@@ -375,15 +381,17 @@ namespace GW_Model
             {
                 return false;
             }
-            //先删除该井的结论记录
-            deleteConclusion(nWellID, strName);
-
             string strTable = "well_interpet_conclusion" + m_strProjectID;
+            MySqlTransaction myTrans = null;
             try
             {
+                myTrans = m_refConn.BeginTransaction();
+                //先删除该井的结论记录
+                deleteConclusion(nWellID, strName);
 
                 MySqlCommand Command = new MySqlCommand();
                 Command.Connection = m_refConn;
+                Command.Transaction = myTrans;
                 for (int i = 0; i < lstData.Count; i++)
                 {
                     lstData[i].m_nWellID = nWellID;
@@ -407,15 +415,24 @@ namespace GW_Model
                     Command.Parameters.Add("@RESULTMAPID", lstData[i].m_nResultMapID);
                     Command.ExecuteNonQuery();
                 }
+                myTrans.Commit();
                 return true;
             }
             catch (MySqlException ex)
             {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
                 string strMsg = ex.Message;
                 return false;
             }
             catch (System.Exception ex1)
             {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
                 string strMsg = ex1.Message;
                 return false;
 
@@ -436,6 +453,7 @@ namespace GW_Model
                 return false;
             }
             lstData.Clear();
+            MySqlDataReader re = null;
             try
             {
                 string strTable = "well_interpet_conclusion" + m_strProjectID;
@@ -444,7 +462,7 @@ namespace GW_Model
                 string strSql = string.Format("select * from {0}  a left join {1} b on a.CONCLUSIONCODE = b.CODE where WELLID={2} and a.NAME=@NAME", strTable, typeTable, nWellID);
                 refCommand.CommandText = strSql;
                 refCommand.Parameters.Add("@NAME", strName);
-                MySqlDataReader re = refCommand.ExecuteReader();
+                re = refCommand.ExecuteReader();
                 while (re.Read())
                 {
                     gw_well_conclusion_data datatmp = new gw_well_conclusion_data();
@@ -545,6 +563,11 @@ namespace GW_Model
             }
             catch (System.Exception ex)
             {
+            }
+            finally
+            {
+                if (re != null)
+                    re.Close();
             }
             return lstData.Count > 0;
         }
@@ -755,12 +778,17 @@ namespace GW_Model
             }
             string strErr = "";
             string strTable = "InterpConclStandardSymbolConfig" + m_strProjectID;
-            cleanTableData(strTable, out strErr);
+            MySqlTransaction myTrans = null;
             try
             {
 
                 MySqlCommand Command = new MySqlCommand();
                 Command.Connection = m_refConn;
+                // 在事务中清空旧配置（truncate 会隐式提交，不能回滚）
+                myTrans = m_refConn.BeginTransaction();
+                Command.Transaction = myTrans;
+                Command.CommandText = "delete from " + strTable;
+                Command.ExecuteNonQuery();
                 string strSql = "";
                 for (int i = 0; i < lstData.Count; i++)
                 {
@@ -796,15 +824,24 @@ namespace GW_Model
                     Command.Parameters.Add("@MATH", lstData[i].Math);
                     Command.ExecuteNonQuery();
                 }
+                myTrans.Commit();
                 return true;
             }
             catch (MySqlException ex)
             {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
                 strErr = ex.Message;
                 return false;
             }
             catch (System.Exception ex1)
             {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
                 strErr = ex1.Message;
                 return false;
 

@@ -189,6 +189,10 @@ namespace GW_Model.Tests
             Assert.False(objDB.getCrossPlotPolygon("GR-DT", ref lstPolygon));
             Assert.True(objDB.getCrossPlotPolygonGroup(ref lstGroup));
             Assert.Equal("RHOB-NPHI", lstGroup.Single());
+            // 线色无法解析的多边形：读取失败后连接仍可用
+            TestDatabase.exec("insert into crossplotpolygon" + nProjectID + " (polygon_groupname, polygon_name, datablob, line_color) values ('BAD', 'p', x'0000000000000000', 'zz')", "gwt5_cross");
+            objDB.getCrossPlotPolygon("BAD", ref lstPolygon);
+            Assert.True(objDB.getCrossPlotPolygonGroup(ref lstGroup));
         }
 
         private static gw_deeplearn_model_info model(string strName, string strCategory, string strSource)

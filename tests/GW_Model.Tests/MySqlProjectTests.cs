@@ -49,6 +49,17 @@ namespace GW_Model.Tests
             // 再次打开不重复写入井类别
             Assert.True(objDB.openProject(""));
             Assert.Equal(nCategory, Convert.ToInt64(TestDatabase.scalar("select count(*) from well_category", "gwt_schema")));
+
+            // 建表、建过程的脚本失败（用户只有读权限）时打开失败
+            TestDatabase.exec("DROP DATABASE IF EXISTS gwt30_readonly; CREATE DATABASE gwt30_readonly; CREATE USER IF NOT EXISTS 'gwt30_ro'@'%' IDENTIFIED BY 'ro_pass'; " +
+                "GRANT SELECT ON gwt30_readonly.* TO 'gwt30_ro'@'%'", null);
+            GW_Database objReadOnly = GW_DatabaseFactory.createDatabase(GW_DATABASE_TYPE.MySQL);
+            objReadOnly.m_refService = TestDatabase.service("ro_pass");
+            objReadOnly.m_refService.m_strUser = "gwt30_ro";
+            objReadOnly.setDataBaseName("gwt30_readonly");
+            Assert.False(objReadOnly.openProject(""));
+            Assert.Contains("denied", objReadOnly.m_strError);
+            objReadOnly.closeConnect();
         }
 
         [Fact]

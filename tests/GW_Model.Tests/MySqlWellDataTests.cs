@@ -45,6 +45,9 @@ namespace GW_Model.Tests
             Assert.True(objDB.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 1000, 1, 2, 3), log(nW1, "DT", 1000, 5, 6) }, out strErr));
             // 同名曲线（不分大小写）再导入时替换旧的
             Assert.True(objDB.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "gr", 1000, 1, 2, 3, 4) }, out strErr));
+            // 一条曲线写入失败（名称超长）时报错，已删的同名旧曲线恢复
+            Assert.False(objDB.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "GR", 1000, 9, 9), log(nW1, new string('x', 200), 1000, 1, 2) }, out strErr));
+            Assert.NotEqual("", strErr);
             List<LogCurveInfo> lstLog = objDB.getLogCurveInfo(nProjectID, nW1, out strErr);
             Assert.Equal(new[] { "DT", "gr" }, lstLog.Select(x => x.Name).OrderBy(x => x));
             LogCurveInfo objGR = lstLog.Single(x => x.Name == "gr");
@@ -89,6 +92,8 @@ namespace GW_Model.Tests
             TDCurveInfo objTD = objDB.getTDCurveInfo(nProjectID, nW1, out strErr).Single();
             Assert.Equal(arrTD, objTD.Data);
             Assert.Equal(32, objTD.DataNum);
+            Assert.False(objDB.importTimeDataCurveData(nProjectID, new TDCurveInfo { WellId = nW1, Data = null }, out strErr));
+            Assert.NotEqual("", strErr);
             Assert.True(objDB.deleteTimeDataCurveData(nProjectID, new TDCurveInfo { WellId = nW1 }, out strErr));
             Assert.Empty(objDB.getTDCurveInfo(nProjectID, nW1, out strErr));
 
@@ -168,6 +173,14 @@ namespace GW_Model.Tests
             Assert.True(objDB.importLogCurveData(nProjectID, new List<LogCurveData> { log(nW1, "RT", 2000, 7, 8, 9) }, out strErr));
             Assert.True(objDB.getWellLogInfo(nW1, "RT", ref objInfo));
             Assert.True(objDB.getWellLogData(objInfo.m_nID, ref lstData));
+            Assert.Equal(new float[] { 7, 8, 9 }, lstData);
+            Assert.False(objDB.getWellLogData(nProjectID, nDT + 100, ref lstData));
+            Assert.False(objDB.getWellLogData(nDT + 100, ref lstData));
+            // 记录的字节数超过数据块长度时失败，连接仍可用
+            TestDatabase.exec("insert into log_curve_data" + nProjectID + " (vid, bytes_used, blob_data) values (9001, 12, x'0000803F')", "gwt4_log");
+            Assert.False(objDB.getWellLogData(nProjectID, 9001, ref lstData));
+            Assert.False(objDB.getWellLogData(9001, ref lstData));
+            Assert.True(objDB.getWellLogData(nProjectID, objInfo.m_nID, ref lstData));
             Assert.Equal(new float[] { 7, 8, 9 }, lstData);
         }
 
@@ -326,6 +339,20 @@ namespace GW_Model.Tests
             Assert.True(objDB.getTimeDepth(nW1, nID, ref lstRead));
             Assert.Equal(new[] { 0f, 500f }, lstRead.Select(x => x.m_fTime));
             Assert.False(objDB.addTimeDepth(objInfo, new List<gw_time_depth_data>(), out nNewID));
+            // 写入失败（深度方式超长）时报错，替换时保留原记录
+            gw_time_depth_info objBad = new gw_time_depth_info { m_nID = nID, m_nWellID = nW1, m_strName = "TD2", m_strDepthMode = new string('x', 40), m_nTimeUnit = 1, m_nDepthUnit = 1 };
+            Assert.False(objDB.modifyTimeDepth(objBad, lstData, out nNewID));
+            Assert.True(objDB.getTimeDepth(nW1, nID, ref lstRead));
+            Assert.Equal(new[] { 0f, 500f }, lstRead.Select(x => x.m_fTime));
+            objBad.m_nID = -1;
+            Assert.False(objDB.addTimeDepth(objBad, lstData, out nNewID));
+            // 未打开项目时没有时深表，删除失败
+            GW_Database objNoProject = GW_DatabaseFactory.createDatabase(GW_DATABASE_TYPE.MySQL);
+            objNoProject.m_refService = TestDatabase.service();
+            objNoProject.setDataBaseName("gwt4_timedepth");
+            Assert.True(objNoProject.openProject(""));
+            Assert.False(objNoProject.deleteTimeDepth(objInfo));
+            objNoProject.closeConnect();
 
             Assert.True(objDB.deleteTimeDepth(objInfo));
             Assert.False(objDB.getTimeDepthInfo(nW1, ref lstInfo));
@@ -392,6 +419,12 @@ namespace GW_Model.Tests
             Assert.Equal("K2", lstWafer.Single().m_strName);
             Assert.True(objDB.deleteWellCoreWafer(nW1));
             Assert.False(objDB.getWellCoreWafer(nW1, ref lstWafer));
+
+            // 没有组名的岩心照片：读组名失败后连接仍可用
+            TestDatabase.exec(string.Format("insert into corewafer{0} (wellid, groupname, name, depth, datapath) values ({1}, null, 'K3', 1, '/core/3.jpg'), ({1}, 'C4', 'K4', 2, '/core/4.jpg')",
+                nProjectID, nW1), "gwt4_images");
+            objDB.getWellCoreWaferGroupInfo(nW1, ref lstGroup);
+            Assert.True(objDB.getWellCoreWafer(nW1, "C4", ref lstWafer));
         }
 
         internal static gw_well_conclusion_data conclusion(int nSerial, int nCode, float fTop, float fBottom)
@@ -411,6 +444,10 @@ namespace GW_Model.Tests
             lstData = new List<gw_well_conclusion_data> { conclusion(1, 101, 1000, 1020) };
             Assert.True(objDB.saveConclusionData(nW1, "R1", ref lstData));
             Assert.True(objDB.saveConclusionData(nW1, "R2", ref lstData));
+            // 写入中途失败（版本号超长）时不丢旧结论
+            List<gw_well_conclusion_data> lstBad = new List<gw_well_conclusion_data> { conclusion(1, 102, 1000, 1005), conclusion(2, 103, 1005, 1010) };
+            lstBad[1].m_strVersion = new string('v', 80);
+            Assert.False(objDB.saveConclusionData(nW1, "R1", ref lstBad));
             List<gw_well_conclusion_data> lstEmpty = new List<gw_well_conclusion_data>();
             Assert.False(objDB.saveConclusionData(nW1, "R3", ref lstEmpty));
 
@@ -500,6 +537,14 @@ namespace GW_Model.Tests
             Assert.Equal(2, lstRead.Count);
             lstClass[1].Code = 101;
             Assert.False(objDB.saveConclusionClass(ref lstClass));
+            Assert.True(objDB.getConclusionClass(ref lstRead));
+            Assert.Equal(2, lstRead.Count);
+            // 颜色无法解析的记录：读取失败后连接仍可用
+            TestDatabase.exec("insert into interpconclstandardsymbolconfig" + nProjectID + " (name, color, type, code, groupname) values ('bad', 'zz', 3, 301, 'G3')", "gwt4_classes");
+            objDB.getConclusionClass(ref lstRead);
+            Assert.True(objDB.getConclusionClass(1, "G1", ref lstRead));
+            objDB.getConclusionClass(3, "G3", ref lstRead);
+            Assert.True(objDB.getConclusionGroup(1, ref lstGroup));
 
             List<gw_conclusion_type> lstType = new List<gw_conclusion_type>();
             Assert.True(objDB.getConclusionType(ref lstType));
@@ -511,6 +556,9 @@ namespace GW_Model.Tests
             lstMineral = new List<gw_well_minerals> { new gw_well_minerals { ID = -1, Name = "白云石", K = 94.9f, Roh = 2.87f, Type = 1, Color = Color.Pink, CodeID = 4 },
                 new gw_well_minerals { ID = 9, Name = "石膏", K = 42, Roh = 2.35f, Type = 1, Color = Color.FromArgb(255, 1, 2, 3), CodeID = 5 } };
             Assert.True(objDB.saveMinerals(ref lstMineral));
+            // 写入中途失败（编号重复）时保留原有矿物
+            List<gw_well_minerals> lstDup = new List<gw_well_minerals> { new gw_well_minerals { ID = 20, Name = "A", CodeID = 6 }, new gw_well_minerals { ID = 20, Name = "B", CodeID = 7 } };
+            Assert.False(objDB.saveMinerals(ref lstDup));
             Assert.True(objDB.getMinerals(ref lstMineral));
             Assert.Equal(new[] { "白云石", "石膏" }, lstMineral.Select(x => x.Name).OrderBy(x => x));
             Assert.Equal(9, lstMineral.Single(x => x.Name == "石膏").ID);

@@ -157,7 +157,7 @@ namespace GW_Model
 
         public override bool createTablesOfDataBase(string strDB)
         {
-            bool bRet = false;
+            bool bRet = true;
 
             // 先创建表结构
             string strExePath = Application.ExecutablePath;
@@ -166,43 +166,43 @@ namespace GW_Model
             /////////////////////
             // 创建过程
             string strFile = strPath + Path.DirectorySeparatorChar + "prc/GETPICKID.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/ADD_NEW_INTP_GROUP.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/CREATE_FAULT_TABLES.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/CREATE_PROJECT.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/CREATE_SURVEY.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/DELOBJECT.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/DROP_INTP_GROUP.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/DROP_PROJECT.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/DROP_SURVEY.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/DROP_FAULT_TABLES.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/INSERT_PICK.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/CREATE_RANDOMLINE.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
             strFile = strPath + Path.DirectorySeparatorChar + "prc/CREATE_DL_MODEL.sql";
-            bRet = execSqlFile(strFile, "\r\n");
+            bRet &= execSqlFile(strFile, "\r\n");
 
 
             ///////////////////////////////
@@ -210,21 +210,22 @@ namespace GW_Model
             if (!existTable("PROJECTS"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createProjectsTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("SURVEYS"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createSurveysTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("WELL_CATEGORY"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createWellCategoryTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bool bCreated = execSqlFile(strFile, "\r\n");
+                bRet &= bCreated;
 
-                if (bRet)
+                if (bCreated)
                 {
                     //解析图标库，创建井类型
                     loadWellCategory();
@@ -234,37 +235,37 @@ namespace GW_Model
             if (!existTable("UNIT_CODE"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createUnitCodeTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("curve_unit_relation"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createCurveUnitRelationTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("conclusion_type"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createConclusionTypeTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("mineraltypes"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createMineralTypesTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("lithologies"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createLithologiesTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             if (!existTable("minerals"))
             {
                 strFile = strPath + Path.DirectorySeparatorChar + "sql/createMineralsTable.sql";
-                bRet = execSqlFile(strFile, "\r\n");
+                bRet &= execSqlFile(strFile, "\r\n");
             }
 
             // 如果是项目创建数据库时，还需要创建以项目ID为后缀的表名
@@ -273,18 +274,18 @@ namespace GW_Model
                 if (!existTable("randomline" + m_strProjectID))
                 {
                     MySqlParameter[] prcParas = { new MySqlParameter("@prjId", m_strProjectID) };
-                    bRet = callProcedure("CREATE_RANDOMLINE", prcParas);
+                    bRet &= callProcedure("CREATE_RANDOMLINE", prcParas);
                 }
 
                 if (!existTable("dl_model" + m_strProjectID))
                 {
                     MySqlParameter[] prcParas = { new MySqlParameter("@prjId", m_strProjectID) };
-                    bRet = callProcedure("CREATE_DL_MODEL", prcParas);
+                    bRet &= callProcedure("CREATE_DL_MODEL", prcParas);
                 }
             }
 
 
-            return true;
+            return bRet;
         }
 
 
@@ -472,6 +473,7 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
+                m_strError = ex.Message;
                 bRet = false;
             }
 
@@ -496,6 +498,7 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
+                m_strError = ex.Message;
                 return false;
             }
         }
@@ -717,12 +720,13 @@ namespace GW_Model
         {
             errMsg = "";
 
+            MySqlDataReader m_reader = null;
             try
             {
                 string strCmd = "";
                 strCmd = string.Format(" select id, name, ip, createdate, note, status from nwgi_servers order by id");
                 MySqlCommand cmd = new MySqlCommand(strCmd, m_refConn);
-                MySqlDataReader m_reader = cmd.ExecuteReader();
+                m_reader = cmd.ExecuteReader();
 
                 List<NWGIBaseObj.Item.ServerEntity> retList = new List<NWGIBaseObj.Item.ServerEntity>();
 
@@ -749,6 +753,11 @@ namespace GW_Model
             {
                 errMsg = ex.Message;
                 return null;
+            }
+            finally
+            {
+                if (m_reader != null)
+                    m_reader.Close();
             }
         }
 

@@ -479,6 +479,7 @@ namespace GW_Model
         public override bool importLogCurveData(int projId, List<LogCurveData> logCurveDataList, out string errMsg)
         {
             errMsg = "";
+            MySqlTransaction myTrans = null;
             try
             {
                 if (logCurveDataList == null || logCurveDataList.Count == 0)
@@ -492,6 +493,9 @@ namespace GW_Model
                 int logId = 0;
                 int vId = 0;
 
+                // 先删后写的每条曲线在同一事务中，失败时恢复旧曲线
+                myTrans = m_refConn.BeginTransaction();
+                command.Transaction = myTrans;
 
                 foreach (LogCurveData lcd in logCurveDataList)
                 {
@@ -538,6 +542,7 @@ namespace GW_Model
 
                         if (unCompress == null)
                         {
+                            myTrans.Rollback();
                             errMsg = "曲线数据为空.";
                             return false;
                         }
@@ -561,9 +566,12 @@ namespace GW_Model
                     }
                     catch (Exception ex)
                     {
-
+                        myTrans.Rollback();
+                        errMsg = ex.Message;
+                        return false;
                     }
                 }
+                myTrans.Commit();
                 command.Dispose();
                 return true;
             }
@@ -677,6 +685,8 @@ namespace GW_Model
                 }
                 catch (Exception ex)
                 {
+                    errMsg = ex.Message;
+                    return false;
                 }
                 
 

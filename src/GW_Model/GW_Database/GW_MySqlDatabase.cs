@@ -20,6 +20,7 @@ namespace GW_Model
 
             lstGroup.Clear();
 
+            MySqlDataReader objReader = null;
             try
             {
                 MySqlCommand objCommand = m_refConn.CreateCommand();
@@ -28,7 +29,7 @@ namespace GW_Model
 
                 objCommand.CommandText = strSql;
 
-                MySqlDataReader objReader = objCommand.ExecuteReader();
+                objReader = objCommand.ExecuteReader();
                 while (objReader.Read())
                 {
                     string strGroupName = objReader.GetString("groupname");
@@ -38,6 +39,11 @@ namespace GW_Model
             }
             catch (Exception e)
             {
+            }
+            finally
+            {
+                if (objReader != null)
+                    objReader.Close();
             }
 
             return (lstGroup.Count > 0);
@@ -54,6 +60,7 @@ namespace GW_Model
 
             lstWellCoreWafer.Clear();
 
+            MySqlDataReader objReader = null;
             try
             {
                 MySqlCommand objCommand = m_refConn.CreateCommand();
@@ -62,7 +69,7 @@ namespace GW_Model
 
                 objCommand.CommandText = strSql;
 
-                MySqlDataReader objReader = objCommand.ExecuteReader();
+                objReader = objCommand.ExecuteReader();
                 while (objReader.Read())
                 {
                     GW_Util.gw_well_core_wafer wcwInfo;
@@ -117,6 +124,11 @@ namespace GW_Model
             }
             catch (Exception e)
             {
+            }
+            finally
+            {
+                if (objReader != null)
+                    objReader.Close();
             }
 
             return (lstWellCoreWafer.Count > 0);
@@ -133,6 +145,7 @@ namespace GW_Model
 
             lstWellCoreWafer.Clear();
 
+            MySqlDataReader objReader = null;
             try
             {
                 MySqlCommand objCommand = m_refConn.CreateCommand();
@@ -142,7 +155,7 @@ namespace GW_Model
                 objCommand.CommandText = strSql;
                 objCommand.Parameters.AddWithValue("@groupName", strGroup ?? "");
 
-                MySqlDataReader objReader = objCommand.ExecuteReader();
+                objReader = objCommand.ExecuteReader();
                 while (objReader.Read())
                 {
                     GW_Util.gw_well_core_wafer wcwInfo;
@@ -198,6 +211,11 @@ namespace GW_Model
             }
             catch (Exception e)
             {
+            }
+            finally
+            {
+                if (objReader != null)
+                    objReader.Close();
             }
 
             return (lstWellCoreWafer.Count > 0);
@@ -324,6 +342,7 @@ namespace GW_Model
 
             refWellDev.clearWellDeviation();
 
+            MySqlDataReader objReader = null;
             try
             {
                 MySqlCommand objCommand = m_refConn.CreateCommand();
@@ -332,7 +351,7 @@ namespace GW_Model
 
                 objCommand.CommandText = strSql;
 
-                MySqlDataReader objReader = objCommand.ExecuteReader();
+                objReader = objCommand.ExecuteReader();
                 while (objReader.Read())
                 {
                     objReader.GetFloat("depth_from");
@@ -357,6 +376,11 @@ namespace GW_Model
             }
             catch (Exception e)
             {
+            }
+            finally
+            {
+                if (objReader != null)
+                    objReader.Close();
             }
 
             if (refWellDev.getWellDeviationCount() > 0)

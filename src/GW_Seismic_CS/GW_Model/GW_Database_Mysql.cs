@@ -16,13 +16,14 @@ namespace GW_Model
             if (lstData == null || m_strProjectID.Length == 0)
                 return false;
             lstData.Clear();
+            MySqlDataReader nReader = null;
             try
             {
                 string strTableName = "InterpConclStandardSymbolConfig" + m_strProjectID;
                 string strText = "select * from " + strTableName;
                 MySqlCommand commandSelect = m_refConn.CreateCommand();
                 commandSelect.CommandText = strText;
-                MySqlDataReader nReader = commandSelect.ExecuteReader();
+                nReader = commandSelect.ExecuteReader();
                 while (nReader.Read())
                 {
                     gw_well_conclusion_class data = new gw_well_conclusion_class();
@@ -82,6 +83,11 @@ namespace GW_Model
             catch (Exception e)
             {
                 _ = e.Message;
+            }
+            finally
+            {
+                if (nReader != null)
+                    nReader.Close();
             }
             return (lstData.Count > 0);
         }
@@ -91,6 +97,7 @@ namespace GW_Model
             if (lstData == null || m_strProjectID.Length == 0)
                 return false;
             lstData.Clear();
+            MySqlDataReader nReader = null;
             try
             {
                 string strTableName = "InterpConclStandardSymbolConfig" + m_strProjectID;
@@ -98,7 +105,7 @@ namespace GW_Model
                 MySqlCommand commandSelect = m_refConn.CreateCommand();
                 commandSelect.CommandText = strText;
                 commandSelect.Parameters.AddWithValue("@GROUPNAME", strGroup);
-                MySqlDataReader nReader = commandSelect.ExecuteReader();
+                nReader = commandSelect.ExecuteReader();
                 while (nReader.Read())
                 {
                     gw_well_conclusion_class data = new gw_well_conclusion_class();
@@ -159,6 +166,11 @@ namespace GW_Model
             {
                 _ = e.Message;
             }
+            finally
+            {
+                if (nReader != null)
+                    nReader.Close();
+            }
             return (lstData.Count > 0);
         }
         //得到解释结论的代码与颜色
@@ -167,13 +179,14 @@ namespace GW_Model
             if (dicCodeAndColor == null || m_strProjectID.Length == 0)
                 return false;
             dicCodeAndColor.Clear();
+            MySqlDataReader nReader = null;
             try
             {
                 string strTableName = "InterpConclStandardSymbolConfig" + m_strProjectID;
                 string strText = string.Format("select CODE,COLOR  from {0} ", strTableName);
                 MySqlCommand commandSelect = m_refConn.CreateCommand();
                 commandSelect.CommandText = strText;
-                MySqlDataReader nReader = commandSelect.ExecuteReader();
+                nReader = commandSelect.ExecuteReader();
                 while (nReader.Read())
                 {
                   
@@ -200,6 +213,11 @@ namespace GW_Model
             catch (Exception e)
             {
                 _ = e.Message;
+            }
+            finally
+            {
+                if (nReader != null)
+                    nReader.Close();
             }
             return (dicCodeAndColor.Count > 0);
         }
@@ -245,13 +263,14 @@ namespace GW_Model
             if (lstData == null)
                 return false;
             lstData.Clear();
+            MySqlDataReader nReader = null;
             try
             {
                 string strTableName = "minerals";
                 string strText = "select * from " + strTableName;
                 MySqlCommand commandSelect = m_refConn.CreateCommand();
                 commandSelect.CommandText = strText;
-                MySqlDataReader nReader = commandSelect.ExecuteReader();
+                nReader = commandSelect.ExecuteReader();
                 while (nReader.Read())
                 {
                     gw_well_minerals data = new gw_well_minerals();
@@ -317,6 +336,11 @@ namespace GW_Model
             {
                 _ = e.Message;
             }
+            finally
+            {
+                if (nReader != null)
+                    nReader.Close();
+            }
             return (lstData.Count > 0);
         }
         public override bool saveMinerals( ref List<gw_well_minerals> lstData)
@@ -327,11 +351,16 @@ namespace GW_Model
                 return false;
             string strError = "";
             string strTableName = "minerals";
-            cleanTableData(strTableName, out strError);
+            MySqlTransaction myTrans = null;
             try
             {
                 MySqlCommand commandInsert = new MySqlCommand();
                 commandInsert.Connection = m_refConn;
+                // 在事务中清空旧记录（truncate 会隐式提交，不能回滚）
+                myTrans = m_refConn.BeginTransaction();
+                commandInsert.Transaction = myTrans;
+                commandInsert.CommandText = "delete from " + strTableName;
+                commandInsert.ExecuteNonQuery();
 
                 String strSqlInsert = "";
                 for (int i = 0; i < lstData.Count; i++)
@@ -360,15 +389,24 @@ namespace GW_Model
                     commandInsert.Parameters.Add("@CODEID", lstData[i].CodeID);
                     commandInsert.ExecuteNonQuery();
                 }
+                myTrans.Commit();
                 return true;
             }
             catch (MySql.Data.MySqlClient.MySqlException e)
             {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
                 strError = e.Message;
                 return false;
             }
             catch (Exception e)
             {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
                 strError = e.Message;
                 return false;
             }

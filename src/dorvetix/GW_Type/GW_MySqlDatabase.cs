@@ -210,13 +210,14 @@ namespace GW_Model
                 return false;
             }
             lstWellLog.Clear();
-            bool bExisted = true;
+            bool bExisted = false;
+            MySqlDataReader pDataReader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strSQL = "select bytes_used, blob_data from LOG_CURVE_DATA" + nProjectID.ToString() + " where vid ="+nLogID.ToString();
                 cmd.CommandText = strSQL;
-                MySqlDataReader pDataReader = cmd.ExecuteReader();
+                pDataReader = cmd.ExecuteReader();
                 int i = 0;
                 while (pDataReader.Read())
                 {
@@ -248,7 +249,13 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
-               
+                m_strError = ex.Message;
+                bExisted = false;
+            }
+            finally
+            {
+                if (pDataReader != null)
+                    pDataReader.Close();
             }
             return bExisted;
         }
@@ -263,13 +270,14 @@ namespace GW_Model
                 return false;
             }
             lstWellLog.Clear();
-            bool bExisted = true;
+            bool bExisted = false;
+            MySqlDataReader pDataReader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strSQL = "select bytes_used, blob_data from LOG_CURVE_DATA" + m_strProjectID + " where vid =" + nLogID.ToString();
                 cmd.CommandText = strSQL;
-                MySqlDataReader pDataReader = cmd.ExecuteReader();
+                pDataReader = cmd.ExecuteReader();
                 int i = 0;
                 while (pDataReader.Read())
                 {
@@ -294,13 +302,20 @@ namespace GW_Model
                         float fValue = BitConverter.ToSingle(pszBuf, i);
                         lstWellLog.Add(fValue);
                     }
+                    bExisted = true;
                     break;
                 }
                 pDataReader.Close();
             }
             catch (Exception ex)
             {
-                
+                m_strError = ex.Message;
+                bExisted = false;
+            }
+            finally
+            {
+                if (pDataReader != null)
+                    pDataReader.Close();
             }
             return bExisted;
         }

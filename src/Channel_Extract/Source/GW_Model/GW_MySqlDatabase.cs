@@ -17,12 +17,13 @@ namespace GW_Model
                 return false;
 
             lstWellInfo.Clear();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand objComm = m_refConn.CreateCommand();
                 string strSQL = string.Format("select * from WELL_MASTER{0}", m_strProjectID);
                 objComm.CommandText = strSQL;
-                MySqlDataReader reader = objComm.ExecuteReader();
+                reader = objComm.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -70,6 +71,11 @@ namespace GW_Model
             catch (Exception ex)
             {
                 return false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
 
             return (lstWellInfo.Count > 0 );
@@ -83,12 +89,13 @@ namespace GW_Model
                 return false;
 
             lstWellInfo.Clear();
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand objComm = m_refConn.CreateCommand();
                 string strSQL = string.Format("select * from WELL_MASTER{0} a left join wellgroup_well_relation{1} b on a.id = b.well_id where wellGroup_id={2}", m_strProjectID, m_strProjectID,nWellGroupID);
                 objComm.CommandText = strSQL;
-                MySqlDataReader reader = objComm.ExecuteReader();
+                reader = objComm.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -137,6 +144,11 @@ namespace GW_Model
             {
                 return false;
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
 
             return (lstWellInfo.Count > 0);
         }
@@ -147,12 +159,13 @@ namespace GW_Model
                 return false;
 
             bool bGet = false;
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand objComm = m_refConn.CreateCommand();
                 string strSQL = "select * from WELL_MASTER" + nProjectID.ToString() + " a left join well_category b on a.symbol_code = b.c_id where id =" + nWellID.ToString();
                 objComm.CommandText = strSQL;
-                MySqlDataReader reader = objComm.ExecuteReader();
+                reader = objComm.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -188,6 +201,11 @@ namespace GW_Model
             {
 
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+            }
             return bGet;
         }
 
@@ -197,12 +215,13 @@ namespace GW_Model
                 return false;
 
             bool bGet = false;
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand objComm = m_refConn.CreateCommand();
                 string strSQL = "select * from WELL_MASTER" + m_strProjectID + " where id =" + nWellID.ToString();
                 objComm.CommandText = strSQL;
-                MySqlDataReader reader = objComm.ExecuteReader();
+                reader = objComm.ExecuteReader();
 
                 while (reader.Read())
                 {
@@ -250,6 +269,11 @@ namespace GW_Model
             catch (Exception ex)
             {
 
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return bGet;
         }

@@ -23,13 +23,14 @@ namespace GW_Model
             lstTimeDepth.Clear();
             bool bSucc = true;
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strCommand = "select * from TIME_DEPTH_CURVE" + nProjectID.ToString() + " where well_id = " + nWellID.ToString() + " and time_depth_id = " + nTimeDepthID.ToString();
                 cmd.CommandText = strCommand;
 
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     int nTimeUnit = reader.GetInt32("time_unit"); // enum
@@ -61,8 +62,15 @@ namespace GW_Model
                 reader.Close();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_strError = ex.Message;
+                bSucc = false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return bSucc;
         }
@@ -80,13 +88,14 @@ namespace GW_Model
             lstTimeDepth.Clear();
             bool bSucc = true;
 
+            MySqlDataReader reader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strCommand = "select * from TIME_DEPTH_CURVE" + m_strProjectID + " where well_id = " + nWellID.ToString() + " and time_depth_id = " + nTimeDepthID.ToString();
                 cmd.CommandText = strCommand;
 
-                MySqlDataReader reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
                     int nTimeUnit = reader.GetInt32("time_unit"); // enum
@@ -117,8 +126,15 @@ namespace GW_Model
                 reader.Close();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_strError = ex.Message;
+                bSucc = false;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return bSucc;
         }
@@ -209,11 +225,13 @@ namespace GW_Model
                     cmd.ExecuteNonQuery();
 
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    m_strError = ex.Message;
+                    return false;
                 }
             }
-            return true;
+            return nID != -1;
         }
 
 
@@ -231,16 +249,38 @@ namespace GW_Model
                 cmd.ExecuteNonQuery();
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_strError = ex.Message;
             }
-            return true;
+            return false;
         }
 
         public override bool modifyTimeDepth(gw_time_depth_info objInfo, List<gw_time_depth_data> lstData, out int nID)
         {
-            deleteTimeDepth(objInfo);
-            return addTimeDepth(objInfo, lstData, out nID);
+            nID = objInfo.m_nID;
+            // 删除与写入在同一事务中，写入失败时恢复原记录
+            MySqlTransaction myTrans = null;
+            try
+            {
+                myTrans = m_refConn.BeginTransaction();
+                if (deleteTimeDepth(objInfo) && addTimeDepth(objInfo, lstData, out nID))
+                {
+                    myTrans.Commit();
+                    return true;
+                }
+                myTrans.Rollback();
+                return false;
+            }
+            catch (Exception ex)
+            {
+                if (myTrans != null)
+                {
+                    myTrans.Rollback();
+                }
+                m_strError = ex.Message;
+                return false;
+            }
         }
 
         public override bool isExistedTimeDepth(int nWellID, string strName)
