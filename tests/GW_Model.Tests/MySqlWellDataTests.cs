@@ -112,6 +112,11 @@ namespace GW_Model.Tests
             Assert.True(objDB.importPickHeadInfo(nProjectID, picks(nW1), out strErr));
             Assert.True(objDB.deletePickHeaderInfo(nProjectID, objW1, out strErr));
             Assert.Empty(objDB.getWellManageInfo(nProjectID, nW1, out strErr));
+
+            // 没有数据块的时深记录：读取失败后连接仍可用
+            TestDatabase.exec("insert into time_depth_curve" + nProjectID + " (well_id, time_depth_name) values (" + nW1 + ", 'TD0')", "gwt4_manager_td");
+            objDB.getTDCurveInfo(nProjectID, nW1, out strErr);
+            Assert.True(objDB.deleteTimeDataCurveData(nProjectID, new TDCurveInfo { WellId = nW1 }, out strErr), strErr);
         }
 
         [Fact]
@@ -420,10 +425,12 @@ namespace GW_Model.Tests
             Assert.True(objDB.deleteWellCoreWafer(nW1));
             Assert.False(objDB.getWellCoreWafer(nW1, ref lstWafer));
 
-            // 没有组名的岩心照片：读组名失败后连接仍可用
-            TestDatabase.exec(string.Format("insert into corewafer{0} (wellid, groupname, name, depth, datapath) values ({1}, null, 'K3', 1, '/core/3.jpg'), ({1}, 'C4', 'K4', 2, '/core/4.jpg')",
-                nProjectID, nW1), "gwt4_images");
+            // 没有组名的岩心照片、图像：读组名失败后连接仍可用
+            TestDatabase.exec(string.Format("insert into corewafer{0} (wellid, groupname, name, depth, datapath) values ({1}, null, 'K3', 1, '/core/3.jpg'), ({1}, 'C4', 'K4', 2, '/core/4.jpg');" +
+                "insert into imagelog{0} (wellid, groupname, name, datapath) values ({1}, null, 'I5', '/img/5.png')", nProjectID, nW1), "gwt4_images");
             objDB.getWellCoreWaferGroupInfo(nW1, ref lstGroup);
+            Assert.True(objDB.getWellCoreWafer(nW1, "C4", ref lstWafer));
+            objDB.getWellLogImageGroupInfo(nW1, ref lstGroup);
             Assert.True(objDB.getWellCoreWafer(nW1, "C4", ref lstWafer));
         }
 

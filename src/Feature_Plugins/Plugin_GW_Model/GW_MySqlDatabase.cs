@@ -401,13 +401,14 @@ namespace GW_Model
         {
             errMsg="";
             List<TDCurveInfo> retList = new List<TDCurveInfo>();
+            MySqlDataReader dataReader = null;
             try
             {
                 MySqlCommand command = new MySqlCommand();
                 command.Connection = m_refConn;
 
                 command.CommandText = string.Format("select  DEPTH_MODE,TIME_DEPTH_NAME,TOTAL_SAMPLES,DATA from TIME_DEPTH_CURVE{0} where WELL_ID={1}", projId, wellId);
-                MySqlDataReader dataReader = command.ExecuteReader();
+                dataReader = command.ExecuteReader();
                 int itr=1;
                 while (dataReader.Read())
                 {
@@ -427,6 +428,11 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
+            }
+            finally
+            {
+                if (dataReader != null)
+                    dataReader.Close();
             }
             return retList;
         }

@@ -691,13 +691,14 @@ namespace GW_Model
             if (lstInfo == null)
                 return false;
             lstInfo.Clear();
+            MySqlDataReader nReader = null;
             try
             {
                 MySqlCommand commandSelect = m_refConn.CreateCommand();
                 string strText = string.Format("select id,node_num,name,LINECOLOR,LINEWIDTH,LINESTYLE from randomline{0}",
                     m_strProjectID);
                 commandSelect.CommandText = strText;
-                MySqlDataReader nReader = commandSelect.ExecuteReader();
+                nReader = commandSelect.ExecuteReader();
                 while (nReader.Read())
                 {
                     if (!nReader.IsDBNull(nReader.GetOrdinal("id")))
@@ -744,6 +745,11 @@ namespace GW_Model
             catch (Exception e)
             {
                 _ = e.Message;
+            }
+            finally
+            {
+                if (nReader != null)
+                    nReader.Close();
             }
             if (lstInfo.Count > 0)
                 return true;

@@ -711,12 +711,13 @@ namespace GW_Model
                 return false;
             }
             lstGroup.Clear();
+            MySqlDataReader pDataReader = null;
             try
             {
                 MySqlCommand cmd = m_refConn.CreateCommand();
                 string strSQL = string.Format("select distinct groupname from imagelog{0} where wellid={1}",m_strProjectID, nWellID);
                 cmd.CommandText = strSQL;
-                MySqlDataReader pDataReader = cmd.ExecuteReader();
+                pDataReader = cmd.ExecuteReader();
                 while (pDataReader.Read())
                 {
                     string strName = pDataReader.GetString("groupname");
@@ -727,6 +728,11 @@ namespace GW_Model
             catch (Exception ex)
             {
                 
+            }
+            finally
+            {
+                if (pDataReader != null)
+                    pDataReader.Close();
             }
             return (lstGroup.Count > 0);
         }
