@@ -401,13 +401,14 @@ namespace GW_Model
         {
             errMsg="";
             List<TDCurveInfo> retList = new List<TDCurveInfo>();
+            MySqlDataReader dataReader = null;
             try
             {
                 MySqlCommand command = new MySqlCommand();
                 command.Connection = m_refConn;
 
                 command.CommandText = string.Format("select  DEPTH_MODE,TIME_DEPTH_NAME,TOTAL_SAMPLES,DATA from TIME_DEPTH_CURVE{0} where WELL_ID={1}", projId, wellId);
-                MySqlDataReader dataReader = command.ExecuteReader();
+                dataReader = command.ExecuteReader();
                 int itr=1;
                 while (dataReader.Read())
                 {
@@ -427,6 +428,11 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
+            }
+            finally
+            {
+                if (dataReader != null)
+                    dataReader.Close();
             }
             return retList;
         }
@@ -479,6 +485,7 @@ namespace GW_Model
         public override bool importLogCurveData(int projId, List<LogCurveData> logCurveDataList, out string errMsg)
         {
             errMsg = "";
+            MySqlTransaction myTrans = null;
             try
             {
                 if (logCurveDataList == null || logCurveDataList.Count == 0)
@@ -492,6 +499,9 @@ namespace GW_Model
                 int logId = 0;
                 int vId = 0;
 
+                // 先删后写的每条曲线在同一事务中，失败时恢复旧曲线
+                myTrans = m_refConn.BeginTransaction();
+                command.Transaction = myTrans;
 
                 foreach (LogCurveData lcd in logCurveDataList)
                 {
@@ -538,6 +548,7 @@ namespace GW_Model
 
                         if (unCompress == null)
                         {
+                            myTrans.Rollback();
                             errMsg = "曲线数据为空.";
                             return false;
                         }
@@ -561,9 +572,12 @@ namespace GW_Model
                     }
                     catch (Exception ex)
                     {
-
+                        myTrans.Rollback();
+                        errMsg = ex.Message;
+                        return false;
                     }
                 }
+                myTrans.Commit();
                 command.Dispose();
                 return true;
             }
@@ -677,6 +691,8 @@ namespace GW_Model
                 }
                 catch (Exception ex)
                 {
+                    errMsg = ex.Message;
+                    return false;
                 }
                 
 
