@@ -147,6 +147,14 @@ namespace GW_Model.Tests
             Assert.False(objAdapter.isExistedCulturePolygon(35, "lakes", "C1"));
             Assert.True(objAdapter.deleteCulturePolygon(35, nC1));
             Assert.False(objAdapter.isExistedCulturePolygon(35, "lakes", "C2"));
+            // 断层多边形经适配器修改：加入失败（名称为空）时原多边形保留
+            gw_fault_polygon_info objFault = MySqlSurveyDataTests.polygon(35, "faults", "F1", 2);
+            int nF1;
+            Assert.True(objAdapter.addFaultPolygon(objFault, MySqlSurveyDataTests.points(1, 2, 3, 4), out nF1));
+            objFault.m_nFaultID = nF1;
+            objFault.m_strFaultName = null;
+            Assert.False(objAdapter.modifyFaultPolygon(objFault, MySqlSurveyDataTests.points(5, 6, 7, 8)));
+            Assert.True(objAdapter.isExistedFaultPolygon(35, "faults", "F1"));
         }
 
         [Fact]

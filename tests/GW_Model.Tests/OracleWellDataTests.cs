@@ -130,6 +130,10 @@ namespace GW_Model.Tests
             Assert.Equal(new float[] { 7, 8 }, lstData);
             Assert.True(objAdapter.getWellLogInfo(1, ref lstInfo));
             Assert.Equal(901, lstInfo.Single(x => x.m_strName == "SP").m_nVID);
+            Assert.True(objWell.readWellLogInfo());
+            GW_WellLog objSP = objWell.m_lstWellLog.Single(x => x.getWellLogInfo().m_strName == "SP");
+            objSP.readData();
+            Assert.Equal(new float[] { 7, 8 }, objSP.getWellLog());
         }
 
         [Fact]

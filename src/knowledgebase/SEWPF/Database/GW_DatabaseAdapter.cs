@@ -2774,9 +2774,12 @@ namespace GW_Model
         public bool modifyFaultPolygon(gw_fault_polygon_info objInfo,
             List<gw_2d_point> lstData)
         {
-            deleteFaultPolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
-            int ntemp = -1;
-            return addFaultPolygon(objInfo, lstData, out ntemp);
+            // 由数据库在同一事务中先删后加，加入失败时原多边形保留
+            if (m_refDatabase != null)
+            {
+                return m_refDatabase.modifyFaultPolygon(objInfo, lstData);
+            }
+            return false;
         }
         public bool updateFaultPolygonInfo( gw_fault_polygon_info objInfo)
         {

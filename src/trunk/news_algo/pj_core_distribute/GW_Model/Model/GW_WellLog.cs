@@ -44,7 +44,7 @@ namespace GW_Model
             clearWellLogData();
 
             List<float> lstLog = new List<float>();
-            GW_DatabaseAdapter.instance().getWellLogData(m_refLogInfo.m_nID, ref lstLog);
+            GW_DatabaseAdapter.instance().getWellLogData(m_refLogInfo.m_nVID, ref lstLog);
 
             for (int i = 0; i < lstLog.Count; ++i)
             {
