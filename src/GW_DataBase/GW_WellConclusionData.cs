@@ -199,12 +199,12 @@ namespace GW_Model
                 }
                 else
                 {
-                    if (m_lstStrataData[i].m_fTopMD > refData.m_fTopMD && m_lstStrataData[i].m_fTopMD < refData.m_fBottomMD)
+                    if (m_lstStrataData[i].m_fTopMD >= refData.m_fTopMD && m_lstStrataData[i].m_fTopMD < refData.m_fBottomMD)
                     {
                         m_lstStrataData[i].m_fTopMD = refData.m_fBottomMD;
                         m_lstStrataData[i].m_fTopTVD = refData.m_fBottomTVD;
                     }
-                    if (m_lstStrataData[i].m_fBottomMD > refData.m_fTopMD && m_lstStrataData[i].m_fBottomMD < refData.m_fBottomMD)
+                    if (m_lstStrataData[i].m_fBottomMD > refData.m_fTopMD && m_lstStrataData[i].m_fBottomMD <= refData.m_fBottomMD)
                     {
                         m_lstStrataData[i].m_fBottomMD = refData.m_fTopMD;
                         m_lstStrataData[i].m_fBottomTVD = refData.m_fTopTVD;
@@ -347,6 +347,10 @@ namespace GW_Model
                             m_lstStrataData[x].m_fBottomMD <= refData.m_fBottomMD)
                         {
                             m_lstStrataData.RemoveAt(x);
+                            if (x < nIdx)
+                            {
+                                nIdx--;
+                            }
                         }
                         else
                         {

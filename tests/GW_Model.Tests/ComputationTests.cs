@@ -61,6 +61,17 @@ namespace GW_Model.Tests
             Assert.True(GW_ComputeHistogram.computeHistogram(objSeismic, 2, ref objHist));
 
             Assert.Equal(new float[] { 1, 2 }, objHist.CountData);
+
+            // more than 2^24 samples (4100 traces sharing one 4096-sample array): every one is counted
+            objValid.m_arrTraceData = Enumerable.Repeat(1f, 4096).ToArray();
+            objSeismic.clearSeismicTrace();
+            for (int i = 0; i < 4100; i++)
+            {
+                objSeismic.addSeismicTrace(objValid);
+            }
+            Assert.True(GW_ComputeHistogram.computeHistogram(objSeismic, 2, ref objHist));
+            Assert.Equal(new float[] { 0, 4100 * 4096 }, objHist.CountData);
+            Assert.Equal(100f, objHist.MaxPercent);
         }
 
         [Fact]
@@ -172,6 +183,13 @@ namespace GW_Model.Tests
             Assert.True(objDev.getXYPos(new List<float> { 500, 1500 }, ref lstX, ref lstY));
             Assert.Equal(new float[] { 0, 300 }, lstX);
             Assert.Equal(new float[] { 0, 400 }, lstY);
+
+            // a deviation of one station gives that station at any depth
+            GW_WellDeviation objOne = new GW_WellDeviation();
+            objOne.addWellDeviation(new gw_well_deviation_data { m_fX = 5, m_fY = 6, m_fTVD = 100, m_fMD = 100 });
+            float fX = 0, fY = 0, fTVD = 0;
+            Assert.True(objOne.getOnePointPos(250, ref fX, ref fY, ref fTVD));
+            Assert.Equal((5f, 6f, 100f), (fX, fY, fTVD));
         }
 
         [Fact]
@@ -198,6 +216,15 @@ namespace GW_Model.Tests
             Assert.True(objTD.transDepthToTime(500f, out fTime));
             Assert.Equal(0.5f, fTime, 4);
             Assert.False(new GW_TimeDepth().transTimeToDepth(1f, out fDepth));
+
+            // a table of one point gives that point for any time or depth
+            GW_TimeDepth objOne = new GW_TimeDepth();
+            objOne.addTimeDepth(new gw_time_depth_data(1.0f, 1000f));
+            int nIndex = 0;
+            Assert.True(objOne.transTimeToDepth(2f, out fDepth) && objOne.transTimeToDepth(0.5f, out fDepth, ref nIndex));
+            Assert.Equal(1000f, fDepth);
+            Assert.True(objOne.transDepthToTime(500f, out fTime) && objOne.transDepthToTime(1500f, out fTime, ref nIndex));
+            Assert.Equal(1f, fTime);
 
             string strFile = Path.Combine(Path.GetTempPath(), "gw_td_" + Guid.NewGuid().ToString("N") + ".txt");
             objTD.saveToFile(strFile);
@@ -263,6 +290,16 @@ namespace GW_Model.Tests
                 .Select(i => objConclusion.getStrata(i)).OrderBy(x => x.m_fTopMD)
                 .Select(x => (x.m_fTopMD, x.m_fBottomMD, x.m_nConclusionCode)).ToList();
             Assert.Equal(new[] { (100f, 120f, 1), (120f, 250f, 4), (250f, 300f, 3) }, lstInterval);
+
+            // an interval with the same top as an existing one trims it too
+            objConclusion.addStrata(strata(250, 280, 5));
+            objConclusion.addStrata(strata(100, 110, 6));
+            // the interval 250..280 (index 3) edited to cover 280..300 (index 1) replaces only itself
+            Assert.True(objConclusion.setStrata(3, strata(240, 300, 5)));
+            lstInterval = Enumerable.Range(0, objConclusion.getStrataCount())
+                .Select(i => objConclusion.getStrata(i)).OrderBy(x => x.m_fTopMD)
+                .Select(x => (x.m_fTopMD, x.m_fBottomMD, x.m_nConclusionCode)).ToList();
+            Assert.Equal(new[] { (100f, 110f, 6), (110f, 120f, 1), (120f, 240f, 4), (240f, 300f, 5) }, lstInterval);
         }
 
         [Fact]

@@ -183,7 +183,7 @@ namespace GW_Model
             {
                 nIndex = m_lstTimeDepth.Count - 1;
             }
-            if (fTime == m_lstTimeDepth[nIndex].m_fTime)
+            if (fTime == m_lstTimeDepth[nIndex].m_fTime || m_lstTimeDepth.Count == 1)
             {
                 fDepth = m_lstTimeDepth[nIndex].m_fDepth;
                 return true;
@@ -235,7 +235,7 @@ namespace GW_Model
             {
                 nIndex = m_lstTimeDepth.Count - 1;
             }
-            if (fDepth == m_lstTimeDepth[nIndex].m_fDepth)
+            if (fDepth == m_lstTimeDepth[nIndex].m_fDepth || m_lstTimeDepth.Count == 1)
             {
                 fTime = m_lstTimeDepth[nIndex].m_fTime;
                 return true;
@@ -289,7 +289,7 @@ namespace GW_Model
             {
                 nIndex = m_lstTimeDepth.Count - 1;
             }
-            if (fTime == m_lstTimeDepth[nIndex].m_fTime)
+            if (fTime == m_lstTimeDepth[nIndex].m_fTime || m_lstTimeDepth.Count == 1)
             {
                 fDepth = m_lstTimeDepth[nIndex].m_fDepth;
                 return true;
@@ -342,7 +342,7 @@ namespace GW_Model
             {
                 nIndex = m_lstTimeDepth.Count - 1;
             }
-            if (fDepth == m_lstTimeDepth[nIndex].m_fDepth)
+            if (fDepth == m_lstTimeDepth[nIndex].m_fDepth || m_lstTimeDepth.Count == 1)
             {
                 fTime = m_lstTimeDepth[nIndex].m_fTime;
                 return true;

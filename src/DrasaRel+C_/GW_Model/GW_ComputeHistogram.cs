@@ -22,7 +22,7 @@ namespace GW_Model
                 fValue = 1;
             }
 
-            float[] arrData = new float[nSegments];
+            int[] arrData = new int[nSegments];
             float[] arrPos = new float[nSegments];
 
             int nData;
@@ -32,7 +32,7 @@ namespace GW_Model
                 arrPos[nData] = fMinAttr + nData*fValue;
             }
 
-            float fTotal = 0;
+            int nTotal = 0;
 
             int nRow, nCol;
             float fData;
@@ -53,7 +53,7 @@ namespace GW_Model
                         }
 
                         arrData[nPos]++;
-                        fTotal++;
+                        nTotal++;
                     }
                 }
             }
@@ -65,12 +65,12 @@ namespace GW_Model
             float fMinPercent = 0;
             float fMaxPercent = 0;
 
-            if(fTotal != 0)
+            if(nTotal != 0)
             {
                 float fPercent = 0;
 
                 for(nData=0; nData<nSegments; nData++){
-                    fPercent = arrData[nData]*100/fTotal;
+                    fPercent = arrData[nData]*100f/nTotal;
                     refHistogram.addHistogram(arrPos[nData], arrData[nData], fPercent);
 
                     if(nData == 0){
@@ -114,7 +114,7 @@ namespace GW_Model
                 fValue = 1;
             }
 
-            float[] arrData = new float[nSegments];
+            int[] arrData = new int[nSegments];
             float[] arrPos = new float[nSegments];
 
             int nData;
@@ -125,7 +125,7 @@ namespace GW_Model
                 arrPos[nData] = fMinAttr + nData * fValue;
             }
 
-            float fTotal = 0;
+            int nTotal = 0;
 
             int nRow;
             float fData;
@@ -149,7 +149,7 @@ namespace GW_Model
                     }
 
                     arrData[nPos]++;
-                    fTotal++;
+                    nTotal++;
                 }
             }
 
@@ -160,13 +160,13 @@ namespace GW_Model
             float fMinPercent = 0;
             float fMaxPercent = 0;
 
-            if (fTotal != 0)
+            if (nTotal != 0)
             {
                 float fPercent = 0;
 
                 for (nData = 0; nData < nSegments; nData++)
                 {
-                    fPercent = arrData[nData] * 100 / fTotal;
+                    fPercent = arrData[nData] * 100f / nTotal;
                     refHistogram.addHistogram(arrPos[nData], arrData[nData], fPercent);
 
                     if (nData == 0)
@@ -214,7 +214,7 @@ namespace GW_Model
                 fValue = 1;
             }
 
-            float[] arrData = new float[nSegments];
+            int[] arrData = new int[nSegments];
             float[] arrPos = new float[nSegments];
 
             int nData;
@@ -225,7 +225,7 @@ namespace GW_Model
                 arrPos[nData] = fMinAttr + nData * fValue;
             }
 
-            float fTotal = 0;
+            int nTotal = 0;
 
             int nRow;
             float fData;
@@ -247,7 +247,7 @@ namespace GW_Model
                 }
 
                 arrData[nPos]++;
-                fTotal++;
+                nTotal++;
             }
 
             refHistogram.clear();
@@ -257,13 +257,13 @@ namespace GW_Model
             float fMinPercent = 0;
             float fMaxPercent = 0;
 
-            if (fTotal != 0)
+            if (nTotal != 0)
             {
                 float fPercent = 0;
 
                 for (nData = 0; nData < nSegments; nData++)
                 {
-                    fPercent = arrData[nData] * 100 / fTotal;
+                    fPercent = arrData[nData] * 100f / nTotal;
                     refHistogram.addHistogram(arrPos[nData], arrData[nData], fPercent);
 
                     if (nData == 0)
@@ -315,7 +315,7 @@ namespace GW_Model
                 fValue = 1;
             }
 
-            float[] arrData = new float[nSegments];
+            int[] arrData = new int[nSegments];
             float[] arrPos = new float[nSegments];
 
             int nData;
@@ -326,7 +326,7 @@ namespace GW_Model
                 arrPos[nData] = objInfo.m_fMinValue + nData * fValue;
             }
 
-            float fTotal = 0;
+            int nTotal = 0;
 
             int nTraceIndex, nSampleIndex;
             float fAmplitude;
@@ -354,7 +354,7 @@ namespace GW_Model
                             }
 
                             arrData[nPos]++;
-                            fTotal++;
+                            nTotal++;
                         }
                     }
                 }
@@ -367,13 +367,13 @@ namespace GW_Model
             float fMinPercent = 0;
             float fMaxPercent = 0;
 
-            if (fTotal != 0)
+            if (nTotal != 0)
             {
                 float fPercent = 0;
 
                 for (nData = 0; nData < nSegments; nData++)
                 {
-                    fPercent = arrData[nData] * 100 / fTotal;
+                    fPercent = arrData[nData] * 100f / nTotal;
                     refHistogram.addHistogram(arrPos[nData], arrData[nData], fPercent);
 
                     if (nData == 0)
@@ -435,7 +435,7 @@ namespace GW_Model
                 fValue = 1;
             }
 
-            float[] arrData = new float[nSegments];
+            int[] arrData = new int[nSegments];
             float[] arrPos = new float[nSegments];
 
             int nData;
@@ -446,7 +446,7 @@ namespace GW_Model
                 arrPos[nData] = objInfo.m_fMinAmp + nData * fValue;
             }
 
-            float fTotal = 0;
+            int nTotal = 0;
 
             int nGather;
             GW_PRESTACK_GATHER_DATA objGather;
@@ -478,7 +478,7 @@ namespace GW_Model
                             }
 
                             arrData[nPos]++;
-                            fTotal++;
+                            nTotal++;
                         }
                     }
                 }
@@ -491,13 +491,13 @@ namespace GW_Model
             float fMinPercent = 0;
             float fMaxPercent = 0;
 
-            if (fTotal != 0)
+            if (nTotal != 0)
             {
                 float fPercent = 0;
 
                 for (nData = 0; nData < nSegments; nData++)
                 {
-                    fPercent = arrData[nData] * 100 / fTotal;
+                    fPercent = arrData[nData] * 100f / nTotal;
                     refHistogram.addHistogram(arrPos[nData], arrData[nData], fPercent);
 
                     if (nData == 0)

@@ -189,7 +189,7 @@ namespace GW_Model
                 nIndex = m_lstMD.Count - 1;
             }
 
-            if (fInputMD == m_lstMD[nIndex])
+            if (fInputMD == m_lstMD[nIndex] || m_lstMD.Count == 1)
             {
                 fX = m_lstX[nIndex];
                 fY = m_lstY[nIndex];
@@ -314,7 +314,7 @@ namespace GW_Model
                 nIndex = m_lstMD.Count - 1;
             }
 
-            if (fInputMD == m_lstMD[nIndex])
+            if (fInputMD == m_lstMD[nIndex] || m_lstMD.Count == 1)
             {
                 fX = m_lstX[nIndex];
                 fY = m_lstY[nIndex];
