@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using GW_Model;
 using GW_Util;
 using PlantFormInterfracForCSharpDll;
@@ -79,6 +82,25 @@ namespace GW_Model.Tests
             Assert.True(objSeismic.readSeismicData(12, 22, ref arrTrace));
             Assert.Equal(1222.75f, arrTrace[3]);
             Assert.False(objSeismic.readSeismicData(12, 23, ref arrTrace));
+
+            // 取消：进度框的取消键（读到第1道时按下）停止读取，留下已读的道及其直方图；同一线再读时重新读取
+            int nCancel = 0;
+            BackgroundWorker objWorker = (BackgroundWorker)typeof(GW_Seismic)
+                .GetField("m_refProgressWorker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objSeismic);
+            objWorker.ProgressChanged += (s, e) =>
+            {
+                GW_ProgressBar_Form objForm = Application.OpenForms.OfType<GW_ProgressBar_Form>().SingleOrDefault();
+                if (e.ProgressPercentage == 1 && objForm != null)
+                {
+                    nCancel++;
+                    ((Button)objForm.Controls["m_refCancelButton"]).PerformClick();
+                }
+            };
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readInLineSeismicData(12, 22, 400020)));
+            Assert.InRange(objSeismic.getSeismicTraceCount(), 2, 199999);
+            Assert.Equal(8, objSeismic.getHistogramData().CountData.Sum());
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readInLineSeismicData(12, 22, 400020)));
+            Assert.Equal(2, nCancel);
             objSeismic.Dispose();
         }
 

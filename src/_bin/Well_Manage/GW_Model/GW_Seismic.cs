@@ -39,6 +39,7 @@ namespace GW_Model
 
             m_refCoordBinMap = new GW_CoordBinMap();
             m_refProgressWorker = new System.ComponentModel.BackgroundWorker();
+            m_refProgressWorker.WorkerSupportsCancellation = true;
             m_refProgressWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(m_refProgressWorker_DoWork);
             m_refProgressWorker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(m_refProgressWorker_ProgressChanged);
             m_refProgressWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(m_refProgressWorker_RunWorkerCompleted);
@@ -454,6 +455,8 @@ namespace GW_Model
                 if(m_refProgressBarForm != null && m_refProgressBarForm.wasCanceled())
                 {
                     m_refProgressWorker.CancelAsync();
+                    m_lstCdpPoint.RemoveRange(i, m_lstCdpPoint.Count - i);
+                    break;
                 }
                 int nInLine, nXLine;
                 nInLine = m_lstCdpPoint[i].X;
