@@ -54,9 +54,9 @@ namespace GW_Util
             double fDY = fY - m_objSurveyInfo.m_fOriY;
             double fI = (fDX * m_fXLineDY - m_fXLineDX * fDY) / fDet;
             double fJ = (m_fInLineDX * fDY - fDX * m_fInLineDY) / fDet;
-            //CDP在其面元中间：线道号加半个号，整数部分即最近CDP的线道号（调用方取整）
-            fIC = (float)(m_objSurveyInfo.m_nMinInLine + fI * m_objSurveyInfo.m_nInLineInc + 0.5);
-            fXC = (float)(m_objSurveyInfo.m_nMinXLine + fJ * m_objSurveyInfo.m_nXLineInc + 0.5);
+            //CDP在其面元中间：取最近CDP（按增量计）的线道号加半个号，整数部分即该CDP的线道号（调用方取整）
+            fIC = (float)(m_objSurveyInfo.m_nMinInLine + Math.Floor(fI + 0.5) * m_objSurveyInfo.m_nInLineInc + 0.5);
+            fXC = (float)(m_objSurveyInfo.m_nMinXLine + Math.Floor(fJ + 0.5) * m_objSurveyInfo.m_nXLineInc + 0.5);
             return true;
         }
     }

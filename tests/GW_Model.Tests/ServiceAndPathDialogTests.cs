@@ -128,6 +128,15 @@ namespace GW_Model.Tests
             }
             Assert.Equal(string.Join(" ", Enumerable.Range(1010, 21).Select(x => "150/" + x)), lstRow[0]);
             Assert.Equal("110/1010 110/1011 111/1012 111/1013 111/1014 112/1015 112/1016", lstRow[1]);
+
+            // 道号增量为2：CDP 1010与1012之间、离1012较近的点取1012，而不是不存在的道号1011
+            objSurvey.m_nXLineInc = 2;
+            objMap.setSurveyInfo(objSurvey);
+            float fX0 = 0, fY0 = 0, fX1 = 0, fY1 = 0, fIC = 0, fXC = 0;
+            objMap.ic2xy(150, 1010, ref fX0, ref fY0);
+            objMap.ic2xy(150, 1012, ref fX1, ref fY1);
+            Assert.True(objMap.xy2ic(fX0 + 0.6f * (fX1 - fX0), fY0 + 0.6f * (fY1 - fY0), ref fIC, ref fXC));
+            Assert.Equal((150, 1012), ((int)fIC, (int)fXC));
         }
     }
 }
