@@ -44,9 +44,10 @@ namespace GW_Util
                 return null;
             }
             using (MemoryStream objStream = new MemoryStream(data))
+            using (Image objImage = Image.FromStream(objStream))
             {
                 //复制一份，使图片不依赖已关闭的流
-                return new Bitmap(Image.FromStream(objStream));
+                return new Bitmap(objImage);
             }
         }
     }
