@@ -77,6 +77,12 @@ namespace GW_Model.Tests
             float fMin, fMax;
             objSeismic.getValueRange(out fMin, out fMax);
             Assert.Equal((0f, 1124.75f), (fMin, fMax));
+            // a zero at the start of the first trace (and nowhere else) is the minimum too
+            objSeismic.SeismicData[2].m_arrTraceData[0] = 1124;
+            objSeismic.SeismicData[0].m_arrTraceData[0] = 0;
+            objSeismic.calculateMinMaxValue();
+            objSeismic.getValueRange(out fMin, out fMax);
+            Assert.Equal((0f, 1124.75f), (fMin, fMax));
 
             float[] arrTrace = new float[4];
             Assert.True(objSeismic.readSeismicData(12, 22, ref arrTrace));

@@ -237,7 +237,7 @@ namespace GW_Model
                 for (int j = 0; j < refTraceData.m_arrTraceData.Length; ++j)
                 {
                     fValue = refTraceData.m_arrTraceData[j];
-                    if (nNum == 0)
+                    if (i == 0 && j == 0)
                     {
                         m_refSeismicInfo.m_fMinValue = fValue;
                         m_refSeismicInfo.m_fMaxValue = fValue;
