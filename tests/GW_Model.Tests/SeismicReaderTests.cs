@@ -212,6 +212,10 @@ namespace GW_Model.Tests
             Assert.Equal(18, objPrestack.getHistogramData().histogramLength());
             Assert.Equal(15, objPrestack.getHistogramData().CountData.Sum());
             Assert.Equal(3, objPrestack.getHistogramData().CountData[0]);
+            // a zero at the start of the first gather is the minimum too
+            objPrestack.GatherData[0].m_arrGatherData[0, 0] = 0;
+            objPrestack.calculateMinMaxValue();
+            Assert.Equal(0f, objPrestack.SeismicInfo.m_fMinAmp);
 
             // without the dialog: gathers already loaded are kept, new ones read
             Assert.True(objPrestack.readPathLineGatherData(new List<Point> { new Point(6, 2), new Point(5, 2) }, false));
@@ -221,6 +225,22 @@ namespace GW_Model.Tests
             GW_PRESTACK_GATHER_DATA objMissing = new GW_PRESTACK_GATHER_DATA();
             Assert.False(objPrestack.readGatherData(6, 1, ref objMissing));
             Assert.False(objMissing.m_bValid);
+
+            // 取消：进度框的取消键（读到第1个点时按下）停止读取，留下已读的道集
+            BackgroundWorker objWorker = (BackgroundWorker)typeof(GW_PrestackSeismic)
+                .GetField("m_refProgressWorker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objPrestack);
+            objWorker.ProgressChanged += (s, e) =>
+            {
+                if (e.ProgressPercentage == 1)
+                    ((Button)Application.OpenForms.OfType<GW_ProgressBar_Form>().Single().Controls["m_refCancelButton"]).PerformClick();
+            };
+            List<Point> lstLong = new List<Point> { new Point(5, 1) };
+            lstLong.AddRange(Enumerable.Range(10, 100000).Select(x => new Point(x, 1)));
+            TextWriter objOut = Console.Out;
+            Console.SetOut(TextWriter.Null);
+            Assert.True(SeismicFiles.runWithProgressDialog(() => objPrestack.readPathLineGatherData(lstLong, true)));
+            Console.SetOut(objOut);
+            Assert.Equal(1, objPrestack.getGatherCount());
             objPrestack.Dispose();
         }
 

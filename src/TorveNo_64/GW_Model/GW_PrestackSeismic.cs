@@ -194,7 +194,7 @@ namespace GW_Model
                                 for (int i = 0; i < refGather.m_nSampleCount; i++)
                                 {
                                     fAmp = refGather.m_arrGatherData[t, i];
-                                    if (nValidCount == 0)
+                                    if (e == 0 && t == 0 && i == 0)
                                     {
                                         m_refPreSeismicInfo.m_fMinAmp = fAmp;
                                         m_refPreSeismicInfo.m_fMaxAmp = fAmp;
@@ -274,6 +274,7 @@ namespace GW_Model
                 m_refProgressBarForm.addMessage("Read Seismic Data ...");
                 m_refProgressBarForm.setRange(0, m_lstCdpPoint.Count);
                 m_refProgressWorker.WorkerReportsProgress = true;
+                m_refProgressWorker.WorkerSupportsCancellation = true;
                 m_refProgressWorker.RunWorkerAsync();
                 m_refProgressBarForm.ShowDialog();
 
@@ -324,6 +325,7 @@ namespace GW_Model
                 if (m_refProgressBarForm != null && m_refProgressBarForm.wasCanceled())
                 {
                     m_refProgressWorker.CancelAsync();
+                    break;
                 }
                 if (m_dicBinidAndGatherIndex.Keys.Contains(m_lstCdpPoint[i]))
                 {
