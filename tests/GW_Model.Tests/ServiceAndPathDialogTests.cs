@@ -113,7 +113,7 @@ namespace GW_Model.Tests
 
             // 沿测线150过道1010、1030的CDP；斜线从CDP(110,1010)到(112,1016)：每步取离路径最近的CDP
             List<string> lstRow = new List<string>();
-            foreach (int[] arrPath in new[] { new[] { 150, 1010, 150, 1030 }, new[] { 110, 1010, 112, 1016 } })
+            Action<int[]> listCdps = arrPath =>
             {
                 List<gw_2d_point> lstPoint = new List<gw_2d_point>();
                 for (int i = 0; i < 4; i += 2)
@@ -137,7 +137,9 @@ namespace GW_Model.Tests
                 lstRow.Add(string.Join(" ", objGrid.Rows.Cast<DataGridViewRow>().Where(x => !x.IsNewRow)
                     .Select(x => ((gw_cdp_point)x.DataBoundItem).InLine + "/" + ((gw_cdp_point)x.DataBoundItem).XLine)));
                 objForm.Close();
-            }
+            };
+            listCdps(new[] { 150, 1010, 150, 1030 });
+            listCdps(new[] { 110, 1010, 112, 1016 });
             Assert.Equal(string.Join(" ", Enumerable.Range(1010, 21).Select(x => "150/" + x)), lstRow[0]);
             Assert.Equal("110/1010 110/1011 111/1012 111/1013 111/1014 112/1015 112/1016", lstRow[1]);
 
@@ -149,6 +151,10 @@ namespace GW_Model.Tests
             objMap.ic2xy(150, 1012, ref fX1, ref fY1);
             Assert.True(objMap.xy2ic(fX0 + 0.6f * (fX1 - fX0), fY0 + 0.6f * (fY1 - fY0), ref fIC, ref fXC));
             Assert.Equal((150, 1012), ((int)fIC, (int)fXC));
+            // 道号增量为2的工区中的斜线：只列出存在的道号
+            TestDatabase.exec("update surveys set crosslineincrement = 2 where id = 81", "gwt13_path");
+            listCdps(new[] { 110, 1010, 116, 1014 });
+            Assert.Equal("110/1010 111/1010 112/1012 113/1012 114/1012 115/1014 116/1014", lstRow[2]);
         }
     }
 }
