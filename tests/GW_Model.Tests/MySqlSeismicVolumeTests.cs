@@ -133,6 +133,14 @@ namespace GW_Model.Tests
             Assert.Equal(new[] { (100, 300), (102, 303), (104, 306) }, objSeismic.SeismicData.Select(x => (x.m_refTraceHeader.m_nInLine, x.m_refTraceHeader.m_nXLine)));
             Assert.Equal(Enumerable.Range(0, 50).Select(j => sample(102, 303, j)), objSeismic.SeismicData[1].m_arrTraceData);
             Assert.Equal((100, 2), (objSeismic.getSeismicStartTime(), objSeismic.getSeismicSampleRate()));
+
+            // 井斜从CDP(100,300)到(104,303)：每步半个道增量，取最近的CDP，而不是不存在的道号302
+            Buffer.BlockCopy(new float[] { 500000, 4000000, 0, 0, 500025, 4000050, 1000, 1001 }, 0, arrBlob, 0, arrBlob.Length);
+            WellPathObjInfo.WellPathLoadInfoTwo objPath = new WellPathObjInfo.WellPathLoadInfoTwo { WellId = nWellID, Depth_From = 0, Depth_To = 1001,
+                Point_Num = 2, Data_Blob = arrBlob };
+            Assert.True(objAdapter.deleteWellPathData(nProjectID, objPath, out strErr) && objAdapter.importWellPathData(nProjectID, objPath, out strErr));
+            Assert.True(GW_ExactTraceNearWell.exactSeismicProfileNearWell(nWellID, objPara, ref objSeismic));
+            Assert.Equal(new[] { (100, 300), (102, 303), (104, 303) }, objSeismic.SeismicData.Select(x => (x.m_refTraceHeader.m_nInLine, x.m_refTraceHeader.m_nXLine)));
         }
 
         [Fact]
