@@ -89,19 +89,11 @@ namespace GW_Model.Tests
             Assert.Equal(1222.75f, arrTrace[3]);
             Assert.False(objSeismic.readSeismicData(12, 23, ref arrTrace));
 
-            // 取消：进度框的取消键（读到第1道时按下）停止读取，留下已读的道及其直方图；同一线再读时重新读取
+            // 取消：进度框的取消键（读过前两道、进度框已打开时按下）停止读取，留下已读的道及其直方图；同一线再读时重新读取
             int nCancel = 0;
             BackgroundWorker objWorker = (BackgroundWorker)typeof(GW_Seismic)
                 .GetField("m_refProgressWorker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objSeismic);
-            objWorker.ProgressChanged += (s, e) =>
-            {
-                GW_ProgressBar_Form objForm = Application.OpenForms.OfType<GW_ProgressBar_Form>().SingleOrDefault();
-                if (e.ProgressPercentage == 1 && objForm != null)
-                {
-                    nCancel++;
-                    ((Button)objForm.Controls["m_refCancelButton"]).PerformClick();
-                }
-            };
+            cancelOnProgress(objWorker, 2, () => nCancel++);
             Assert.True(SeismicFiles.runWithProgressDialog(() => objSeismic.readInLineSeismicData(12, 22, 400020)));
             Assert.InRange(objSeismic.getSeismicTraceCount(), 2, 199999);
             Assert.Equal(8, objSeismic.getHistogramData().CountData.Sum());
@@ -171,6 +163,22 @@ namespace GW_Model.Tests
             Assert.Equal(new[] { 1020f, 1020.25f, 1020.5f, 1020.75f, 1120f, 1120.25f, 1120.5f, 1120.75f }, arrValue);
         }
 
+        // 进度到 nProgress 以后、进度框已打开时，每个进度框按一次取消键（进度消息可能在进度框打开前就到达）
+        private static void cancelOnProgress(BackgroundWorker objWorker, int nProgress, Action actCanceled)
+        {
+            GW_ProgressBar_Form objCanceled = null;
+            objWorker.ProgressChanged += (s, e) =>
+            {
+                GW_ProgressBar_Form objForm = Application.OpenForms.OfType<GW_ProgressBar_Form>().SingleOrDefault();
+                if (e.ProgressPercentage >= nProgress && objForm != null && objForm != objCanceled)
+                {
+                    objCanceled = objForm;
+                    actCanceled();
+                    ((Button)objForm.Controls["m_refCancelButton"]).PerformClick();
+                }
+            };
+        }
+
         // 线号5..6、道号1..2，每道3个采样；(6,1)没有道集。道头为炮检距、方位角、入射角
         private GW_PrestackSeismic openGathers()
         {
@@ -226,14 +234,10 @@ namespace GW_Model.Tests
             Assert.False(objPrestack.readGatherData(6, 1, ref objMissing));
             Assert.False(objMissing.m_bValid);
 
-            // 取消：进度框的取消键（读到第1个点时按下）停止读取，留下已读的道集
+            // 取消：进度框的取消键（读过第1个点、进度框已打开时按下）停止读取，留下已读的道集
             BackgroundWorker objWorker = (BackgroundWorker)typeof(GW_PrestackSeismic)
                 .GetField("m_refProgressWorker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objPrestack);
-            objWorker.ProgressChanged += (s, e) =>
-            {
-                if (e.ProgressPercentage == 1)
-                    ((Button)Application.OpenForms.OfType<GW_ProgressBar_Form>().Single().Controls["m_refCancelButton"]).PerformClick();
-            };
+            cancelOnProgress(objWorker, 1, () => { });
             List<Point> lstLong = new List<Point> { new Point(5, 1) };
             lstLong.AddRange(Enumerable.Range(10, 100000).Select(x => new Point(x, 1)));
             TextWriter objOut = Console.Out;
