@@ -59,5 +59,11 @@ namespace GW_Util
             fXC = (float)(m_objSurveyInfo.m_nMinXLine + Math.Floor(fJ + 0.5) * m_objSurveyInfo.m_nXLineInc + 0.5);
             return true;
         }
+
+        // 线道号坐标（xy2ic的结果，CDP在其面元中间）取最近的CDP线道号（按增量计），增量大于1时也不出现不存在的线道号
+        public static int nearestLine(double fLine, int nMinLine, int nLineInc)
+        {
+            return nMinLine + (int)Math.Floor((fLine - 0.5 - nMinLine) / nLineInc + 0.5) * nLineInc;
+        }
     }
 }

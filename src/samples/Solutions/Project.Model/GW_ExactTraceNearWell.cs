@@ -387,9 +387,8 @@ namespace GW_Model
                     x0 = x + mm * fDeltaX;
                     y0 = y + mm * fDeltaY;
 
-                    // 取最近的CDP（按增量计），增量大于1时也不出现不存在的线道号
-                    int nVal1 = refSeismic.SeismicInfo.m_nMinInLine + (int)Math.Floor((x0 - 0.5 - refSeismic.SeismicInfo.m_nMinInLine) / refSeismic.SeismicInfo.m_nInLineInc + 0.5) * refSeismic.SeismicInfo.m_nInLineInc;
-                    int nVal2 = refSeismic.SeismicInfo.m_nMinXLine + (int)Math.Floor((y0 - 0.5 - refSeismic.SeismicInfo.m_nMinXLine) / refSeismic.SeismicInfo.m_nXLineInc + 0.5) * refSeismic.SeismicInfo.m_nXLineInc;
+                    int nVal1 = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
+                    int nVal2 = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
 
                     if (nVal1 < refSeismic.SeismicInfo.m_nMinInLine || nVal1 > refSeismic.SeismicInfo.m_nMaxInLine ||
                       nVal2 < refSeismic.SeismicInfo.m_nMinXLine || nVal2 > refSeismic.SeismicInfo.m_nMaxXLine)
@@ -450,9 +449,8 @@ namespace GW_Model
                     x0 = x1 + mm * fDeltaX;
                     y0 = y1 + mm * fDeltaY;
 
-                    // 取最近的CDP（按增量计），增量大于1时也不出现不存在的线道号
-                    int nVal1 = refSeismic.SeismicInfo.m_nMinInLine + (int)Math.Floor((x0 - 0.5 - refSeismic.SeismicInfo.m_nMinInLine) / refSeismic.SeismicInfo.m_nInLineInc + 0.5) * refSeismic.SeismicInfo.m_nInLineInc;
-                    int nVal2 = refSeismic.SeismicInfo.m_nMinXLine + (int)Math.Floor((y0 - 0.5 - refSeismic.SeismicInfo.m_nMinXLine) / refSeismic.SeismicInfo.m_nXLineInc + 0.5) * refSeismic.SeismicInfo.m_nXLineInc;
+                    int nVal1 = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
+                    int nVal2 = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
 
                     if (nVal1 < refSeismic.SeismicInfo.m_nMinInLine || nVal1 > refSeismic.SeismicInfo.m_nMaxInLine ||
                       nVal2 < refSeismic.SeismicInfo.m_nMinXLine || nVal2 > refSeismic.SeismicInfo.m_nMaxXLine)
@@ -504,9 +502,8 @@ namespace GW_Model
                     x0 = x + mm * fDeltaX;
                     y0 = y + mm * fDeltaY;
 
-                    // 取最近的CDP（按增量计），增量大于1时也不出现不存在的线道号
-                    int nVal1 = refSeismic.SeismicInfo.m_nMinInLine + (int)Math.Floor((x0 - 0.5 - refSeismic.SeismicInfo.m_nMinInLine) / refSeismic.SeismicInfo.m_nInLineInc + 0.5) * refSeismic.SeismicInfo.m_nInLineInc;
-                    int nVal2 = refSeismic.SeismicInfo.m_nMinXLine + (int)Math.Floor((y0 - 0.5 - refSeismic.SeismicInfo.m_nMinXLine) / refSeismic.SeismicInfo.m_nXLineInc + 0.5) * refSeismic.SeismicInfo.m_nXLineInc;
+                    int nVal1 = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
+                    int nVal2 = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
 
                     if (nVal1 < refSeismic.SeismicInfo.m_nMinInLine || nVal1 > refSeismic.SeismicInfo.m_nMaxInLine ||
                       nVal2 < refSeismic.SeismicInfo.m_nMinXLine || nVal2 > refSeismic.SeismicInfo.m_nMaxXLine)

@@ -106,9 +106,8 @@ namespace GW_Model
                 {
                     fCurX = fIC1 + j * fOffsetX;
                     fCurY = fXC1 + j * fOffsetY;
-                    // 取最近的CDP（按增量计），增量大于1时也不出现不存在的线道号
-                    nCurIC = objSurveyInfo.m_nMinInLine + (int)Math.Floor((fCurX - 0.5 - objSurveyInfo.m_nMinInLine) / objSurveyInfo.m_nInLineInc + 0.5) * objSurveyInfo.m_nInLineInc;
-                    nCurXC = objSurveyInfo.m_nMinXLine + (int)Math.Floor((fCurY - 0.5 - objSurveyInfo.m_nMinXLine) / objSurveyInfo.m_nXLineInc + 0.5) * objSurveyInfo.m_nXLineInc;
+                    nCurIC = GW_CoordBinMap.nearestLine(fCurX, objSurveyInfo.m_nMinInLine, objSurveyInfo.m_nInLineInc);
+                    nCurXC = GW_CoordBinMap.nearestLine(fCurY, objSurveyInfo.m_nMinXLine, objSurveyInfo.m_nXLineInc);
                     if (lstCdpPoint.Count == 0)
                     {
                         lstCdpPoint.Add(new gw_cdp_point(nCurIC, nCurXC));
