@@ -180,10 +180,10 @@ namespace GW_Model
                         {
                             continue;
                         }
-                        ((MySqlParameter)(command.Parameters["proj_id"])).Value = projId;
-                        ((MySqlParameter)(command.Parameters["well_id"])).Value = pli.WellID;
-                        ((MySqlParameter)(command.Parameters["pick_surf_name"])).Value = pli.PickName;
-                        ((MySqlParameter)(command.Parameters["pick_dept"])).Value = pli.Dept;
+                        command.Parameters["proj_id"].Value = projId;
+                        command.Parameters["well_id"].Value = pli.WellID;
+                        command.Parameters["pick_surf_name"].Value = pli.PickName;
+                        command.Parameters["pick_dept"].Value = pli.Dept;
 
                         command.ExecuteNonQuery();
                     }
@@ -564,7 +564,7 @@ namespace GW_Model
                         command.Parameters.Clear();
                         command.Parameters.Add("@vid", vId);
                         command.Parameters.Add("@blk_no", 1);
-                        command.Parameters.Add("@data_type", (object)5);// 因为数据单位问题 让数据库存储类型赋为FLOAT
+                        command.Parameters.Add("@data_type", 5);// 因为数据单位问题 让数据库存储类型赋为FLOAT
                         command.Parameters.Add("@curve_data_storage_type", "lob");
                         command.Parameters.Add("@bytes_used", blob.Length);
                         command.Parameters.Add("@blob_data", blob);
@@ -753,8 +753,8 @@ namespace GW_Model
                              pGSeisLoadParameter.dbload_endTime, pGSeisLoadParameter.tracedata_in_db, pGSeisLoadParameter.ori_x,
                              pGSeisLoadParameter.ori_y, id);
                 MySqlCommand command = new MySqlCommand(strSQL, m_refConn);
-                command.Parameters.Add("@boundarybox", (object)pGSeisLoadParameter.boundarybox);
-                command.Parameters.Add("@se_id", (object)id);
+                command.Parameters.Add("@boundarybox", pGSeisLoadParameter.boundarybox);
+                command.Parameters.Add("@se_id", id);
                 command.ExecuteNonQuery();
                 return true;
             }
