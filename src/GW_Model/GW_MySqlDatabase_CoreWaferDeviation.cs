@@ -399,8 +399,7 @@ namespace GW_Model
             {
                 GW_Util.gw_well_header_info wellInfo = new GW_Util.gw_well_header_info();
 
-                bool bRet_0 = getWellInfo(nWellID, ref wellInfo);
-                if (bRet_0)
+                if (getWellInfo(nWellID, ref wellInfo))
                 {
                     refWellDev.setMinTVD(wellInfo.m_fDatum);
                     refWellDev.setMaxTVD(wellInfo.m_fFinalTD);

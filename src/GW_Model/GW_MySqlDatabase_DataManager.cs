@@ -415,8 +415,7 @@ namespace GW_Model
                     TDCurveInfo tdVur = new TDCurveInfo();
                     tdVur.DeptMode = dataReader.GetString(0);
                     tdVur.DataNum = dataReader.GetInt32(2);
-                    byte[] binary = (byte[])dataReader[3];
-                    tdVur.Data = binary;
+                    tdVur.Data = (byte[])dataReader[3];
                     tdVur.No = itr;
                     itr++;
                     retList.Add(tdVur);
@@ -462,8 +461,7 @@ namespace GW_Model
                     wplit.Depth_From = dataReader.GetFloat(0);
                     wplit.Depth_To= dataReader.GetFloat(1);
                     wplit.Point_Num = dataReader.GetInt32(2);
-                    byte[] binary = (byte[])dataReader[3];
-                    wplit.Data_Blob = binary;
+                    wplit.Data_Blob = (byte[])dataReader[3];
                     itr++;
                 }
                 dataReader.Close();

@@ -591,8 +591,7 @@ namespace GW_Model
                 cmd.CommandText = strSql;
                 cmd.ExecuteNonQuery();
 
-                long nTmp = cmd.LastInsertedId;
-                nID = (int)nTmp;
+                nID = (int)cmd.LastInsertedId;
 
 
                 if (nID != -1)

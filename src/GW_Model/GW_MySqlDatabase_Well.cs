@@ -244,8 +244,7 @@ namespace GW_Model
                 cmd.CommandText = "SELECT auto_increment FROM information_schema.TABLES WHERE TABLE_SCHEMA=@schema AND TABLE_NAME=@table";
                 cmd.Parameters.AddWithValue("@schema", m_strDBName);
                 cmd.Parameters.AddWithValue("@table", "seismicdataset" + se_id);
-                object obj = cmd.ExecuteScalar();
-                string s_id = Convert.ToString(obj);
+                string s_id = Convert.ToString(cmd.ExecuteScalar());
                 cmd.Dispose();
                 return s_id;
             }
@@ -272,8 +271,7 @@ namespace GW_Model
                 cmd.CommandText = "SELECT auto_increment FROM information_schema.TABLES WHERE TABLE_SCHEMA=@schema AND TABLE_NAME=@table";
                 cmd.Parameters.AddWithValue("@schema", m_strDBName);
                 cmd.Parameters.AddWithValue("@table", strTableName);
-                object obj = cmd.ExecuteScalar();
-                string s_id = Convert.ToString(obj);
+                string s_id = Convert.ToString(cmd.ExecuteScalar());
                 cmd.Dispose();
                 return s_id;
             }
