@@ -143,13 +143,13 @@ namespace GW_Model
                         if (!re.IsDBNull(re.GetOrdinal("FILL_COLOR")))
                         {
                             string colortmp = re.GetString("FILL_COLOR");
-                            Color LinecorTmp = Color.FromName(colortmp);
-                            if (!LinecorTmp.IsKnownColor)
+                            Color FillcorTmp = Color.FromName(colortmp);
+                            if (!FillcorTmp.IsKnownColor)
                             {
                                 int nValue = int.Parse(colortmp, System.Globalization.NumberStyles.HexNumber);
-                                LinecorTmp = Color.FromArgb(nValue);
+                                FillcorTmp = Color.FromArgb(nValue);
                             }
-                            polyTmp.m_objFillColor = LinecorTmp;
+                            polyTmp.m_objFillColor = FillcorTmp;
                         }
                         else
                         {

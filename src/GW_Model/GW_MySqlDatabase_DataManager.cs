@@ -517,10 +517,10 @@ namespace GW_Model
                         command.Parameters.Add("@log_curve_name", lcd.LogName);
                         command.ExecuteNonQuery();
 
-                        string svId = getNextID("LOG_CURVE" + projId.ToString(), out errMsg);
-                        string slId = getNextID("LOG_CURVE_DATA" + projId.ToString(), out errMsg);
-                        logId = Int32.Parse(svId);
-                        vId = Int32.Parse(slId);
+                        string strLogId = getNextID("LOG_CURVE" + projId.ToString(), out errMsg);
+                        string strVId = getNextID("LOG_CURVE_DATA" + projId.ToString(), out errMsg);
+                        logId = Int32.Parse(strLogId);
+                        vId = Int32.Parse(strVId);
 
                         command.CommandText = "insert into LOG_CURVE" + projId + "(log_curve_id, well_id, log_curve_vid, log_curve_name, top_depth, base_depth, min_value, max_value, invalidate_value, log_curve_type, total_samples, curve_value_increm, log_curve_unit_meas) "
                             + " values(@log_curve_id, @well_id, @log_curve_vid, @log_curve_name, @top_depth, @base_depth, @min_value, @max_value, @invalidate_value, @log_curve_type, @total_samples, @curve_value_increm, @log_curve_unit_meas)";

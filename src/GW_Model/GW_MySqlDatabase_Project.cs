@@ -393,16 +393,16 @@ namespace GW_Model
             {
                 StreamReader sr = new StreamReader(strFile);
                 string strLine;
-                string[] strIDNameIcon;
+                string[] strIconAndName;
                 while (!sr.EndOfStream)
                 {
                     strLine = sr.ReadLine();
 
 
-                    strIDNameIcon = strLine.Split(new string[] { "CRACKKEY#" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (strIDNameIcon.Count() >= 2)
+                    strIconAndName = strLine.Split(new string[] { "CRACKKEY#" }, StringSplitOptions.RemoveEmptyEntries);
+                    if (strIconAndName.Count() >= 2)
                     {
-                        addWellCategory(strIDNameIcon[1], strIDNameIcon[0] + ".png");
+                        addWellCategory(strIconAndName[1], strIconAndName[0] + ".png");
                     }
                 }
                 sr.Close();
@@ -647,19 +647,19 @@ namespace GW_Model
             {
                 string strCmd = "";
                 strCmd = string.Format("SELECT SRID, PRJECTION_DESC FROM PROJECTION order by SRID");
-                MySqlCommand m_cmd = new MySqlCommand(strCmd, m_refConn);
-                MySqlDataReader m_reader = m_cmd.ExecuteReader();
+                MySqlCommand cmd = new MySqlCommand(strCmd, m_refConn);
+                MySqlDataReader reader = cmd.ExecuteReader();
                 string strConn = "";
-                while (m_reader.Read())
+                while (reader.Read())
                 {
-                    int nSRID = m_reader.GetInt32(0);
-                    string strSridDesc = m_reader.GetString(1);
+                    int nSRID = reader.GetInt32(0);
+                    string strSridDesc = reader.GetString(1);
 
                     sb.AppendFormat("{0}{1}^{2}", strConn, nSRID, strSridDesc);
                     strConn = "|";
                 }
 
-                m_reader.Close();
+                reader.Close();
 
                 return sb.ToString();
             }
@@ -683,19 +683,19 @@ namespace GW_Model
             {
                 string strCmd = "";
                 strCmd = string.Format("SELECT ID, Name  FROM PROJECTS order by CREATEDATE desc");
-                MySqlCommand m_cmd = new MySqlCommand(strCmd, m_refConn);
-                MySqlDataReader m_reader = m_cmd.ExecuteReader();
+                MySqlCommand cmd = new MySqlCommand(strCmd, m_refConn);
+                MySqlDataReader reader = cmd.ExecuteReader();
                 string strConn = "";
-                while (m_reader.Read())
+                while (reader.Read())
                 {
-                    int nPrjID = m_reader.GetInt32(0);
-                    string strPrjName = m_reader.GetString(1);
+                    int nPrjID = reader.GetInt32(0);
+                    string strPrjName = reader.GetString(1);
 
                     sb.AppendFormat("{0}{1}^{2}", strConn, nPrjID, strPrjName);
                     strConn = "|";
                 }
                 
-                m_reader.Close();
+                reader.Close();
 
                 return sb.ToString();
             }
@@ -719,31 +719,31 @@ namespace GW_Model
         {
             errMsg = "";
 
-            MySqlDataReader m_reader = null;
+            MySqlDataReader reader = null;
             try
             {
                 string strCmd = "";
                 strCmd = string.Format(" select id, name, ip, createdate, note, status from nwgi_servers order by id");
                 MySqlCommand cmd = new MySqlCommand(strCmd, m_refConn);
-                m_reader = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
 
                 List<NWGIBaseObj.Item.ServerEntity> retList = new List<NWGIBaseObj.Item.ServerEntity>();
 
-                while (m_reader.Read())
+                while (reader.Read())
                 {
                     NWGIBaseObj.Item.ServerEntity bean = new NWGIBaseObj.Item.ServerEntity();
-                    bean.ServerId =   m_reader.GetInt32(0);
-                    bean.ServerName =  m_reader.GetString(1);
-                    bean.ServerIP =    m_reader.GetString(2);
-                    bean.CreateDate =  m_reader.GetDateTime(3);
-                    bean.Desc =  m_reader.GetString(4); 
-                    bean.Status =  m_reader.GetInt32(5); 
+                    bean.ServerId =   reader.GetInt32(0);
+                    bean.ServerName =  reader.GetString(1);
+                    bean.ServerIP =    reader.GetString(2);
+                    bean.CreateDate =  reader.GetDateTime(3);
+                    bean.Desc =  reader.GetString(4); 
+                    bean.Status =  reader.GetInt32(5); 
 
                     retList.Add(bean);
                 }
 
-                m_reader.Close();
-                m_reader.Dispose();
+                reader.Close();
+                reader.Dispose();
 
                 return retList;
 
@@ -755,8 +755,8 @@ namespace GW_Model
             }
             finally
             {
-                if (m_reader != null)
-                    m_reader.Close();
+                if (reader != null)
+                    reader.Close();
             }
         }
 

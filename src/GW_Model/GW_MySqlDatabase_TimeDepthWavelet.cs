@@ -160,8 +160,8 @@ namespace GW_Model
 
             if (objInfo.m_nID == -1)
             {
-                string strSQL = "";
-                string strID = getNextID("TIME_DEPTH_CURVE" + m_strProjectID.ToString(), out strSQL);
+                string strErr = "";
+                string strID = getNextID("TIME_DEPTH_CURVE" + m_strProjectID.ToString(), out strErr);
                 if (strID != null)
                 {
                     if (!int.TryParse(strID, out nID))
