@@ -169,24 +169,24 @@ namespace GW_Model
                 cmd.CommandText = string.Format("select id, surf_x_coord,surf_y_coord from  WELL_MASTER{0} where name = @name", _projId);
                 cmd.Parameters.AddWithValue("@name", wellName);
                 MySqlDataReader reader = cmd.ExecuteReader();
-                WellPathInfo v = new WellPathInfo();
+                WellPathInfo pathInfo = new WellPathInfo();
                 if (reader.Read())
                 {
-                    v.WellId = reader.GetInt32(0);
-                    v.X = reader.GetFloat(1);
-                    v.Y = reader.GetFloat(2);
+                    pathInfo.WellId = reader.GetInt32(0);
+                    pathInfo.X = reader.GetFloat(1);
+                    pathInfo.Y = reader.GetFloat(2);
                 }
                 reader.Close();
-                cmd.CommandText = string.Format("select Count(*) from  WELL_POS_DATA{0} where WELL_ID = {1}", _projId, v.WellId);
+                cmd.CommandText = string.Format("select Count(*) from  WELL_POS_DATA{0} where WELL_ID = {1}", _projId, pathInfo.WellId);
                 reader = cmd.ExecuteReader();
                 while (reader.Read())
                 {
-                    v.No = reader.GetInt32(0);
+                    pathInfo.No = reader.GetInt32(0);
                 }
                 reader.Close();
                 reader.Dispose();
                 cmd.Dispose();
-                return v;
+                return pathInfo;
             }
             catch (Exception ex)
             {
