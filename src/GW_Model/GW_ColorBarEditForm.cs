@@ -940,11 +940,9 @@ namespace GW_Model
             }
 
             // 设置UI
-            string tMinStr = string.Format(m_strFormat, fMin);
-            m_refStartValueTextBoxX.Text = tMinStr;
+            m_refStartValueTextBoxX.Text = string.Format(m_strFormat, fMin);
 
-            string tMaxStr = string.Format(m_strFormat, fMax);
-            m_refEndValueTextBoxX.Text = tMaxStr;
+            m_refEndValueTextBoxX.Text = string.Format(m_strFormat, fMax);
         }
 
         private void setMinMaxValueToUI(float fMin, float fMax)
@@ -963,11 +961,9 @@ namespace GW_Model
             }
 
             // 设置UI
-            string tMinStr = string.Format(m_strFormat, fMin);
-            m_refMinTextBox.Text = tMinStr;
+            m_refMinTextBox.Text = string.Format(m_strFormat, fMin);
 
-            string tMaxStr = string.Format(m_strFormat, fMax);
-            m_refMaxTextBox.Text = tMaxStr;
+            m_refMaxTextBox.Text = string.Format(m_strFormat, fMax);
         }
 
         private void setCurrentValueToUI(float fValue)
@@ -984,8 +980,7 @@ namespace GW_Model
             }
 
             // 设置UI
-            string tMinStr = string.Format(m_strFormat, fValue);
-            this.m_refCurrColorNodeValueTextBoxX.Text = tMinStr;
+            this.m_refCurrColorNodeValueTextBoxX.Text = string.Format(m_strFormat, fValue);
         }
         #endregion
 
