@@ -1639,8 +1639,8 @@ namespace GW_Model
             DevComponents.DotNetBar.RangeValue tRangeVal =
                 m_refColorBarRangeSlider.Value;
             float tRangeLeftVal = 0, tRangeRightVal = 0;
-            m_refRangeLinearTrans.transDestToSource((float)(tRangeVal.Min), out tRangeLeftVal);
-            m_refRangeLinearTrans.transDestToSource((float)(tRangeVal.Max), out tRangeRightVal);
+            m_refRangeLinearTrans.transDestToSource(tRangeVal.Min, out tRangeLeftVal);
+            m_refRangeLinearTrans.transDestToSource(tRangeVal.Max, out tRangeRightVal);
             tParameter.m_refColorBar.MinValue = tRangeLeftVal;
             tParameter.m_refColorBar.MaxValue = tRangeRightVal;
             tParameter.m_fCurMinValue = tRangeLeftVal;
