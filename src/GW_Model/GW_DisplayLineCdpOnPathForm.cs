@@ -40,8 +40,7 @@ namespace GW_Model
         public void setPathLine(GW_PathLine refPathLine)
         {
             this.m_refPathLine = refPathLine;
-            BindingList<gw_cdp_point> lstCdpPoint = new BindingList<gw_cdp_point>(interPathLine());  
-            this.m_refDataGridViewX.DataSource = lstCdpPoint;
+            this.m_refDataGridViewX.DataSource = new BindingList<gw_cdp_point>(interPathLine());
         }
 
         /// <summary>
