@@ -13,7 +13,7 @@ namespace GW_Model
 {
     public partial class GW_OracleDatabase : GW_Database
     {
-        public override bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] aaaa, int groupid,string faultName)
+        public override bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] dataBlob, int groupid,string faultName)
         {
             if (!m_bConnected)
             {
@@ -65,8 +65,8 @@ namespace GW_Model
                 cmd.Parameters.Add("linetype", linetype.ToString());
 
                 OracleLob lobData = new OracleLob(m_refConn, OracleDbType.Blob);
-                int blobDataLen = aaaa.Length;
-                lobData.Write(aaaa, 0, blobDataLen);
+                int blobDataLen = dataBlob.Length;
+                lobData.Write(dataBlob, 0, blobDataLen);
                 
                 OracleParameter pBlob = cmd.Parameters.Add("dataBlob", OracleDbType.Blob);
                 pBlob.OracleValue = lobData;
