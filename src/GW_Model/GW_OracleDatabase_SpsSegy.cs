@@ -20,23 +20,23 @@ namespace GW_Model
             errMsg = "";
             List<SPSSegyInfo> segyInfo = new List<SPSSegyInfo>();
             OracleCommand cmd = null;
-            OracleDataReader _ref = null;
+            OracleDataReader reader = null;
             try
             {
                 cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format(@"select SHOTID , TRACECOUNT,SEGYTRACE_IN_FILE,TRACEHASINFOCOUNT ,SEGYFILEIDX from SPS_SEGY{0} "
                     , SeismicId);
-                _ref = cmd.ExecuteReader();
-                while (_ref.Read())
+                reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
                  
                     SPSSegyInfo infs = new SPSSegyInfo();
-                    infs.ShotId = _ref.GetInt32(0);
-                    infs.TraceCount = _ref.GetInt32(1);
-                    infs.SegYTraceInFile = _ref.GetInt32(2);
-                    infs.TraceHasInfoCount = _ref.GetInt32(3);
-                    infs.SegYFileIdx = _ref.GetInt32(4);
+                    infs.ShotId = reader.GetInt32(0);
+                    infs.TraceCount = reader.GetInt32(1);
+                    infs.SegYTraceInFile = reader.GetInt32(2);
+                    infs.TraceHasInfoCount = reader.GetInt32(3);
+                    infs.SegYFileIdx = reader.GetInt32(4);
                     infs.SeismicId = SeismicId;
                     if (infs.SegYTraceInFile == 0)
                     {
@@ -56,8 +56,8 @@ namespace GW_Model
             }
             finally
             {
-                if (_ref != null)
-                    _ref.Close();
+                if (reader != null)
+                    reader.Close();
                 if (cmd != null)
                     cmd.Dispose();
             }
@@ -66,22 +66,22 @@ namespace GW_Model
         public override List<SPSXInfo> getSPSXInfos(int SeismicId, out string errMsg)
         {
             errMsg = "";
-            List<SPSXInfo> List = new List<SPSXInfo>();
+            List<SPSXInfo> spsxInfo = new List<SPSXInfo>();
             OracleCommand cmd = null;
-            OracleDataReader _ref = null;
+            OracleDataReader reader = null;
             try
             {
                 cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = string.Format(@"select G_FIELDRECORDNUMBER,FIELD_GROUP_INDEX,FIELDRECORDNUMBER from  SPS_X{0}    group by G_FIELDRECORDNUMBER,FIELD_GROUP_INDEX,FIELDRECORDNUMBER", SeismicId);
-                _ref = cmd.ExecuteReader();
+                reader = cmd.ExecuteReader();
                 Dictionary<int, int> dic = new Dictionary<int, int>();
-                while (_ref.Read())
+                while (reader.Read())
                 {
                     SPSXInfo infs = new SPSXInfo();
-                    infs.GFieldRecordNumner = _ref.GetInt32(0);
-                    infs.FieldGroup = _ref.GetInt32(1);
-                    infs.FieldRecordNumber = _ref.GetInt32(2);
+                    infs.GFieldRecordNumner = reader.GetInt32(0);
+                    infs.FieldGroup = reader.GetInt32(1);
+                    infs.FieldRecordNumber = reader.GetInt32(2);
                     if (!dic.ContainsKey(infs.FieldGroup))
                     {
                         dic.Add(infs.FieldGroup, infs.GFieldRecordNumner);
@@ -90,10 +90,10 @@ namespace GW_Model
                     {
                         dic[infs.FieldGroup] = infs.GFieldRecordNumner;
                     }
-                    List.Add(infs);
+                    spsxInfo.Add(infs);
                 }
                 //通过字典，快速为SPSX对象的FieldGroupMinShotId属性赋值
-                List.ForEach(x => x.FieldGroupMinShotId = dic[x.FieldGroup]);
+                spsxInfo.ForEach(x => x.FieldGroupMinShotId = dic[x.FieldGroup]);
                 cmd.Dispose();
             }
             catch (Exception e)
@@ -102,12 +102,12 @@ namespace GW_Model
             }
             finally
             {
-                if (_ref != null)
-                    _ref.Close();
+                if (reader != null)
+                    reader.Close();
                 if (cmd != null)
                     cmd.Dispose();
             }
-            return List;
+            return spsxInfo;
         }
 
         public override void updateSegyDataExecute(List<SPSSegyInfo> segyInfos, int seismicId)
@@ -149,36 +149,36 @@ namespace GW_Model
                 try
                 {
                     cmd.CommandText = string.Format("select LINE from SPS_TRACE{0} GROUP BY LINE ORDER BY LINE ASC", SeismicId);
-                    OracleDataReader _ref = cmd.ExecuteReader();
+                    OracleDataReader reader = cmd.ExecuteReader();
                     int intLineStart = 0;
                     int intCDPStart = 0;
                     int intLineID = 0;
                     int intCDPID = 0;
                     int nn = 0;
-                    while (_ref.Read() && nn < 2)
+                    while (reader.Read() && nn < 2)
                     {
                         if (nn == 0)
                         {
-                            intLineStart = _ref.GetInt32(0);
+                            intLineStart = reader.GetInt32(0);
                         }
-                        intLineID = _ref.GetInt32(0) - intLineStart;
+                        intLineID = reader.GetInt32(0) - intLineStart;
                         nn = nn + 1;
                     }
                     nn = 0;
-                    _ref.Close();
+                    reader.Close();
                     cmd.CommandText = string.Format("select CDP from SPS_TRACE{0} GROUP BY CDP ORDER BY CDP ASC", SeismicId);
-                    _ref = cmd.ExecuteReader();
-                    while (_ref.Read() && nn < 2)
+                    reader = cmd.ExecuteReader();
+                    while (reader.Read() && nn < 2)
                     {
                         if (nn == 0)
                         {
-                            intCDPStart = _ref.GetInt32(0);
+                            intCDPStart = reader.GetInt32(0);
                         }
-                        intCDPID = _ref.GetInt32(0) - intCDPStart;
+                        intCDPID = reader.GetInt32(0) - intCDPStart;
                         nn = nn + 1;
                     }
                     nn = 0;
-                    _ref.Close();
+                    reader.Close();
                     if (intLineID > 1 && intCDPID > 1)
                     {
                         cmd.CommandText = string.Format("update  SPS_TRACE{0} set LINE=(LINE-" + intLineStart + ")/" + intLineID + "+1,CDP=(CDP-" + intCDPStart + ")/" + intCDPID + "+1", SeismicId);
@@ -196,9 +196,9 @@ namespace GW_Model
                     }
                     cmd.ExecuteNonQuery();
                 }
-                catch (Exception s)
+                catch (Exception ex)
                 {
-                    errMsg = s.Message;
+                    errMsg = ex.Message;
                 }
                 cmd.Dispose();
             }
@@ -213,9 +213,9 @@ namespace GW_Model
         public override Dictionary<string, byte[]> getSPS_FileContent_Info(string seismicId, List<string> fileNames, out string errMsg)
         {
             errMsg = "";
-            Dictionary<string, byte[]> d = new Dictionary<string, byte[]>();
+            Dictionary<string, byte[]> fileContents = new Dictionary<string, byte[]>();
             OracleCommand cmd = null;
-            OracleDataReader _ref = null;
+            OracleDataReader reader = null;
             try
             {
                 cmd = new OracleCommand();
@@ -226,21 +226,21 @@ namespace GW_Model
                         , seismicId);
                     cmd.Parameters.Clear();
                     cmd.Parameters.Add("FileName", name + "%");
-                    _ref = cmd.ExecuteReader();
-                    while (_ref.Read())
+                    reader = cmd.ExecuteReader();
+                    while (reader.Read())
                     {
-                        int length = _ref.GetInt32(1);
+                        int length = reader.GetInt32(1);
                         byte[] _blob = new byte[length];
-                        OracleLob lob = _ref.GetOracleLob(2);
+                        OracleLob lob = reader.GetOracleLob(2);
                         lob.Read(_blob, 0, length);
                         try
                         {
-                            d.Add(_ref.GetString(0), _blob);
+                            fileContents.Add(reader.GetString(0), _blob);
                         }
                         catch 
                         { }
                     }
-                    _ref.Close();
+                    reader.Close();
                 }
                 cmd.Dispose();
             }
@@ -251,12 +251,12 @@ namespace GW_Model
             }
             finally
             {
-                if (_ref != null)
-                    _ref.Close();
+                if (reader != null)
+                    reader.Close();
                 if (cmd != null)
                     cmd.Dispose();
             }
-            return d;
+            return fileContents;
         }
 
         public override List<WellLoaderInfo> getWellHeadInfo(int projId, out string errMsg)
@@ -264,23 +264,23 @@ namespace GW_Model
             errMsg = "";
             List<WellLoaderInfo> listWellLoader = new List<WellLoaderInfo>();
             OracleCommand cmd = null;
-            OracleDataReader _ref = null;
+            OracleDataReader reader = null;
             try
             {
                 cmd = new OracleCommand();
                 cmd.Connection = m_refConn;
                 cmd.CommandText = @"select WELL_ID,WELL_UWI,PREFERRED_X_COORD_SURF,PREFERRED_Y_COORD_SURF,DEPTH_DATUM,TOP_DEPTH,BOTTOM_DEPTH from WELL_MASTER" + projId + @" ";
-                _ref = cmd.ExecuteReader();
-                while (_ref.Read())
+                reader = cmd.ExecuteReader();
+                while (reader.Read())
                 {
                     WellLoaderInfo Info = new WellLoaderInfo();
-                    Info.WellID = _ref.GetInt32(0);
-                    Info.WellName = _ref.GetString(1);
-                    Info.X = _ref.GetDouble(2);
-                    Info.Y = _ref.GetDouble(3);
-                    Info.BE = _ref.GetDouble(4);
-                    Info.StartDept = _ref.GetDouble(5);
-                    Info.StopDept = _ref.GetDouble(6);
+                    Info.WellID = reader.GetInt32(0);
+                    Info.WellName = reader.GetString(1);
+                    Info.X = reader.GetDouble(2);
+                    Info.Y = reader.GetDouble(3);
+                    Info.BE = reader.GetDouble(4);
+                    Info.StartDept = reader.GetDouble(5);
+                    Info.StopDept = reader.GetDouble(6);
                     listWellLoader.Add(Info);
                 }
                 cmd.Dispose();
@@ -292,8 +292,8 @@ namespace GW_Model
             }
             finally
             {
-                if (_ref != null)
-                    _ref.Close();
+                if (reader != null)
+                    reader.Close();
                 if (cmd != null)
                     cmd.Dispose();
             }
