@@ -93,16 +93,16 @@ namespace GW_Model
                     cmd.Parameters.Add(new OracleParameter("well_id", OracleDbType.Int32, 10, ParameterDirection.Input, true, 0, 0, "", DataRowVersion.Current, 0));
                     cmd.Parameters.Add(new OracleParameter("pick_surf_name", OracleDbType.VarChar, 128, ParameterDirection.Input, true, 0, 0, "", DataRowVersion.Current, ""));
                     cmd.Parameters.Add(new OracleParameter("pick_dept", OracleDbType.Double, 15, ParameterDirection.Input, true, 0, 0, "", DataRowVersion.Current, 0d));
-                    foreach (PickLoaderInfo r in pickInfoStr)
+                    foreach (PickLoaderInfo pickInfo in pickInfoStr)
                     {
                         try
                         {
-                            if (r.WellID == 0) continue;
+                            if (pickInfo.WellID == 0) continue;
 
                             cmd.Parameters["proj_id"].Value = projId;
-                            cmd.Parameters["well_id"].Value = r.WellID;
-                            cmd.Parameters["pick_surf_name"].Value = r.PickName;
-                            cmd.Parameters["pick_dept"].Value = r.Dept;
+                            cmd.Parameters["well_id"].Value = pickInfo.WellID;
+                            cmd.Parameters["pick_surf_name"].Value = pickInfo.PickName;
+                            cmd.Parameters["pick_dept"].Value = pickInfo.Dept;
 
                             cmd.ExecuteNonQuery();
                         }
@@ -199,24 +199,24 @@ namespace GW_Model
                 int no = 1;
                 while (dr.Read())
                 {
-                    LogCurveInfo l = new LogCurveInfo();
-                    l.CurveID = dr.GetInt32(0);
-                    l.NameId = dr.GetInt32(1);
-                    l.CurveVID = dr.GetInt32(2);
-                    l.Name = dr.GetString(3);
-                    l.TopDepth = dr.GetDouble(4);
-                    l.BaseDepth = dr.GetDouble(5);
-                    l.MinValue=dr.GetDouble(6);
-                    l.MaxValue=dr.GetDouble(7);
-                    l.DeptMode = dr.GetInt32(8);
-                    l.DeptUnit = dr.GetString(9);
-                    l.LogCurveType = dr.GetInt32(10);
-                    l.AccessMode = dr.GetInt32(11);
-                    l.DataNums = dr.GetInt32(12);
-                    l.StorageDirection = dr.GetInt32(13);
-                    l.No = no;
+                    LogCurveInfo curveInfo = new LogCurveInfo();
+                    curveInfo.CurveID = dr.GetInt32(0);
+                    curveInfo.NameId = dr.GetInt32(1);
+                    curveInfo.CurveVID = dr.GetInt32(2);
+                    curveInfo.Name = dr.GetString(3);
+                    curveInfo.TopDepth = dr.GetDouble(4);
+                    curveInfo.BaseDepth = dr.GetDouble(5);
+                    curveInfo.MinValue=dr.GetDouble(6);
+                    curveInfo.MaxValue=dr.GetDouble(7);
+                    curveInfo.DeptMode = dr.GetInt32(8);
+                    curveInfo.DeptUnit = dr.GetString(9);
+                    curveInfo.LogCurveType = dr.GetInt32(10);
+                    curveInfo.AccessMode = dr.GetInt32(11);
+                    curveInfo.DataNums = dr.GetInt32(12);
+                    curveInfo.StorageDirection = dr.GetInt32(13);
+                    curveInfo.No = no;
                     no++;
-                    lci.Add(l);
+                    lci.Add(curveInfo);
                 }
                 cmd.Dispose();
             }
