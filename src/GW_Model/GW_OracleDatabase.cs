@@ -245,7 +245,7 @@ namespace GW_Model
         {
             ArrayList lstWellPath = new ArrayList();
             lstWellPath.Clear();
-            StringBuilder stbFilePath = new StringBuilder();
+            StringBuilder stbResult = new StringBuilder();
             try
             {
                 string strSql = "";
@@ -258,11 +258,11 @@ namespace GW_Model
                     int nSrid = objReader.GetInt32(0);
                     string strDesc = objReader.GetString(1);
 
-                    stbFilePath.AppendFormat("{0}{1}^{2}", strSplit, nSrid, strDesc);
+                    stbResult.AppendFormat("{0}{1}^{2}", strSplit, nSrid, strDesc);
                     strSplit = "|";
                 }
                 objReader.Close();
-                return stbFilePath.ToString();
+                return stbResult.ToString();
             }
             catch (OracleException )
             {
@@ -281,7 +281,7 @@ namespace GW_Model
         {
             ArrayList lstWellPath = new ArrayList();
             lstWellPath.Clear();
-            StringBuilder stbFilePath = new StringBuilder();
+            StringBuilder stbResult = new StringBuilder();
             try
             {
                 string strSql = "";
@@ -292,13 +292,13 @@ namespace GW_Model
                 while (objReader.Read())
                 {
                     int nProjectID = objReader.GetInt32(0);
-                    string strPath = objReader.GetString(1);
+                    string strName = objReader.GetString(1);
 
-                    stbFilePath.AppendFormat("{0}{1}^{2}", strSplit, nProjectID, strPath);
+                    stbResult.AppendFormat("{0}{1}^{2}", strSplit, nProjectID, strName);
                     strSplit = "|";
                 }
                 objReader.Close();
-                return stbFilePath.ToString();
+                return stbResult.ToString();
             }
             catch (OracleException)
             {
