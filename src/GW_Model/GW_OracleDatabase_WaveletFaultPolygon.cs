@@ -119,14 +119,14 @@ namespace GW_Model
             strSQL = "select wavelet_seq.nextval from dual";
             cmdInsert.CommandText = strSQL;
             OracleDataReader drSequence = cmdInsert.ExecuteReader();
-            int nActivityID = -1;
+            int nNewID = -1;
             if (drSequence.Read())
-                nActivityID = drSequence.GetInt32(0);
+                nNewID = drSequence.GetInt32(0);
             drSequence.Close();
 
-            if (nActivityID != -1)
+            if (nNewID != -1)
             {
-                objInfo.m_nID = nActivityID;
+                objInfo.m_nID = nNewID;
                 strSQL = "insert into wavelet(surveyid, groupname, id, name, startidx, stopidx, step, min_v, max_v, samplerate, samplenum, mf, datablob) values(:surveyid, :groupname, :id, :name, :startidx, :stopidx, :step, :min_v, :max_v, :samplerate, :samplenum, :mf, :datablob)";
                 cmdInsert.CommandText = strSQL;
                 cmdInsert.Parameters.Add(new OracleParameter(":surveyid", objInfo.m_nSurveyID));
@@ -145,9 +145,9 @@ namespace GW_Model
                 byte[] buf = new byte[4 * lstData.Count];
                 for (int i = 0; i < lstData.Count; i++)
                 {
-                    byte[] temp = BitConverter.GetBytes(lstData[i]);
-                    for (int j = 0; j < temp.Length; j++)
-                        buf[i * 4 + j] = temp[j];
+                    byte[] byValue = BitConverter.GetBytes(lstData[i]);
+                    for (int j = 0; j < byValue.Length; j++)
+                        buf[i * 4 + j] = byValue[j];
                 }
                 cmdInsert.Parameters.Add(new OracleParameter(":datablob", buf));
                 try
@@ -391,11 +391,11 @@ namespace GW_Model
                 strSQL = "select polygon_seq.nextval from dual";
                 cmdInsert.CommandText = strSQL;
                 OracleDataReader drSequence = cmdInsert.ExecuteReader();
-                int nActivityID = -1;
+                int nNewID = -1;
                 if (drSequence.Read())
-                    nActivityID = drSequence.GetInt32(0);
+                    nNewID = drSequence.GetInt32(0);
                 drSequence.Close();
-                nFaultID = nActivityID;
+                nFaultID = nNewID;
             }
             else
                 nFaultID = objInfo.m_nFaultID;
@@ -418,16 +418,16 @@ namespace GW_Model
                 int nCnt = 0;
                 for (int i = 0; i < lstData.Count; i++)
                 {
-                    byte[] temp = BitConverter.GetBytes(lstData[i].m_fX);
-                    for (int j = 0; j < temp.Length; j++)
+                    byte[] byX = BitConverter.GetBytes(lstData[i].m_fX);
+                    for (int j = 0; j < byX.Length; j++)
                     {
-                        buf[nCnt] = temp[j];
+                        buf[nCnt] = byX[j];
                         nCnt++;
                     }
-                    byte[] temp2 = BitConverter.GetBytes(lstData[i].m_fY);
-                    for (int j = 0; j < temp2.Length; j++)
+                    byte[] byY = BitConverter.GetBytes(lstData[i].m_fY);
+                    for (int j = 0; j < byY.Length; j++)
                     {
-                        buf[nCnt] = temp2[j];
+                        buf[nCnt] = byY[j];
                         nCnt++;
                     }
                 }
@@ -546,8 +546,8 @@ namespace GW_Model
         public override bool modifyFaultPolygon(GW_Util.gw_fault_polygon_info objInfo, List<GW_Util.gw_2d_point> lstData)
         {
             deleteFaultPolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
-            int surveyid = -1;
-            return addFaultPolygon(objInfo, lstData, out surveyid);
+            int nFaultID = -1;
+            return addFaultPolygon(objInfo, lstData, out nFaultID);
         }
 
         public override bool isExistedFaultPolygon(int nSurveyID, string strGroupName, string strFaultName)
@@ -555,7 +555,7 @@ namespace GW_Model
             if (!m_bConnected)
                 return false;
 
-            bool isE = false;
+            bool bExist = false;
             OracleCommand cmdSelect = m_refConn.CreateCommand();
             string strSQL = "select count(*) as RecNum from FAULTPOLYGON where surveyid=" + nSurveyID.ToString() 
                 + " and groupname=:groupname and faultname = :faultname";
@@ -567,10 +567,10 @@ namespace GW_Model
             while(drSelect.Read())
             {
                 int n = Convert.ToInt32(drSelect.GetString("RecNum"));
-                isE = (n>0);
+                bExist = (n>0);
             }
             drSelect.Close();
-            return isE;
+            return bExist;
         }
 
 

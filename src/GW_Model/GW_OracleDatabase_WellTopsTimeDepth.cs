@@ -447,13 +447,13 @@ namespace GW_Model
                 strCmd = "select time_depth_seq.nextval from dual";
                 refCmd.CommandText = strCmd;
                 OracleDataReader dataReader = refCmd.ExecuteReader();
-                int nNewClassID = -1;
+                int nNewID = -1;
                 if (dataReader.Read())
                 {
-                    nNewClassID = dataReader.GetInt32(0);
+                    nNewID = dataReader.GetInt32(0);
                 }
                 dataReader.Close();
-                nID = nNewClassID;//新编号取得
+                nID = nNewID;//新编号取得
             }
             else
             {
@@ -479,17 +479,17 @@ namespace GW_Model
                 int nLenEnd = 0;
                 for (int i = 0; i < lstData.Count; i++)
                 {
-                    byte[] byTemp = BitConverter.GetBytes(lstData[i].m_fTime);
-                    int nTemp;
-                    for (nTemp = 0; nTemp < byTemp.Length; nTemp++)
+                    byte[] byTime = BitConverter.GetBytes(lstData[i].m_fTime);
+                    int j;
+                    for (j = 0; j < byTime.Length; j++)
                     {
-                        blob[nLenEnd] = byTemp[nTemp];
+                        blob[nLenEnd] = byTime[j];
                         nLenEnd++;
                     }
-                    byte[] byTemp2 = BitConverter.GetBytes(lstData[i].m_fDepth);
-                    for (int nTemp2 = 0; nTemp2 < byTemp2.Length; nTemp2++)
+                    byte[] byDepth = BitConverter.GetBytes(lstData[i].m_fDepth);
+                    for (int k = 0; k < byDepth.Length; k++)
                     {
-                        blob[nLenEnd] = byTemp2[nTemp2];
+                        blob[nLenEnd] = byDepth[k];
                         nLenEnd++;
                     }
                 }
@@ -539,7 +539,7 @@ namespace GW_Model
             if (false == m_bConnected)
                 return false;
 
-            bool bTag = false;
+            bool bExist = false;
 
             OracleCommand refCmd = m_refConn.CreateCommand();
             string strCmd = "select count(*) as RecNum from TIME_DEPTH_CURVE" + m_strProjectID + " where well_id=" + nWellID.ToString() + " and time_depth_name = :time_depth_name";
@@ -549,10 +549,10 @@ namespace GW_Model
             while (dataReader.Read())
             {
                 int nCount = Convert.ToInt32(dataReader.GetString("RecNum"));
-                bTag = nCount > 0;
+                bExist = nCount > 0;
             }
             dataReader.Close();
-            return bTag;
+            return bExist;
         }
 
         #endregion
