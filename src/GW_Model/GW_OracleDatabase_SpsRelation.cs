@@ -69,36 +69,36 @@ namespace GW_Model
                     dynamic row = new SPSPagedCollectionView.MyDataRow(); //新建一行数据
 
                     //依次对应相关的字段，编号 
-                    row["编号"] = (Int32)sqlReader.GetInt32(0);
+                    row["编号"] = sqlReader.GetInt32(0);
                     //磁带号 
-                    row["FIELDTAPENUMBER"] = (string)sqlReader.GetString(1);
+                    row["FIELDTAPENUMBER"] = sqlReader.GetString(1);
                     //野外记录号增量 
-                    row["FIELDRECORDINCREMENT"] = (Int32)sqlReader.GetInt32(2);
+                    row["FIELDRECORDINCREMENT"] = sqlReader.GetInt32(2);
                     //仪器记录类型代码
-                    row["INSTRUMENTCODE"] = (char)sqlReader.GetChar(3);
+                    row["INSTRUMENTCODE"] = sqlReader.GetChar(3);
                     //线束号
-                    row["LINENAME"] = (string)sqlReader.GetString(4);
+                    row["LINENAME"] = sqlReader.GetString(4);
                     //炮点号代码字符串4中方式FLDSP14-016,Pt0740.2(integer 5 $ 最低校正长度变化值）
-                    row["POINTNUMBER"] = (string)sqlReader.GetString(5);
-                    row["POINTINDEX"] = (Int32)sqlReader.GetInt32(6);
+                    row["POINTNUMBER"] = sqlReader.GetString(5);
+                    row["POINTINDEX"] = sqlReader.GetInt32(6);
                     //起始道接收道编号
-                    row["FROMCHANNEL"] = (Int32)sqlReader.GetInt32(7);
+                    row["FROMCHANNEL"] = sqlReader.GetInt32(7);
                     //终止道接收道编号
-                    row["TOCHANNEL"] = (Int32)sqlReader.GetInt32(8);
+                    row["TOCHANNEL"] = sqlReader.GetInt32(8);
 
-                    row["CHANNELINCREMENT"] = (Int32)sqlReader.GetInt32(9);
+                    row["CHANNELINCREMENT"] = sqlReader.GetInt32(9);
 
                     //与此炮对应的接收线束号
-                    row["LINENAME_R"] = (string)sqlReader.GetString(10);
-                    row["FROMRECEIVER"] = (string)sqlReader.GetString(11);
-                    row["TORECEIVER"] = (string)sqlReader.GetString(12);
-                    row["RECEIVERINDEX"] = (Int32)sqlReader.GetInt32(13);
+                    row["LINENAME_R"] = sqlReader.GetString(10);
+                    row["FROMRECEIVER"] = sqlReader.GetString(11);
+                    row["TORECEIVER"] = sqlReader.GetString(12);
+                    row["RECEIVERINDEX"] = sqlReader.GetInt32(13);
 
                     //野外记录号
-                    row["FIELDRECORDNUMBER"] = (Int32)sqlReader.GetInt32(14);
-                    row["G_FIELDRECORDNUMBER"] = sqlReader.IsDBNull(15) ? 0 : (Int32)sqlReader.GetInt32(15);
+                    row["FIELDRECORDNUMBER"] = sqlReader.GetInt32(14);
+                    row["G_FIELDRECORDNUMBER"] = sqlReader.IsDBNull(15) ? 0 : sqlReader.GetInt32(15);
                     //野外施工文件索引  FIELD_GROUP_INDEX
-                    row["FIELD_GROUP_INDEX"] = sqlReader.IsDBNull(16) ? 0 : (Int32)sqlReader.GetInt32(16);
+                    row["FIELD_GROUP_INDEX"] = sqlReader.IsDBNull(16) ? 0 : sqlReader.GetInt32(16);
 
                     items.Add(row); //插入新的一行数据
 
