@@ -190,8 +190,7 @@ namespace GW_Model
             strSql = "SELECT COUNT(*) FROM User_Tables WHERE table_name = upper(:tableName)";
             objComm.CommandText = strSql;
             objComm.Parameters.Add("tableName", strTableName);
-            string strValue = objComm.ExecuteScalar().ToString();
-            nTableCount = Int32.Parse(strValue);
+            nTableCount = Int32.Parse(objComm.ExecuteScalar().ToString());
             if (nTableCount > 0)
             {
                 bFind = true;

@@ -242,8 +242,7 @@ namespace GW_Model
                     tdInfo.DeptMode = dr.GetString(0);
                     tdInfo.DataNum = dr.GetInt32(2);
                     byte[] b = new byte[tdInfo.DataNum];
-                    OracleLob lob = dr.GetOracleLob(3);
-                    lob.Read(b, 0, tdInfo.DataNum);
+                    dr.GetOracleLob(3).Read(b, 0, tdInfo.DataNum);
                     tdInfo.Data = b;
                     tdInfo.No = no;
                     no++;
@@ -276,8 +275,7 @@ namespace GW_Model
                     wplit.Depth_To = dr.GetFloat(1);
                     wplit.Point_Num = dr.GetInt32(2);
                     byte[] b = new byte[wplit.Point_Num];
-                    OracleLob lob = dr.GetOracleLob(3);
-                    lob.Read(b, 0, wplit.Point_Num);
+                    dr.GetOracleLob(3).Read(b, 0, wplit.Point_Num);
                     wplit.Data_Blob = b;
                     no++;
                 }

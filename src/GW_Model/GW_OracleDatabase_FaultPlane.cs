@@ -65,11 +65,9 @@ namespace GW_Model
                 cmd.Parameters.Add("linetype", linetype.ToString());
 
                 OracleLob lobData = new OracleLob(m_refConn, OracleDbType.Blob);
-                int blobDataLen = dataBlob.Length;
-                lobData.Write(dataBlob, 0, blobDataLen);
+                lobData.Write(dataBlob, 0, dataBlob.Length);
                 
-                OracleParameter pBlob = cmd.Parameters.Add("dataBlob", OracleDbType.Blob);
-                pBlob.OracleValue = lobData;
+                cmd.Parameters.Add("dataBlob", OracleDbType.Blob).OracleValue = lobData;
                 
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
@@ -154,8 +152,7 @@ namespace GW_Model
                     System.Drawing.Color clr = System.Drawing.Color.FromName(strColor);
                     if (!clr.IsKnownColor)
                     {
-                        int argbValue = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
-                        clr = System.Drawing.Color.FromArgb(argbValue);
+                        clr = System.Drawing.Color.FromArgb(int.Parse(strColor, System.Globalization.NumberStyles.HexNumber));
                     }
                     tmpInfo.m_objColor = clr;
                 }

@@ -231,8 +231,7 @@ namespace GW_Model
                     {
                         int length = reader.GetInt32(1);
                         byte[] _blob = new byte[length];
-                        OracleLob lob = reader.GetOracleLob(2);
-                        lob.Read(_blob, 0, length);
+                        reader.GetOracleLob(2).Read(_blob, 0, length);
                         try
                         {
                             fileContents.Add(reader.GetString(0), _blob);

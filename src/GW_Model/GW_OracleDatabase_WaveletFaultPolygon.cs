@@ -85,8 +85,7 @@ namespace GW_Model
                 }
                 for (int i = 0; i < buf.Length; i += 4)
                 {
-                    float fVal = BitConverter.ToSingle(buf, i);
-                    lstData.Add(fVal);
+                    lstData.Add(BitConverter.ToSingle(buf, i));
                 }
 
                 bRlt = (lstData.Count > 0);
@@ -177,8 +176,7 @@ namespace GW_Model
             OracleDataReader drSelect = cmdSelect.ExecuteReader();
             while (drSelect.Read())
             {
-                string strName = drSelect.GetString("groupname");
-                lstGroup.Add(strName);
+                lstGroup.Add(drSelect.GetString("groupname"));
             }
             drSelect.Close();
             return lstGroup.Count > 0;
@@ -566,8 +564,7 @@ namespace GW_Model
 
             while(drSelect.Read())
             {
-                int n = Convert.ToInt32(drSelect.GetString("RecNum"));
-                bExist = (n>0);
+                bExist = Convert.ToInt32(drSelect.GetString("RecNum")) > 0;
             }
             drSelect.Close();
             return bExist;

@@ -876,8 +876,7 @@ namespace GW_Model
                 
                 for (int i = 0; i < nBytes; i += 4)
                 {
-                    float fVal = BitConverter.ToSingle(byArrTemp, i);
-                    lstWellLog.Add(fVal);
+                    lstWellLog.Add(BitConverter.ToSingle(byArrTemp, i));
                 }
                 bRet = true;
                 break;
@@ -926,8 +925,7 @@ namespace GW_Model
                 byte[] byArrTemp = (byte[])reader["blob_data"];
                 for (int i = 0; i < nBytes; i += 4)
                 {
-                    float fVal = BitConverter.ToSingle(byArrTemp, i);
-                    lstWellLog.Add(fVal);
+                    lstWellLog.Add(BitConverter.ToSingle(byArrTemp, i));
                 }
                 break;
             }

@@ -368,8 +368,7 @@ namespace GW_Model
                     float fTime, fDepth;
                     fTime = BitConverter.ToSingle(blob, i);
                     fDepth = BitConverter.ToSingle(blob, i + 4);
-                    gw_time_depth_data timeDepth = new gw_time_depth_data(fTime, fDepth);
-                    lstTimeDepth.Add(timeDepth);
+                    lstTimeDepth.Add(new gw_time_depth_data(fTime, fDepth));
                 }
                 bRet = true;
                 break;
@@ -408,8 +407,7 @@ namespace GW_Model
                     float fTime, fDepth;
                     fTime = BitConverter.ToSingle(blob, i);
                     fDepth = BitConverter.ToSingle(blob, i + 4);
-                    gw_time_depth_data timeDepth = new gw_time_depth_data(fTime, fDepth);
-                    lstTimeDepth.Add(timeDepth);
+                    lstTimeDepth.Add(new gw_time_depth_data(fTime, fDepth));
                 }
                 bRet = true;
                 break;
@@ -548,8 +546,7 @@ namespace GW_Model
             OracleDataReader dataReader = refCmd.ExecuteReader();
             while (dataReader.Read())
             {
-                int nCount = Convert.ToInt32(dataReader.GetString("RecNum"));
-                bExist = nCount > 0;
+                bExist = Convert.ToInt32(dataReader.GetString("RecNum")) > 0;
             }
             dataReader.Close();
             return bExist;
@@ -688,9 +685,7 @@ namespace GW_Model
                 }
                 for (int i = 0; i < blob.Length; i += 4)
                 {
-                    float fTemp;
-                    fTemp = BitConverter.ToSingle(blob, i);
-                    lstData.Add(fTemp);
+                    lstData.Add(BitConverter.ToSingle(blob, i));
                 }
                 bRet = lstData.Count > 0;
                 break;
