@@ -152,46 +152,46 @@ namespace GW_Model
                     OracleDataReader reader = cmd.ExecuteReader();
                     int intLineStart = 0;
                     int intCDPStart = 0;
-                    int intLineID = 0;
-                    int intCDPID = 0;
-                    int nn = 0;
-                    while (reader.Read() && nn < 2)
+                    int intLineStep = 0;
+                    int intCDPStep = 0;
+                    int nRow = 0;
+                    while (reader.Read() && nRow < 2)
                     {
-                        if (nn == 0)
+                        if (nRow == 0)
                         {
                             intLineStart = reader.GetInt32(0);
                         }
-                        intLineID = reader.GetInt32(0) - intLineStart;
-                        nn = nn + 1;
+                        intLineStep = reader.GetInt32(0) - intLineStart;
+                        nRow = nRow + 1;
                     }
-                    nn = 0;
+                    nRow = 0;
                     reader.Close();
                     cmd.CommandText = string.Format("select CDP from SPS_TRACE{0} GROUP BY CDP ORDER BY CDP ASC", SeismicId);
                     reader = cmd.ExecuteReader();
-                    while (reader.Read() && nn < 2)
+                    while (reader.Read() && nRow < 2)
                     {
-                        if (nn == 0)
+                        if (nRow == 0)
                         {
                             intCDPStart = reader.GetInt32(0);
                         }
-                        intCDPID = reader.GetInt32(0) - intCDPStart;
-                        nn = nn + 1;
+                        intCDPStep = reader.GetInt32(0) - intCDPStart;
+                        nRow = nRow + 1;
                     }
-                    nn = 0;
+                    nRow = 0;
                     reader.Close();
-                    if (intLineID > 1 && intCDPID > 1)
+                    if (intLineStep > 1 && intCDPStep > 1)
                     {
-                        cmd.CommandText = string.Format("update  SPS_TRACE{0} set LINE=(LINE-" + intLineStart + ")/" + intLineID + "+1,CDP=(CDP-" + intCDPStart + ")/" + intCDPID + "+1", SeismicId);
+                        cmd.CommandText = string.Format("update  SPS_TRACE{0} set LINE=(LINE-" + intLineStart + ")/" + intLineStep + "+1,CDP=(CDP-" + intCDPStart + ")/" + intCDPStep + "+1", SeismicId);
 
                     }
-                    else if (intCDPID > 1 && intLineID <= 1)
+                    else if (intCDPStep > 1 && intLineStep <= 1)
                     {
-                        cmd.CommandText = string.Format("update  SPS_TRACE{0} set CDP=(CDP-" + intCDPStart + ")/" + intCDPID + "+1", SeismicId);
+                        cmd.CommandText = string.Format("update  SPS_TRACE{0} set CDP=(CDP-" + intCDPStart + ")/" + intCDPStep + "+1", SeismicId);
 
                     }
-                    else if (intCDPID <= 1 && intLineID > 1)
+                    else if (intCDPStep <= 1 && intLineStep > 1)
                     {
-                        cmd.CommandText = string.Format("update  SPS_TRACE{0} set LINE=(LINE-" + intLineStart + ")/" + intLineID + "+1", SeismicId);
+                        cmd.CommandText = string.Format("update  SPS_TRACE{0} set LINE=(LINE-" + intLineStart + ")/" + intLineStep + "+1", SeismicId);
 
                     }
                     cmd.ExecuteNonQuery();
