@@ -13,7 +13,7 @@ namespace GW_Model
 {
     public partial class GW_OracleDatabase : GW_Database
     {
-        public override bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] aaaa, int groupid,string faultName)
+        public override bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] dataBlob, int groupid,string faultName)
         {
             if (!m_bConnected)
             {
@@ -65,11 +65,9 @@ namespace GW_Model
                 cmd.Parameters.Add("linetype", linetype.ToString());
 
                 OracleLob lobData = new OracleLob(m_refConn, OracleDbType.Blob);
-                int blobDataLen = aaaa.Length;
-                lobData.Write(aaaa, 0, blobDataLen);
+                lobData.Write(dataBlob, 0, dataBlob.Length);
                 
-                OracleParameter pBlob = cmd.Parameters.Add("dataBlob", OracleDbType.Blob);
-                pBlob.OracleValue = lobData;
+                cmd.Parameters.Add("dataBlob", OracleDbType.Blob).OracleValue = lobData;
                 
                 cmd.ExecuteNonQuery();
                 cmd.Dispose();
@@ -154,8 +152,7 @@ namespace GW_Model
                     System.Drawing.Color clr = System.Drawing.Color.FromName(strColor);
                     if (!clr.IsKnownColor)
                     {
-                        int argbValue = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
-                        clr = System.Drawing.Color.FromArgb(argbValue);
+                        clr = System.Drawing.Color.FromArgb(int.Parse(strColor, System.Globalization.NumberStyles.HexNumber));
                     }
                     tmpInfo.m_objColor = clr;
                 }
