@@ -56,15 +56,15 @@ namespace GW_Model
                 result = nSurveyID;
                 if (result != -1)
                 {
-                    MySqlParameter[] para2 = {new MySqlParameter("@segyid", result.ToString()) };
-                    if (!callProcedure("CREATE_SURVEY", para2))
+                    MySqlParameter[] surveyParas = {new MySqlParameter("@segyid", result.ToString()) };
+                    if (!callProcedure("CREATE_SURVEY", surveyParas))
                     {
                         result = -1;
                     }
 
-                    MySqlParameter[] para41 = {new MySqlParameter("@prj_id", nProjectID.ToString()),
+                    MySqlParameter[] faultParas = {new MySqlParameter("@prj_id", nProjectID.ToString()),
                                            new MySqlParameter("@survey_id", result.ToString())};
-                    if (!callProcedure("CREATE_FAULT_TABLES", para41))
+                    if (!callProcedure("CREATE_FAULT_TABLES", faultParas))
                     {
                         result = -1;
                     }
@@ -96,13 +96,13 @@ namespace GW_Model
             {
                 return false;
             }
-            MySqlParameter[] para41 = { new MySqlParameter("@prj_id", m_strProjectID),
+            MySqlParameter[] faultParas = { new MySqlParameter("@prj_id", m_strProjectID),
                                            new MySqlParameter("@survey_id", nSurveyID.ToString()),
                                       new MySqlParameter("@DBName", m_strDBName) };
-            bool result = callProcedure("DROP_FAULT_TABLES", para41);
-            MySqlParameter[] para2 = {new MySqlParameter("@segyid", nSurveyID.ToString()),
+            bool result = callProcedure("DROP_FAULT_TABLES", faultParas);
+            MySqlParameter[] surveyParas = {new MySqlParameter("@segyid", nSurveyID.ToString()),
                                      new MySqlParameter("@DBName", m_strDBName) };
-            result = callProcedure("DROP_SURVEY", para2);
+            result = callProcedure("DROP_SURVEY", surveyParas);
             return result;
         }
         public override bool getSurveyInfo(int nProjectID, ref List<gw_survey_info> lstSurveyInfo)
