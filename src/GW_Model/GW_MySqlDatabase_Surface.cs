@@ -281,7 +281,7 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
-                string str6 = ex.Message;
+                string strErr = ex.Message;
                 return false;
             }
         }
@@ -413,7 +413,7 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
-                string str6 = ex.Message;
+                string strErr = ex.Message;
                 return false;
             }
         }
@@ -437,7 +437,7 @@ namespace GW_Model
             }
             catch (Exception ex)
             {
-                string str6 = ex.Message;
+                string strErr = ex.Message;
                 return false;
             }
         }
