@@ -19,8 +19,8 @@ namespace GW_Model
             int newModelID = -1;
             string strTableName = "dl_model" + m_strProjectID;
 
-            string strSQL = "";
-            string strResult = getNextID(strTableName, out strSQL);
+            string strError = "";
+            string strResult = getNextID(strTableName, out strError);
             if (strResult != null)
             {
                 if ( !int.TryParse( strResult,out newModelID)) 
@@ -369,8 +369,8 @@ namespace GW_Model
                 return -1;
 
             int nModelID = -1;
-            string strSQL = "";
-            string strResult = getNextID("dl_model" + m_strProjectID, out strSQL);
+            string strError = "";
+            string strResult = getNextID("dl_model" + m_strProjectID, out strError);
             if (strResult == null || !int.TryParse(strResult, out nModelID))
                 return -1;
             return nModelID;
@@ -462,8 +462,8 @@ namespace GW_Model
             //先查询id
             if (refPolygon.m_nPolygonID == -1)
             {
-                string strSQL = "";
-                string strResult = getNextID(strTableName, out strSQL);
+                string strError = "";
+                string strResult = getNextID(strTableName, out strError);
                 if (strResult != null)
                 {
                     if (!int.TryParse(strResult, out newPolyGonID))
