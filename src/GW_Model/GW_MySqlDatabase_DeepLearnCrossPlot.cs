@@ -610,18 +610,18 @@ namespace GW_Model
 
                 while (reader.Read())
                 {
-                    gw_cross_polygon newGroup = new gw_cross_polygon();
+                    gw_cross_polygon newPolygon = new gw_cross_polygon();
 
                     if (reader.IsDBNull(reader.GetOrdinal("POLYGON_GROUPNAME")))
-                        newGroup.m_strGroupName = "";
+                        newPolygon.m_strGroupName = "";
                     else
-                        newGroup.m_strGroupName = reader.GetString("POLYGON_GROUPNAME");
+                        newPolygon.m_strGroupName = reader.GetString("POLYGON_GROUPNAME");
 
                     if (reader.IsDBNull(reader.GetOrdinal("POLYGON_NAME")))
-                        newGroup.m_strPolygonName = "";
+                        newPolygon.m_strPolygonName = "";
                     else
-                        newGroup.m_strPolygonName = reader.GetString("POLYGON_NAME");
-                    newGroup.m_nPolygonID = reader.GetInt32("POLYGON_ID");
+                        newPolygon.m_strPolygonName = reader.GetString("POLYGON_NAME");
+                    newPolygon.m_nPolygonID = reader.GetInt32("POLYGON_ID");
 
                     if (!reader.IsDBNull(reader.GetOrdinal("POINT_NUM")))
                     {
@@ -635,43 +635,43 @@ namespace GW_Model
                         {
                             float fX = BitConverter.ToSingle(byteData, i);
                             float fY = BitConverter.ToSingle(byteData, i + 4);
-                            newGroup.m_refPolygonData.Add(new PointF(fX, fY));
+                            newPolygon.m_refPolygonData.Add(new PointF(fX, fY));
                         }
 
 
                         if (reader.IsDBNull(reader.GetOrdinal("MIN_X")))
-                            newGroup.m_fMinX = 0;
+                            newPolygon.m_fMinX = 0;
                         else
-                            newGroup.m_fMinX = reader.GetFloat("MIN_X");
+                            newPolygon.m_fMinX = reader.GetFloat("MIN_X");
 
                         if (reader.IsDBNull(reader.GetOrdinal("MAX_X")))
-                            newGroup.m_fMaxX = 0;
+                            newPolygon.m_fMaxX = 0;
                         else
-                            newGroup.m_fMaxX = reader.GetFloat("MAX_X");
+                            newPolygon.m_fMaxX = reader.GetFloat("MAX_X");
 
                         if (reader.IsDBNull(reader.GetOrdinal("MIN_Y")))
-                            newGroup.m_fMinY = 0;
+                            newPolygon.m_fMinY = 0;
                         else
-                            newGroup.m_fMinY = reader.GetFloat("MIN_Y");
+                            newPolygon.m_fMinY = reader.GetFloat("MIN_Y");
 
                         if (reader.IsDBNull(reader.GetOrdinal("MAX_Y")))
-                            newGroup.m_fMaxY = 0;
+                            newPolygon.m_fMaxY = 0;
                         else
-                            newGroup.m_fMaxY = reader.GetFloat("MAX_Y");
+                            newPolygon.m_fMaxY = reader.GetFloat("MAX_Y");
 
 
                         if (reader.IsDBNull(reader.GetOrdinal("LOG_X")))
-                            newGroup.m_strLogTypeX = "";
+                            newPolygon.m_strLogTypeX = "";
                         else
-                            newGroup.m_strLogTypeX = reader.GetString("LOG_X");
+                            newPolygon.m_strLogTypeX = reader.GetString("LOG_X");
 
                         if (reader.IsDBNull(reader.GetOrdinal("LOG_Y")))
-                            newGroup.m_strLogTypeY = "";
+                            newPolygon.m_strLogTypeY = "";
                         else
-                            newGroup.m_strLogTypeY = reader.GetString("LOG_Y");
+                            newPolygon.m_strLogTypeY = reader.GetString("LOG_Y");
 
                         if (!reader.IsDBNull(reader.GetOrdinal("LINE_STYLE")))
-                            newGroup.m_enumLineStyle = (System.Drawing.Drawing2D.DashStyle)reader.GetInt32("LINE_STYLE");
+                            newPolygon.m_enumLineStyle = (System.Drawing.Drawing2D.DashStyle)reader.GetInt32("LINE_STYLE");
 
                         if (!reader.IsDBNull(reader.GetOrdinal("LINE_COLOR")))
                         {
@@ -683,17 +683,17 @@ namespace GW_Model
                                 int nColor = int.Parse(strLine_Color, System.Globalization.NumberStyles.HexNumber);
                                 objClr = Color.FromArgb(nColor);
                             }
-                            newGroup.m_objLineColor = objClr;
+                            newPolygon.m_objLineColor = objClr;
                         }
                         else
                         {
 
 
-                            newGroup.m_objLineColor = Color.Red;
+                            newPolygon.m_objLineColor = Color.Red;
                         }
 
                         if (!reader.IsDBNull(reader.GetOrdinal("FILL_STYLE")))
-                            newGroup.m_enumFillStyle = (GW_Util.GW_POLYGON_FILL_MODE)reader.GetInt32("FILL_STYLE");
+                            newPolygon.m_enumFillStyle = (GW_Util.GW_POLYGON_FILL_MODE)reader.GetInt32("FILL_STYLE");
 
                         if (!reader.IsDBNull(reader.GetOrdinal("FILL_COLOR")))
                         {
@@ -705,16 +705,16 @@ namespace GW_Model
                                 int nColor = int.Parse(strFill_Color, System.Globalization.NumberStyles.HexNumber);
                                 objClr = Color.FromArgb(nColor);
                             }
-                            newGroup.m_objFillColor = objClr;
+                            newPolygon.m_objFillColor = objClr;
                         }
                         else
                         {
 
 
-                            newGroup.m_objFillColor = Color.Transparent;
+                            newPolygon.m_objFillColor = Color.Transparent;
                         }
 
-                        lstPolygon.Add(newGroup);
+                        lstPolygon.Add(newPolygon);
                     }
                 }
 
