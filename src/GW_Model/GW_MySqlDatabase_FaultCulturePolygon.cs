@@ -199,9 +199,9 @@ namespace GW_Model
 
                 return true;
             }
-            catch (System.Exception errMsg)
+            catch (System.Exception ex)
             {
-                string msg = errMsg.Message;
+                string msg = ex.Message;
                 return false;
             }
         }
@@ -264,9 +264,9 @@ namespace GW_Model
 
                 return true;
             }
-            catch (System.Exception errMsg)
+            catch (System.Exception ex)
             {
-                string msg = errMsg.Message;
+                string msg = ex.Message;
                 return false;
             }
         }
@@ -1016,9 +1016,9 @@ namespace GW_Model
 
                 return true;
             }
-            catch (System.Exception errMsg)
+            catch (System.Exception ex)
             {
-                string msg = errMsg.Message;
+                string msg = ex.Message;
                 return false;
             }
         }
