@@ -384,12 +384,12 @@ namespace GW_Model
                     }
                     else
                     {
-                        string objColor = reader.GetString("LINECOLOR");
-                        objColor = objColor.Replace('#', ' ').Trim();
-                        Color aColor = Color.FromName(objColor);
+                        string strColor = reader.GetString("LINECOLOR");
+                        strColor = strColor.Replace('#', ' ').Trim();
+                        Color aColor = Color.FromName(strColor);
                         if (!aColor.IsKnownColor)
                         {
-                            int iColor = int.Parse(objColor, System.Globalization.NumberStyles.HexNumber);
+                            int iColor = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
                             aColor = Color.FromArgb(iColor);
                         }
 
@@ -402,12 +402,12 @@ namespace GW_Model
                     }
                     else
                     {
-                        string objColor = reader.GetString("CONTENTCOLOR");
-                        objColor = objColor.Replace('#', ' ').Trim();
-                        Color aColor = Color.FromName(objColor);
+                        string strColor = reader.GetString("CONTENTCOLOR");
+                        strColor = strColor.Replace('#', ' ').Trim();
+                        Color aColor = Color.FromName(strColor);
                         if (!aColor.IsKnownColor)
                         {
-                            int iColor = int.Parse(objColor, System.Globalization.NumberStyles.HexNumber);
+                            int iColor = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
                             aColor = Color.FromArgb(iColor);
                         }
 
@@ -567,12 +567,12 @@ namespace GW_Model
                     }
                     else
                     {
-                        string objColor = reader.GetString("LINECOLOR");
-                        objColor = objColor.Replace('#', ' ').Trim();
-                        Color aColor = Color.FromName(objColor);
+                        string strColor = reader.GetString("LINECOLOR");
+                        strColor = strColor.Replace('#', ' ').Trim();
+                        Color aColor = Color.FromName(strColor);
                         if (!aColor.IsKnownColor)
                         {
-                            int iColor = int.Parse(objColor, System.Globalization.NumberStyles.HexNumber);
+                            int iColor = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
                             aColor = Color.FromArgb(iColor);
                         }
 
@@ -585,12 +585,12 @@ namespace GW_Model
                     }
                     else
                     {
-                        string objColor = reader.GetString("CONTENTCOLOR");
-                        objColor = objColor.Replace('#', ' ').Trim();
-                        Color aColor = Color.FromName(objColor);
+                        string strColor = reader.GetString("CONTENTCOLOR");
+                        strColor = strColor.Replace('#', ' ').Trim();
+                        Color aColor = Color.FromName(strColor);
                         if (!aColor.IsKnownColor)
                         {
-                            int iColor = int.Parse(objColor, System.Globalization.NumberStyles.HexNumber);
+                            int iColor = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
                             aColor = Color.FromArgb(iColor);
                         }
 
@@ -751,12 +751,12 @@ namespace GW_Model
                     }
                     else
                     {
-                        string objColor = reader.GetString("LINECOLOR");
-                        objColor = objColor.Replace('#', ' ').Trim();
-                        Color aColor = Color.FromName(objColor);
+                        string strColor = reader.GetString("LINECOLOR");
+                        strColor = strColor.Replace('#', ' ').Trim();
+                        Color aColor = Color.FromName(strColor);
                         if (!aColor.IsKnownColor)
                         {
-                            int iColor = int.Parse(objColor, System.Globalization.NumberStyles.HexNumber);
+                            int iColor = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
                             aColor = Color.FromArgb(iColor);
                         }
 
@@ -769,12 +769,12 @@ namespace GW_Model
                     }
                     else
                     {
-                        string objColor = reader.GetString("CONTENTCOLOR");
-                        objColor = objColor.Replace('#', ' ').Trim();
-                        Color aColor = Color.FromName(objColor);
+                        string strColor = reader.GetString("CONTENTCOLOR");
+                        strColor = strColor.Replace('#', ' ').Trim();
+                        Color aColor = Color.FromName(strColor);
                         if (!aColor.IsKnownColor)
                         {
-                            int iColor = int.Parse(objColor, System.Globalization.NumberStyles.HexNumber);
+                            int iColor = int.Parse(strColor, System.Globalization.NumberStyles.HexNumber);
                             aColor = Color.FromArgb(iColor);
                         }
 
