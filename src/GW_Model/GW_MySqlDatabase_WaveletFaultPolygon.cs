@@ -815,21 +815,21 @@ namespace GW_Model
                     cmd.Parameters.Add(new MySqlParameter("@pickid", objInfo.m_nPickID));
                     cmd.Parameters.Add(new MySqlParameter("@groupname", objInfo.m_strGroupName));
                     byte[] buff_blob = new byte[8 * lstData.Count * 2];
-                    int nTrace = 0;
+                    int nOffset = 0;
                     for (int i = 0; i < lstData.Count; i++)
                     {
-                        byte[] tmp_bytes = BitConverter.GetBytes(lstData[i].m_fX);
+                        byte[] xBytes = BitConverter.GetBytes(lstData[i].m_fX);
                         int j;
-                        for (j = 0; j < tmp_bytes.Length; j++)
+                        for (j = 0; j < xBytes.Length; j++)
                         {
-                            buff_blob[nTrace] = tmp_bytes[j];
-                            nTrace++;
+                            buff_blob[nOffset] = xBytes[j];
+                            nOffset++;
                         }
-                        byte[] tmp_1_bytes = BitConverter.GetBytes(lstData[i].m_fY);
-                        for (int r = 0; r < tmp_1_bytes.Length; r++)
+                        byte[] yBytes = BitConverter.GetBytes(lstData[i].m_fY);
+                        for (int r = 0; r < yBytes.Length; r++)
                         {
-                            buff_blob[nTrace] = tmp_1_bytes[r];
-                            nTrace++;
+                            buff_blob[nOffset] = yBytes[r];
+                            nOffset++;
                         }
                     }
                     cmd.Parameters.Add(new MySqlParameter("@datablob", buff_blob));
