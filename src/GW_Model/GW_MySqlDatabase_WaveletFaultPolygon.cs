@@ -837,8 +837,7 @@ namespace GW_Model
                     cmd.Parameters.Add(new MySqlParameter("@CONTENTCOLOR", objInfo.m_refPolygonFillColor.Name));
                     cmd.Parameters.Add(new MySqlParameter("@LINEWIDTH", objInfo.m_nPolygonLineWidth));
                     cmd.Parameters.Add(new MySqlParameter("@LINESTYLE", objInfo.m_refPolygonLineStyle.ToString()));
-                    int nFillMode = (int)objInfo.m_refPolygonFillStyle;
-                    cmd.Parameters.Add(new MySqlParameter("@FILLMODE", nFillMode));
+                    cmd.Parameters.Add(new MySqlParameter("@FILLMODE", (int)objInfo.m_refPolygonFillStyle));
                     cmd.ExecuteNonQuery();
 
                 }
