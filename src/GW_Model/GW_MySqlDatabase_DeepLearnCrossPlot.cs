@@ -511,17 +511,17 @@ namespace GW_Model
 
 
                         PointF pt = refPolygon.m_refPolygonData[i];
-                        byte[] byteTemp = BitConverter.GetBytes(pt.X);
-                        for (int j = 0; j < byteTemp.Length; j++)
+                        byte[] xBytes = BitConverter.GetBytes(pt.X);
+                        for (int j = 0; j < xBytes.Length; j++)
                         {
-                            byteData[idx] = byteTemp[j];
+                            byteData[idx] = xBytes[j];
                             idx++;
                         }
 
-                        byte[] byteTemp2 = BitConverter.GetBytes(refPolygon.m_refPolygonData[i].Y);
-                        for (int j = 0; j < byteTemp2.Length; j++)
+                        byte[] yBytes = BitConverter.GetBytes(refPolygon.m_refPolygonData[i].Y);
+                        for (int j = 0; j < yBytes.Length; j++)
                         {
-                            byteData[idx] = byteTemp2[j];
+                            byteData[idx] = yBytes[j];
                             idx++;
                         }
                     }
