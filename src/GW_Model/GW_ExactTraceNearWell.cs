@@ -89,7 +89,7 @@ namespace GW_Model
       GW_Histogram refHistogram = refSeismic.getHistogramData();
       GW_ComputeHistogram.computeHistogram(arrExactData, nTraceCount,
           nSampleNumber, refSeismic.SeismicInfo.m_fMinValue,
-          refSeismic.SeismicInfo.m_fMaxValue, refSeismic.SeismicInfo.m_fMuteAmp, 200, ref refHistogram);
+          refSeismic.SeismicInfo.m_fMaxValue, refSeismic.SeismicInfo.m_fMuteAmp, GW_ComputeHistogram.DefaultSegments, ref refHistogram);
 
       return true;
     }
@@ -171,7 +171,7 @@ namespace GW_Model
       GW_Histogram refHistogram = refSeismic.getHistogramData();
       GW_ComputeHistogram.computeHistogram(arrExactData, nTraceCount,
           nSampleNumber, refSeismic.SeismicInfo.m_fMinValue,
-          refSeismic.SeismicInfo.m_fMaxValue, refSeismic.SeismicInfo.m_fMuteAmp, 200, ref refHistogram);
+          refSeismic.SeismicInfo.m_fMaxValue, refSeismic.SeismicInfo.m_fMuteAmp, GW_ComputeHistogram.DefaultSegments, ref refHistogram);
 
       return true;
     }
@@ -232,7 +232,7 @@ namespace GW_Model
       GW_Histogram refHistogram = refSeismic.getHistogramData();
       GW_ComputeHistogram.computeHistogram(arrExactData, nLineCount,
           nSampleNumber, refSeismic.SeismicInfo.m_fMinValue,
-          refSeismic.SeismicInfo.m_fMaxValue, refSeismic.SeismicInfo.m_fMuteAmp, 200, ref refHistogram);
+          refSeismic.SeismicInfo.m_fMaxValue, refSeismic.SeismicInfo.m_fMuteAmp, GW_ComputeHistogram.DefaultSegments, ref refHistogram);
 
       return true;
     }

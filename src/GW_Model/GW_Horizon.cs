@@ -128,7 +128,7 @@ namespace GW_Model
                     int nXlineNum = m_refHorizonInfo.m_nGridXLineNum;
                     Stopwatch watchHistr = new Stopwatch();
                     watchHistr.Start();
-                    GW_ComputeHistogram.computeHistogram(m_refHorizonData, nInlineNum, nXlineNum, m_refHorizonInfo.m_fMinValue, m_refHorizonInfo.m_fMaxValue, m_refHorizonInfo.m_fInvalidValue, 200, ref m_refHistogramData);
+                    GW_ComputeHistogram.computeHistogram(m_refHorizonData, nInlineNum, nXlineNum, m_refHorizonInfo.m_fMinValue, m_refHorizonInfo.m_fMaxValue, m_refHorizonInfo.m_fInvalidValue, GW_ComputeHistogram.DefaultSegments, ref m_refHistogramData);
                     watchHistr.Stop();
                     Console.WriteLine("GW_ComputeHistogram.computeHistogram() time:{0}", watchHistr.Elapsed.TotalMilliseconds);
                 }

@@ -234,7 +234,7 @@ namespace GW_Model
         }
         public void computeHistogram()
         {
-            GW_ComputeHistogram.computeHistogram(this, 200, ref m_refHistogramData);
+            GW_ComputeHistogram.computeHistogram(this, GW_ComputeHistogram.DefaultSegments, ref m_refHistogramData);
         }
 
         #region 连接数据
@@ -310,7 +310,7 @@ namespace GW_Model
                 m_lstGatherData = lstGatherData;
                 m_dicBinidAndGatherIndex = dicBinidAndGatherIndex;
                 // compute histogram;
-                GW_ComputeHistogram.computeHistogram(this, 200, ref m_refHistogramData);
+                GW_ComputeHistogram.computeHistogram(this, GW_ComputeHistogram.DefaultSegments, ref m_refHistogramData);
             }
             return true;
         }
@@ -350,7 +350,7 @@ namespace GW_Model
             m_lstGatherData = lstGatherData;
             m_dicBinidAndGatherIndex = dicBinidAndGatherIndex;
             // compute histogram;
-            GW_ComputeHistogram.computeHistogram(this, 200, ref m_refHistogramData);
+            GW_ComputeHistogram.computeHistogram(this, GW_ComputeHistogram.DefaultSegments, ref m_refHistogramData);
 
             return true;
         }

@@ -496,7 +496,7 @@ namespace GW_Model
                 addSeismicTrace(objTraceData);
             }
 
-            GW_ComputeHistogram.computeHistogram(this, 200, ref m_refHistogramData);
+            GW_ComputeHistogram.computeHistogram(this, GW_ComputeHistogram.DefaultSegments, ref m_refHistogramData);
 
             return true;
         }

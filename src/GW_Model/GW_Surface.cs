@@ -64,7 +64,7 @@ namespace GW_Model
                 int nRowCount = (m_refSurfaceInfo.m_nMaxInLine - m_refSurfaceInfo.m_nMinInLine) / m_refSurfaceInfo.m_nInLineInc + 1;
                 int nColumnCount = (m_refSurfaceInfo.m_nMaxXLine - m_refSurfaceInfo.m_nMinXLine) / m_refSurfaceInfo.m_nXLineInc + 1;
                 GW_ComputeHistogram.computeHistogram(m_refAttrData, nRowCount, nColumnCount, m_refSurfaceInfo.m_fMinValue,
-                    m_refSurfaceInfo.m_fMaxValue, m_refSurfaceInfo.m_fInvalidValue, 200, ref m_refHistogramData);
+                    m_refSurfaceInfo.m_fMaxValue, m_refSurfaceInfo.m_fInvalidValue, GW_ComputeHistogram.DefaultSegments, ref m_refHistogramData);
             }
             else
             {
