@@ -59,31 +59,31 @@ namespace GW_Model
 
       refSeismic.clearSeismicTrace();
 
-      int nLoop = 0;
-      int nXLine1 = 0;
-      for (nXLine1 = nStartXLine; nXLine1 <= nEndXLine;
-              nXLine1 = nXLine1 + refSeismic.SeismicInfo.m_nXLineInc)
+      int nTraceIndex = 0;
+      int nCurrXLine = 0;
+      for (nCurrXLine = nStartXLine; nCurrXLine <= nEndXLine;
+              nCurrXLine = nCurrXLine + refSeismic.SeismicInfo.m_nXLineInc)
       {
         GW_SEISMIC_TRACE_DATA seismicTrace = new GW_SEISMIC_TRACE_DATA();
         seismicTrace.m_refTraceHeader.m_bValid = true;
         seismicTrace.m_refTraceHeader.m_nInLine = nInLine;
-        seismicTrace.m_refTraceHeader.m_nXLine = nXLine1;
-        float fValue_X = 0f, fValue_Y = 0f;
-        refCoordMap.ic2xy(nInLine, nXLine1,
-            ref fValue_X, ref fValue_Y);
-        seismicTrace.m_refTraceHeader.m_fX = fValue_X;
-        seismicTrace.m_refTraceHeader.m_fY = fValue_Y;
+        seismicTrace.m_refTraceHeader.m_nXLine = nCurrXLine;
+        float fX = 0f, fY = 0f;
+        refCoordMap.ic2xy(nInLine, nCurrXLine,
+            ref fX, ref fY);
+        seismicTrace.m_refTraceHeader.m_fX = fX;
+        seismicTrace.m_refTraceHeader.m_fY = fY;
 
         seismicTrace.m_arrTraceData = new float[nSampleNumber];
 
         for (int j = 0; j < nSampleNumber; j++)
         {
-          seismicTrace.m_arrTraceData[j] = arrExactData[nLoop, j];
+          seismicTrace.m_arrTraceData[j] = arrExactData[nTraceIndex, j];
         }
 
         refSeismic.addSeismicTrace(seismicTrace);
 
-        nLoop++;
+        nTraceIndex++;
       }
 
       GW_Histogram refHistogram = refSeismic.getHistogramData();
@@ -141,31 +141,31 @@ namespace GW_Model
 
       refSeismic.clearSeismicTrace();
 
-      int nLoop = 0;
-      int nInLine1 = 0;
-      for (nInLine1 = nStartInLine; nInLine1 <= nEndInLine;
-              nInLine1 = nInLine1 + refSeismic.SeismicInfo.m_nInLineInc)
+      int nTraceIndex = 0;
+      int nCurrInLine = 0;
+      for (nCurrInLine = nStartInLine; nCurrInLine <= nEndInLine;
+              nCurrInLine = nCurrInLine + refSeismic.SeismicInfo.m_nInLineInc)
       {
         GW_SEISMIC_TRACE_DATA seismicTrace = new GW_SEISMIC_TRACE_DATA();
         seismicTrace.m_refTraceHeader.m_bValid = true;
-        seismicTrace.m_refTraceHeader.m_nInLine = nInLine1;
+        seismicTrace.m_refTraceHeader.m_nInLine = nCurrInLine;
         seismicTrace.m_refTraceHeader.m_nXLine = nXLine;
-        float fValue_X = 0f, fValue_Y = 0f;
-        refCoordMap.ic2xy(nInLine1, nXLine,
-            ref fValue_X, ref fValue_Y);
-        seismicTrace.m_refTraceHeader.m_fX = fValue_X;
-        seismicTrace.m_refTraceHeader.m_fY = fValue_Y;
+        float fX = 0f, fY = 0f;
+        refCoordMap.ic2xy(nCurrInLine, nXLine,
+            ref fX, ref fY);
+        seismicTrace.m_refTraceHeader.m_fX = fX;
+        seismicTrace.m_refTraceHeader.m_fY = fY;
 
         seismicTrace.m_arrTraceData = new float[nSampleNumber];
 
         for (int j = 0; j < nSampleNumber; j++)
         {
-          seismicTrace.m_arrTraceData[j] = arrExactData[nLoop, j];
+          seismicTrace.m_arrTraceData[j] = arrExactData[nTraceIndex, j];
         }
 
         refSeismic.addSeismicTrace(seismicTrace);
 
-        nLoop++;
+        nTraceIndex++;
       }
 
       GW_Histogram refHistogram = refSeismic.getHistogramData();
@@ -213,11 +213,11 @@ namespace GW_Model
         seismicTrace.m_refTraceHeader.m_bValid = true;
         seismicTrace.m_refTraceHeader.m_nInLine = lstCdpPt[j].X;
         seismicTrace.m_refTraceHeader.m_nXLine = lstCdpPt[j].Y;
-        float fValue_X = 0f, fValue_Y = 0f;
+        float fX = 0f, fY = 0f;
         refCoordMap.ic2xy(seismicTrace.m_refTraceHeader.m_nInLine, seismicTrace.m_refTraceHeader.m_nXLine,
-            ref fValue_X, ref fValue_Y);
-        seismicTrace.m_refTraceHeader.m_fX = fValue_X;
-        seismicTrace.m_refTraceHeader.m_fY = fValue_Y;
+            ref fX, ref fY);
+        seismicTrace.m_refTraceHeader.m_fX = fX;
+        seismicTrace.m_refTraceHeader.m_fY = fY;
 
         seismicTrace.m_arrTraceData = new float[refSeismic.SeismicInfo.m_nTraceLength];
 
@@ -387,24 +387,24 @@ namespace GW_Model
                     x0 = x + mm * fDeltaX;
                     y0 = y + mm * fDeltaY;
 
-                    int nVal1 = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
-                    int nVal2 = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
+                    int nCdpInLine = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
+                    int nCdpXLine = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
 
-                    if (nVal1 < refSeismic.SeismicInfo.m_nMinInLine || nVal1 > refSeismic.SeismicInfo.m_nMaxInLine ||
-                      nVal2 < refSeismic.SeismicInfo.m_nMinXLine || nVal2 > refSeismic.SeismicInfo.m_nMaxXLine)
+                    if (nCdpInLine < refSeismic.SeismicInfo.m_nMinInLine || nCdpInLine > refSeismic.SeismicInfo.m_nMaxInLine ||
+                      nCdpXLine < refSeismic.SeismicInfo.m_nMinXLine || nCdpXLine > refSeismic.SeismicInfo.m_nMaxXLine)
                     {
                       break;
                     }
 
                     if (lstCdpPt1.Count == 0)
                     {
-                      lstCdpPt1.Add(new Point(nVal1, nVal2));
+                      lstCdpPt1.Add(new Point(nCdpInLine, nCdpXLine));
                     }
                     else
                     {
-                      if (lstCdpPt1.Last() != new Point(nVal1, nVal2))
+                      if (lstCdpPt1.Last() != new Point(nCdpInLine, nCdpXLine))
                       {
-                        lstCdpPt1.Add(new Point(nVal1, nVal2));
+                        lstCdpPt1.Add(new Point(nCdpInLine, nCdpXLine));
 
                         nn++;
                         if (nn >= refPara.m_nRadius)
@@ -449,24 +449,24 @@ namespace GW_Model
                     x0 = x1 + mm * fDeltaX;
                     y0 = y1 + mm * fDeltaY;
 
-                    int nVal1 = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
-                    int nVal2 = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
+                    int nCdpInLine = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
+                    int nCdpXLine = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
 
-                    if (nVal1 < refSeismic.SeismicInfo.m_nMinInLine || nVal1 > refSeismic.SeismicInfo.m_nMaxInLine ||
-                      nVal2 < refSeismic.SeismicInfo.m_nMinXLine || nVal2 > refSeismic.SeismicInfo.m_nMaxXLine)
+                    if (nCdpInLine < refSeismic.SeismicInfo.m_nMinInLine || nCdpInLine > refSeismic.SeismicInfo.m_nMaxInLine ||
+                      nCdpXLine < refSeismic.SeismicInfo.m_nMinXLine || nCdpXLine > refSeismic.SeismicInfo.m_nMaxXLine)
                     {
                       break;
                     }
 
                     if (lstCdpPt1.Count == 0)
                     {
-                      lstCdpPt1.Add(new Point(nVal1, nVal2));
+                      lstCdpPt1.Add(new Point(nCdpInLine, nCdpXLine));
                     }
                     else
                     {
-                      if (lstCdpPt1.Last() != new Point(nVal1, nVal2))
+                      if (lstCdpPt1.Last() != new Point(nCdpInLine, nCdpXLine))
                       {
-                        lstCdpPt1.Add(new Point(nVal1, nVal2));
+                        lstCdpPt1.Add(new Point(nCdpInLine, nCdpXLine));
                       }
                     }
                   }
@@ -502,24 +502,24 @@ namespace GW_Model
                     x0 = x + mm * fDeltaX;
                     y0 = y + mm * fDeltaY;
 
-                    int nVal1 = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
-                    int nVal2 = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
+                    int nCdpInLine = GW_CoordBinMap.nearestLine(x0, refSeismic.SeismicInfo.m_nMinInLine, refSeismic.SeismicInfo.m_nInLineInc);
+                    int nCdpXLine = GW_CoordBinMap.nearestLine(y0, refSeismic.SeismicInfo.m_nMinXLine, refSeismic.SeismicInfo.m_nXLineInc);
 
-                    if (nVal1 < refSeismic.SeismicInfo.m_nMinInLine || nVal1 > refSeismic.SeismicInfo.m_nMaxInLine ||
-                      nVal2 < refSeismic.SeismicInfo.m_nMinXLine || nVal2 > refSeismic.SeismicInfo.m_nMaxXLine)
+                    if (nCdpInLine < refSeismic.SeismicInfo.m_nMinInLine || nCdpInLine > refSeismic.SeismicInfo.m_nMaxInLine ||
+                      nCdpXLine < refSeismic.SeismicInfo.m_nMinXLine || nCdpXLine > refSeismic.SeismicInfo.m_nMaxXLine)
                     {
                       break;
                     }
 
                     if (lstCdpPt2.Count == 0)
                     {
-                      lstCdpPt2.Add(new Point(nVal1, nVal2));
+                      lstCdpPt2.Add(new Point(nCdpInLine, nCdpXLine));
                     }
                     else
                     {
-                      if (lstCdpPt2.Last() != new Point(nVal1, nVal2))
+                      if (lstCdpPt2.Last() != new Point(nCdpInLine, nCdpXLine))
                       {
-                        lstCdpPt2.Add(new Point(nVal1, nVal2));
+                        lstCdpPt2.Add(new Point(nCdpInLine, nCdpXLine));
 
                         nn++;
                         if (nn >= refPara.m_nRadius)
@@ -593,13 +593,13 @@ namespace GW_Model
       refProj.setReflinePoint(xyStart, xyEnd, 0, nSeismicTraceCount - 1);
 
       //取井斜范围内的地震数据，计算井斜数据的范围，进一步转换为时间范围
-      float fMinMD = refWellDeviation.getMinTVD();
-      float fMaxMD = refWellDeviation.getMaxTVD();
-      float fMinTime = refSeismic.getSeismicStartTime() / (float)1000.0;
-      refTimeDepth.transDepthToTime(fMinMD, out fMinTime);
-      float fMaxTime = refSeismic.getSeismicStartTime() / (float)1000.0 +
-        (refSeismic.getSeismicSampleNumber() - 1) * refSeismic.getSeismicSampleRate() / (float)1000.0;
-      refTimeDepth.transDepthToTime(fMaxMD, out fMaxTime);
+      float fMinTVD = refWellDeviation.getMinTVD();
+      float fMaxTVD = refWellDeviation.getMaxTVD();
+      float fMinTime = refSeismic.getSeismicStartTime() / 1000.0f;
+      refTimeDepth.transDepthToTime(fMinTVD, out fMinTime);
+      float fMaxTime = refSeismic.getSeismicStartTime() / 1000.0f +
+        (refSeismic.getSeismicSampleNumber() - 1) * refSeismic.getSeismicSampleRate() / 1000.0f;
+      refTimeDepth.transDepthToTime(fMaxTVD, out fMaxTime);
 
       //井斜数据确定地震数据的范围为一个时间范围，同时由于深度对时间的曲线可能在时间上不连续，
       //因此对时间范围进一步确定为地震数据时间采样率整数倍，且取井斜数据之间的地震数据
@@ -623,18 +623,18 @@ namespace GW_Model
         lstTimeBuff.Add(nSeismicBegin + nX * refSeismic.getSeismicSampleRate());
       }
 
-      int nRetCode = 0;
+      int nTimeDepthIndex = 0;
       List<float> lstDepthBuff = new List<float>();
       int i = 0;
 
       for (i = 0; i < nSeismicNumber; i++)
       {
-        float tValue = lstTimeBuff[i] / 1000.0f;
-        float dValue = 0;
+        float fTime = lstTimeBuff[i] / 1000.0f;
+        float fDepth = 0;
 
-        refTimeDepth.transTimeToDepth(tValue, out dValue, ref nRetCode);
+        refTimeDepth.transTimeToDepth(fTime, out fDepth, ref nTimeDepthIndex);
 
-        lstDepthBuff.Add(dValue);
+        lstDepthBuff.Add(fDepth);
       }
 
       List<float> lstMD = new List<float>();
@@ -654,24 +654,24 @@ namespace GW_Model
       refTraceNearWell.addSeismicTrace(trace);
       refTraceNearWell.setMuteAmp(refSeismic.SeismicInfo.m_fMuteAmp);
 
-      float fValue1 = 0;
-      float fValue2 = 0;
-      float refValue = 0;
+      float fDistance = 0;
+      float fSampleValue = 0;
+      float fProjValue = 0;
 
       for (i = 0; i < nSeismicNumber; i++)
       {
-        int nIndex = (int)(lstTimeBuff[i] - refSeismic.getSeismicStartTime())
+        int nIndex = (lstTimeBuff[i] - refSeismic.getSeismicStartTime())
           / refSeismic.getSeismicSampleRate();
         if (nIndex < 0 && nIndex >= refSeismic.getSeismicSampleNumber())
         {
-          fValue2 = 0;
+          fSampleValue = 0;
         }
         else
         {
           if (refProj.findProjectionValue(new PointF(lstXs[i], lstYs[i]),
-              ref refValue, ref fValue1))
+              ref fProjValue, ref fDistance))
           {
-            int seismicIndexBegin = (int)refValue;
+            int seismicIndexBegin = (int)fProjValue;
             int seismicIndexEnd = seismicIndexBegin + 1;
 
             if (seismicIndexBegin < 0)
@@ -696,24 +696,24 @@ namespace GW_Model
 
             if (seismicIndexBegin == seismicIndexEnd)
             {
-              fValue2 = refSeismic.SeismicData[seismicIndexBegin].m_arrTraceData[nIndex];
+              fSampleValue = refSeismic.SeismicData[seismicIndexBegin].m_arrTraceData[nIndex];
             }
             else
             {
-              float fValue1_ = refSeismic.SeismicData[seismicIndexBegin].m_arrTraceData[nIndex];
-              float fValue2_ = refSeismic.SeismicData[seismicIndexEnd].m_arrTraceData[nIndex];
+              float fBeginValue = refSeismic.SeismicData[seismicIndexBegin].m_arrTraceData[nIndex];
+              float fEndValue = refSeismic.SeismicData[seismicIndexEnd].m_arrTraceData[nIndex];
 
-              float fDeltaVal = refValue - seismicIndexBegin;
-              fValue2 = fValue1_ + (fValue2_ - fValue1_) * fDeltaVal;
+              float fDeltaVal = fProjValue - seismicIndexBegin;
+              fSampleValue = fBeginValue + (fEndValue - fBeginValue) * fDeltaVal;
             }
           }
           else
           {
-            fValue2 = 0;
+            fSampleValue = 0;
           }
         }
 
-        trace.m_arrTraceData[i] = fValue2;
+        trace.m_arrTraceData[i] = fSampleValue;
       }
 
       refTraceNearWell.calculateMinMaxValue();
