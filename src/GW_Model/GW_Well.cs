@@ -201,17 +201,17 @@ namespace GW_Model
                 m_refWellDeviation.setMaxTVD(m_refWellHeader.Header.m_fFinalTD);
                 m_refWellDeviation.setMinMD(m_refWellHeader.Header.m_fDatum);
                 m_refWellDeviation.setMaxMD(m_refWellHeader.Header.m_fFinalTD);
-                gw_well_deviation_data gwwdd_ref;
-                gwwdd_ref.m_fX = m_refWellHeader.Header.m_fX;
-                gwwdd_ref.m_fY = m_refWellHeader.Header.m_fY;
-                gwwdd_ref.m_fMD = m_refWellHeader.Header.m_fDatum;
-                gwwdd_ref.m_fTVD = m_refWellHeader.Header.m_fDatum;
-                m_refWellDeviation.addWellDeviation(gwwdd_ref);
-                gwwdd_ref.m_fX = m_refWellHeader.Header.m_fX;
-                gwwdd_ref.m_fY = m_refWellHeader.Header.m_fY;
-                gwwdd_ref.m_fMD = m_refWellHeader.Header.m_fFinalTD;
-                gwwdd_ref.m_fTVD = m_refWellHeader.Header.m_fFinalTD;
-                m_refWellDeviation.addWellDeviation(gwwdd_ref);
+                gw_well_deviation_data objDeviationData;
+                objDeviationData.m_fX = m_refWellHeader.Header.m_fX;
+                objDeviationData.m_fY = m_refWellHeader.Header.m_fY;
+                objDeviationData.m_fMD = m_refWellHeader.Header.m_fDatum;
+                objDeviationData.m_fTVD = m_refWellHeader.Header.m_fDatum;
+                m_refWellDeviation.addWellDeviation(objDeviationData);
+                objDeviationData.m_fX = m_refWellHeader.Header.m_fX;
+                objDeviationData.m_fY = m_refWellHeader.Header.m_fY;
+                objDeviationData.m_fMD = m_refWellHeader.Header.m_fFinalTD;
+                objDeviationData.m_fTVD = m_refWellHeader.Header.m_fFinalTD;
+                m_refWellDeviation.addWellDeviation(objDeviationData);
             }
             m_refWellDeviation.setName(m_refWellHeader.name());
             return true;
@@ -219,7 +219,7 @@ namespace GW_Model
         public bool readTimeDepthData()
         {
             bool blRtn = false;
-            gw_time_depth_info gwtdi = new gw_time_depth_info();
+            gw_time_depth_info objTimeDepthInfo = new gw_time_depth_info();
             if (-1 == m_nOriTimeDepthID)
             {
                 blRtn = GW_DatabaseAdapter.instance().getTimeDepthInfo(m_refWellHeader.Header.m_nID, ref m_lstTimeDepthInfo);
@@ -230,11 +230,11 @@ namespace GW_Model
 
                 m_nOriTimeDepthID = m_lstTimeDepthInfo[0].m_nID;
                 //[IMPORTANT]由于information参数为引用传递，所以函数调用时要变量初始化，并保证变量不断因为释放而引起程序出错
-                gwtdi = m_lstTimeDepthInfo[0];
+                objTimeDepthInfo = m_lstTimeDepthInfo[0];
             }
             else
             {
-                blRtn = GW_DatabaseAdapter.instance().getTimeDepthInfo(m_refWellHeader.Header.m_nID, m_nOriTimeDepthID, ref gwtdi);
+                blRtn = GW_DatabaseAdapter.instance().getTimeDepthInfo(m_refWellHeader.Header.m_nID, m_nOriTimeDepthID, ref objTimeDepthInfo);
                 if (false == blRtn)
                 {
                     return blRtn;
@@ -246,7 +246,7 @@ namespace GW_Model
             {
                 return blRtn;
             }
-            m_refOriTimeDepth.setTimeDepthInfo(gwtdi);
+            m_refOriTimeDepth.setTimeDepthInfo(objTimeDepthInfo);
             m_refOriTimeDepth.setTimeDepth(lstTimeDepthData);
             return blRtn;
         }
@@ -317,23 +317,23 @@ namespace GW_Model
         public bool prepareComputeSynthetic()
         {
             // get IMP log
-            GW_WellLog refVP = null;
+            GW_WellLog refDTLog = null;
             int nIndex = 0;
             for (nIndex = 0; nIndex < m_lstWellLog.Count; nIndex++)
             {
                 if (m_lstWellLog[nIndex].name() == "AC" || m_lstWellLog[nIndex].name() == "DT")
                 {
-                    refVP = m_lstWellLog[nIndex];
+                    refDTLog = m_lstWellLog[nIndex];
                     break;
                 }
             }
-            if (null == refVP)
+            if (null == refDTLog)
             {
                 return false;
             }
             // compute vel log
             GW_WellLog refVel = new GW_WellLog();
-            if (false == GW_WellLogProcess.createVELLog(refVP, ref refVel))
+            if (false == GW_WellLogProcess.createVELLog(refDTLog, ref refVel))
             {
                 return false;
             }
