@@ -114,9 +114,9 @@ namespace GW_Model
                 m_fMeanSquare = 1.0f;
             }
 
-            gw_survey_info objTmp = new gw_survey_info();
-            GW_DatabaseAdapter.instance().getSurveyInfo(objInfo.m_nSurveyID, ref objTmp);
-            m_refCoordBinMap.setSurveyInfo(objTmp);
+            gw_survey_info objSurveyInfo = new gw_survey_info();
+            GW_DatabaseAdapter.instance().getSurveyInfo(objInfo.m_nSurveyID, ref objSurveyInfo);
+            m_refCoordBinMap.setSurveyInfo(objSurveyInfo);
         }
 
         public gw_seismic_info getSeismicInfo()
@@ -296,8 +296,7 @@ namespace GW_Model
             {
                 return false;
             }
-            bool bReadOK = m_refCubereader.readSeismicTraceData(nInLine, nXLine, refTraceData, m_refSeismicInfo.m_nTraceLength);
-            return bReadOK;
+            return m_refCubereader.readSeismicTraceData(nInLine, nXLine, refTraceData, m_refSeismicInfo.m_nTraceLength);
         }
 
         public bool readInLineSeismicData(int nInLine, int nStartXLine, int nEndXLine)
