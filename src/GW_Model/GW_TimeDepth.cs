@@ -87,9 +87,8 @@ namespace GW_Model
             m_lstTimeDepth.Clear();
             for (int i = 0; i < lstTimeDepth.Count; i++)
             {
-                gw_time_depth_data tmpTimeDepth = new gw_time_depth_data(lstTimeDepth[i].Time,
-                    lstTimeDepth[i].Depth);
-                m_lstTimeDepth.Add(tmpTimeDepth);
+                m_lstTimeDepth.Add(new gw_time_depth_data(lstTimeDepth[i].Time,
+                    lstTimeDepth[i].Depth));
             }
         }
 
@@ -367,20 +366,20 @@ namespace GW_Model
 
         public void saveToFile(string strFileName)
         {
-            StreamWriter tmpSw = new StreamWriter(strFileName, false, ASCIIEncoding.GetEncoding("gb2312"));
-            string tmpString1;
-            tmpString1 = "Name" + "\t\t" + this.name();
-            tmpSw.WriteLine(tmpString1);
-            tmpString1 = "Length" + "\t\t" + this.m_lstTimeDepth.Count.ToString();
-            tmpSw.WriteLine(tmpString1);
-            tmpString1 = "\t\tTVD(m)" + "\t\t" + "TWT(ms)";
-            tmpSw.WriteLine(tmpString1);
+            StreamWriter objWriter = new StreamWriter(strFileName, false, Encoding.GetEncoding("gb2312"));
+            string strLine;
+            strLine = "Name" + "\t\t" + this.name();
+            objWriter.WriteLine(strLine);
+            strLine = "Length" + "\t\t" + this.m_lstTimeDepth.Count.ToString();
+            objWriter.WriteLine(strLine);
+            strLine = "\t\tTVD(m)" + "\t\t" + "TWT(ms)";
+            objWriter.WriteLine(strLine);
             for (int i = 0; i < this.m_lstTimeDepth.Count; i++)
             {
-                tmpString1 = "\t\t" + this.m_lstTimeDepth[i].Depth + "\t\t" + this.m_lstTimeDepth[i].Time;
-                tmpSw.WriteLine(tmpString1);
+                strLine = "\t\t" + this.m_lstTimeDepth[i].Depth + "\t\t" + this.m_lstTimeDepth[i].Time;
+                objWriter.WriteLine(strLine);
             }
-            tmpSw.Close();
+            objWriter.Close();
         }
 
         #endregion
