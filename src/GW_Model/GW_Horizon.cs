@@ -115,10 +115,10 @@ namespace GW_Model
             {
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
-                bool b = GW_DatabaseAdapter.instance().getHorizonData(SurveyID, m_refHorizonInfo.m_nHrzID, ref m_refHorizonData);
+                bool bRet = GW_DatabaseAdapter.instance().getHorizonData(SurveyID, m_refHorizonInfo.m_nHrzID, ref m_refHorizonData);
                 watch.Stop();
                 Console.WriteLine("GW_DatabaseAdapter.instance().getHorizonData() time:{0}", watch.Elapsed.TotalMilliseconds);
-                if (!b)
+                if (!bRet)
                 {
                     m_refHorizonData = null;
                 }
