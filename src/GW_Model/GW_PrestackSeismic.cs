@@ -149,17 +149,17 @@ namespace GW_Model
         {
             return m_refPreSeismicInfo;
         }
-        public void setSeismicStartTime(float nStartTime)
+        public void setSeismicStartTime(float fStartTime)
         {
-            m_refPreSeismicInfo.m_fStartZ = nStartTime;
+            m_refPreSeismicInfo.m_fStartZ = fStartTime;
         }
         public float getSeismicStartTime()
         {
             return m_refPreSeismicInfo.m_fStartZ;
         }
-        public void setSeismicSampleRate(float nSampleRate)
+        public void setSeismicSampleRate(float fSampleRate)
         {
-            m_refPreSeismicInfo.m_fZInc = nSampleRate;
+            m_refPreSeismicInfo.m_fZInc = fSampleRate;
         }
         public float getSeismicSampleRate()
         {
@@ -220,7 +220,7 @@ namespace GW_Model
             }
             if (nValidCount > 0)
             {
-                m_fMeanSquare = (float)Math.Sqrt((double)(dAmp / nValidCount));
+                m_fMeanSquare = (float)Math.Sqrt(dAmp / nValidCount);
             }
             else
             {
