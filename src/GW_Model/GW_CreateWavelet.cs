@@ -20,7 +20,7 @@ namespace GW_Model
             for (int i = 0; i < nSampleNumber; i++)
             {
                 float fTime = (i - nSampleNumber / 2) * fSampeRate;
-                float fWaveletValue = (float)(1 - 2 * (float)Math.Pow(3.1415926 * fMainFreq * fTime, 2)) * (float)Math.Exp(-(float)Math.Pow(3.1415926 * fMainFreq * fTime, 2));
+                float fWaveletValue = (1 - 2 * (float)Math.Pow(3.1415926 * fMainFreq * fTime, 2)) * (float)Math.Exp(-(float)Math.Pow(3.1415926 * fMainFreq * fTime, 2));
 
                 refWavelet.Add(fWaveletValue);
             }

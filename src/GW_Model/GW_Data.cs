@@ -120,7 +120,7 @@ namespace GW_Model
             GW_ParameterForm frmDataPara = getDataParameterForm();
             if (frmDataPara != null)
             {
-                (frmDataPara as System.Windows.Forms.Form).Show();
+                frmDataPara.Show();
             }            
         }
         protected GW_ParameterForm getDataParameterForm()

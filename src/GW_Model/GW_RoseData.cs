@@ -89,14 +89,14 @@ namespace GW_Model
                 return false;
             }
 
-            float fAzimuthSeg = ((float)(this.m_fAzimuthEnd - this.m_fAzimuthStart)) / ((float)(this.m_nAzimuthSegCnt));
+            float fAzimuthSeg = (this.m_fAzimuthEnd - this.m_fAzimuthStart) / this.m_nAzimuthSegCnt;
             for (int i = 0; i < this.m_lstFracData.Count; i++)
             {
                 if ((this.m_lstFracData[i].m_fOrient < this.m_fAzimuthStart) || (this.m_lstFracData[i].m_fOrient > this.m_fAzimuthEnd))
                 {
                     continue;
                 }
-                int nSegId =((int)(System.Math.Floor(((float)(this.m_lstFracData[i].m_fOrient - this.m_fAzimuthStart)) / fAzimuthSeg)));
+                int nSegId = (int)System.Math.Floor((this.m_lstFracData[i].m_fOrient - this.m_fAzimuthStart) / fAzimuthSeg);
                 if (nSegId == this.m_nAzimuthSegCnt)
                 {
                     nSegId = this.m_nAzimuthSegCnt - 1;
