@@ -40,34 +40,34 @@ namespace GW_Model
                 }
                 return;
             }
-            List<float> lstKey1 = new List<float>();
-            List<float> lstKey2 = new List<float>();
-            List<float> lstKey3 = new List<float>();
+            List<float> lstOffset = new List<float>();
+            List<float> lstAzimuth = new List<float>();
+            List<float> lstAngle = new List<float>();
             for (int n = 0; n < m_nTraceCount; n++)
             {
-                lstKey1.Add(m_arrTraceInfo[n].m_fOffset);
-                lstKey2.Add(m_arrTraceInfo[n].m_fAzimuth);
-                lstKey3.Add(m_arrTraceInfo[n].m_fAngle);
+                lstOffset.Add(m_arrTraceInfo[n].m_fOffset);
+                lstAzimuth.Add(m_arrTraceInfo[n].m_fAzimuth);
+                lstAngle.Add(m_arrTraceInfo[n].m_fAngle);
             }
             GW_SortByTwoKey obSort = new GW_SortByTwoKey();
             if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_OFFSET_GATHER_SORT_BY_OFFSET_AZIMUTH)
             {
-                obSort.setKeyData(lstKey1, lstKey2);
+                obSort.setKeyData(lstOffset, lstAzimuth);
                 obSort.sort(true, true, ref m_arrTraceSortIndex);
             }
             else if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_OFFSET_GATHER_SORT_BY_AZIMUTH_OFFSET)
             {
-                obSort.setKeyData(lstKey2, lstKey1);
+                obSort.setKeyData(lstAzimuth, lstOffset);
                 obSort.sort(true, true, ref m_arrTraceSortIndex);
             }
             else if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ANGLE_GATHER_SORT_BY_ANGLE_AZIMUTH)
             {
-                obSort.setKeyData(lstKey3, lstKey2);
+                obSort.setKeyData(lstAngle, lstAzimuth);
                 obSort.sort(true, true, ref m_arrTraceSortIndex);
             }
             else if (m_strSortMethod == GW_PRESTACK_SEISMIC_GATHER_SORT_METHOD.GW_ANGLE_GATHER_SORT_BY_AZIMUTH_ANGLE)
             {
-                obSort.setKeyData(lstKey2, lstKey3);
+                obSort.setKeyData(lstAzimuth, lstAngle);
                 obSort.sort(true, true, ref m_arrTraceSortIndex);
             }
         }
