@@ -211,44 +211,44 @@ namespace GW_Model
             objIMPLog.clearWellLogData();
 
             float fRHOB = 0.0f;
-            List<float> fMD = objVelLog.getMD();
-            List<float> fVel = objVelLog.getWellLog();
-            List<float> fRHOB_MD = objRHOB.getMD();
-            List<float> fRHOB_MD_Log = objRHOB.getWellLog();
+            List<float> lstMD = objVelLog.getMD();
+            List<float> lstVel = objVelLog.getWellLog();
+            List<float> lstRHOBMD = objRHOB.getMD();
+            List<float> lstRHOBLog = objRHOB.getWellLog();
             int nRHOBLogLength = objRHOB.getWellLogLength();
-            List<float> fImpLog = new List<float>();
+            List<float> lstImpLog = new List<float>();
             for (int i = 0; i < objVelLog.getWellLogLength(); i++)
             {
-                if (fVel[i] != fInvalidValue && fVel[i] > 0.0)
+                if (lstVel[i] != fInvalidValue && lstVel[i] > 0.0)
                 {
                     // 根据Gardner公式，计算密度曲线
-                    if (fMD[i] < fRHOB_MD[0] || fMD[i] > fRHOB_MD[nRHOBLogLength - 1])
+                    if (lstMD[i] < lstRHOBMD[0] || lstMD[i] > lstRHOBMD[nRHOBLogLength - 1])
                     {
-                        fRHOB = (float)(0.31f * Math.Pow(fVel[i], 0.25));
-                        fImpLog.Add(fVel[i] * fRHOB);
+                        fRHOB = (float)(0.31f * Math.Pow(lstVel[i], 0.25));
+                        lstImpLog.Add(lstVel[i] * fRHOB);
                     }
                     else
                     {
-                        fRHOB = GW_Math.linearInterCompute(fRHOB_MD, fRHOB_MD_Log, fMD[i]);
+                        fRHOB = GW_Math.linearInterCompute(lstRHOBMD, lstRHOBLog, lstMD[i]);
 
                         if (fRHOB <= 1.0)
                         {
-                            fRHOB = (float)(0.31f * Math.Pow(fVel[i], 0.25));
+                            fRHOB = (float)(0.31f * Math.Pow(lstVel[i], 0.25));
                         }
-                        fImpLog.Add(fVel[i] * fRHOB);
+                        lstImpLog.Add(lstVel[i] * fRHOB);
                     }
                 }
                 else
                 {
-                    fImpLog.Add(fInvalidValue);
+                    lstImpLog.Add(fInvalidValue);
                 }
             }
 
             for (int i = 0; i < objVelLog.getWellLogLength(); i++)
             {
                 gw_well_log_data objPoint = new gw_well_log_data(0.0f, 0.0f);
-                objPoint.m_fMD = fMD[i];
-                objPoint.m_fLog = fImpLog[i];
+                objPoint.m_fMD = lstMD[i];
+                objPoint.m_fLog = lstImpLog[i];
 
                 if (objPoint.m_fLog != fInvalidValue)
                 {
@@ -303,26 +303,26 @@ namespace GW_Model
 
             objIMPLog.clearWellLogData();
 
-            List<float> fMD = objVelLog.getMD();
-            List<float> fVel = objVelLog.getWellLog();
-            List<float> fImpLog = new List<float>();
+            List<float> lstMD = objVelLog.getMD();
+            List<float> lstVel = objVelLog.getWellLog();
+            List<float> lstImpLog = new List<float>();
             for (int i = 0; i < objVelLog.getWellLogLength(); i++)
             {
-                if (fVel[i] != fInvalidValue && fVel[i] > 0.0)
+                if (lstVel[i] != fInvalidValue && lstVel[i] > 0.0)
                 {
-                    fImpLog.Add(fVel[i] * fRHOB);
+                    lstImpLog.Add(lstVel[i] * fRHOB);
                 }
                 else
                 {
-                    fImpLog.Add(fInvalidValue);
+                    lstImpLog.Add(fInvalidValue);
                 }
             }
 
             for (int i = 0; i < objVelLog.getWellLogLength(); i++)
             {
                 gw_well_log_data objPoint = new gw_well_log_data(0.0f, 0.0f);
-                objPoint.m_fMD = fMD[i];
-                objPoint.m_fLog = fImpLog[i];
+                objPoint.m_fMD = lstMD[i];
+                objPoint.m_fLog = lstImpLog[i];
 
                 if (objPoint.m_fLog != fInvalidValue)
                 {
