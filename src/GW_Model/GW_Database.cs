@@ -1508,7 +1508,7 @@ namespace GW_Model
         }
 
         public virtual bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber,
-            int pointnumber, byte[] aaaa, int groupid, string faultName) {
+            int pointnumber, byte[] dataBlob, int groupid, string faultName) {
             return false;
         }
 

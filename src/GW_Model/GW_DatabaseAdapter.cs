@@ -2934,11 +2934,11 @@ namespace GW_Model
             return false;
         }
 
-        public bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] aaaa, int groupid, string faultName)
+        public bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] dataBlob, int groupid, string faultName)
         {
             if (m_refDatabase != null)
             {
-                return m_refDatabase.addFaultSegmentBlob(projectID, surveyID, segmentid, linetype, linenumber, pointnumber, aaaa, groupid, faultName);
+                return m_refDatabase.addFaultSegmentBlob(projectID, surveyID, segmentid, linetype, linenumber, pointnumber, dataBlob, groupid, faultName);
             }
             return false;
         }
