@@ -59,11 +59,11 @@ namespace GW_Model
 
         public bool openProject(string strProjectID)
         {
-            bool f = false;
+            bool bOpened = false;
             if (m_refDatabase != null)
             {
-               f=  m_refDatabase.openProject(strProjectID);
-               if (!f)
+               bOpened=  m_refDatabase.openProject(strProjectID);
+               if (!bOpened)
                {
                    System.Windows.Forms.MessageBox.Show("连接服务器失败！");
                }
@@ -73,7 +73,7 @@ namespace GW_Model
                 System.Windows.Forms.MessageBox.Show("数据库为空！");
 
             }
-            return f;
+            return bOpened;
         }
 
         public string getOpenedProjectID()
