@@ -180,8 +180,7 @@ namespace GW_Model
         {
             string opendbname = GW_DatabaseAdapter.instance().getDataBaseName();
             Dictionary<gw_project_info, string> dic = new Dictionary<gw_project_info, string>();
-            List<string> lstName = new List<string>();
-             lstName = GW_Util.GW_DatabaseManager.instance().getDatabaseList();
+            List<string> lstName = GW_Util.GW_DatabaseManager.instance().getDatabaseList();
             if (lstName.Count > 0)
             {
                 foreach (string strName in lstName)
@@ -189,8 +188,7 @@ namespace GW_Model
                     if (GW_DatabaseAdapter.instance().changeDatabase(strName))
                     {
                         List<gw_project_info> lst = new List<gw_project_info>();
-                        bool f = GW_DatabaseAdapter.instance().getProjectInfo(ref lst);
-                        if (f)
+                        if (GW_DatabaseAdapter.instance().getProjectInfo(ref lst))
                         {
                             for (int i = 0; i < lst.Count; i++)
                             {
@@ -2874,8 +2872,7 @@ namespace GW_Model
             List<gw_2d_point> lstData)
         {
             deleteCulturePolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
-            int ntemp = -1;
-            return addCulturePolygon(objInfo, lstData, out ntemp);
+            return addCulturePolygon(objInfo, lstData, out _);
         }
         public bool updateCulturePolygonInfo(gw_fault_polygon_info objInfo)
         {
