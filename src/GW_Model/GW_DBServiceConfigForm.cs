@@ -195,7 +195,7 @@ namespace GW_Model
                 string strDataDirName = strMySQLInstallDir + @"\data";
                 WriteMySQLINIFile(strIniFileName, strDataDirName);
 
-                ExecuteProc(strDirname + string.Format(@"\mysql\bin\mysqld.exe"), string.Format("--install MySQL --defaults-file=\"{0}\"", strIniFileName));
+                ExecuteProc(strDirname + @"\mysql\bin\mysqld.exe", string.Format("--install MySQL --defaults-file=\"{0}\"", strIniFileName));
                 ExecuteProc("net.exe", "start mysql");
             }
 
