@@ -59,11 +59,11 @@ namespace GW_Model
 
         public bool openProject(string strProjectID)
         {
-            bool f = false;
+            bool bOpened = false;
             if (m_refDatabase != null)
             {
-               f=  m_refDatabase.openProject(strProjectID);
-               if (!f)
+               bOpened=  m_refDatabase.openProject(strProjectID);
+               if (!bOpened)
                {
                    System.Windows.Forms.MessageBox.Show("连接服务器失败！");
                }
@@ -73,7 +73,7 @@ namespace GW_Model
                 System.Windows.Forms.MessageBox.Show("数据库为空！");
 
             }
-            return f;
+            return bOpened;
         }
 
         public string getOpenedProjectID()
@@ -180,8 +180,7 @@ namespace GW_Model
         {
             string opendbname = GW_DatabaseAdapter.instance().getDataBaseName();
             Dictionary<gw_project_info, string> dic = new Dictionary<gw_project_info, string>();
-            List<string> lstName = new List<string>();
-             lstName = GW_Util.GW_DatabaseManager.instance().getDatabaseList();
+            List<string> lstName = GW_Util.GW_DatabaseManager.instance().getDatabaseList();
             if (lstName.Count > 0)
             {
                 foreach (string strName in lstName)
@@ -189,8 +188,7 @@ namespace GW_Model
                     if (GW_DatabaseAdapter.instance().changeDatabase(strName))
                     {
                         List<gw_project_info> lst = new List<gw_project_info>();
-                        bool f = GW_DatabaseAdapter.instance().getProjectInfo(ref lst);
-                        if (f)
+                        if (GW_DatabaseAdapter.instance().getProjectInfo(ref lst))
                         {
                             for (int i = 0; i < lst.Count; i++)
                             {
@@ -2874,8 +2872,7 @@ namespace GW_Model
             List<gw_2d_point> lstData)
         {
             deleteCulturePolygon(objInfo.m_nSurveyID, objInfo.m_nFaultID);
-            int ntemp = -1;
-            return addCulturePolygon(objInfo, lstData, out ntemp);
+            return addCulturePolygon(objInfo, lstData, out _);
         }
         public bool updateCulturePolygonInfo(gw_fault_polygon_info objInfo)
         {
@@ -2934,11 +2931,11 @@ namespace GW_Model
             return false;
         }
 
-        public bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] aaaa, int groupid, string faultName)
+        public bool addFaultSegmentBlob(int projectID, int surveyID, int segmentid, char linetype, int linenumber, int pointnumber, byte[] dataBlob, int groupid, string faultName)
         {
             if (m_refDatabase != null)
             {
-                return m_refDatabase.addFaultSegmentBlob(projectID, surveyID, segmentid, linetype, linenumber, pointnumber, aaaa, groupid, faultName);
+                return m_refDatabase.addFaultSegmentBlob(projectID, surveyID, segmentid, linetype, linenumber, pointnumber, dataBlob, groupid, faultName);
             }
             return false;
         }
